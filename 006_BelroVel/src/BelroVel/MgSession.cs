@@ -1,0 +1,198 @@
+using System;
+
+namespace BelroVel
+{
+	public partial class MgSession : IDisposable
+	{
+		private unsafe NativeSession* mNative;
+
+		public static int SUNPATHS_DAY_INTERVAL;
+
+		public static int SUNPATHS_TIME_INTERVAL;
+
+		public static int HOURLY_INTERVALS;
+
+		/// <summary>
+		/// HOURLY_INTERVALS and SUNPATHS_DAY_INTERVAL equal the 60 and 4 that GetHourlyShading
+		/// passes as literals. Changing one set of values does not change the other.
+		/// </summary>
+		static MgSession()
+		{
+			HOURLY_INTERVALS = 60;
+			SUNPATHS_DAY_INTERVAL = 4;
+			SUNPATHS_TIME_INTERVAL = 15;
+		}
+
+		public MgSession()
+		{
+		}
+
+		private void Destroy()
+		{
+			ReleaseNative();
+		}
+
+		public unsafe string Name
+		{
+			get
+			{
+				string result = new string(NativeModule.GetSessionName(mNative));
+				return result;
+			}
+		}
+
+		public unsafe string Note
+		{
+			get
+			{
+				string result = new string(NativeModule.GetSessionNote(mNative));
+				return result;
+			}
+		}
+
+		public unsafe float Latitude
+		{
+			get
+			{
+				float result = NativeModule.GetSessionLatitude(mNative);
+				return result;
+			}
+		}
+
+		public unsafe float Longitude
+		{
+			get
+			{
+				float result = NativeModule.GetSessionLongitude(mNative);
+				return result;
+			}
+		}
+
+		public unsafe float MagDec
+		{
+			get
+			{
+				float result = NativeModule.GetSessionMagDec(mNative);
+				return result;
+			}
+		}
+
+		public unsafe float TimeZone
+		{
+			get
+			{
+				// Reads the time zone at byte offset 40 of the native location, the same offset
+				// MgSkyline uses, so it depends on that layout.
+				float result = *(float*)((byte*)NativeModule.GetSessionLocation(mNative) + 40);
+				return result;
+			}
+		}
+
+		public unsafe float MinTemperature
+		{
+			get
+			{
+				float result = NativeModule.GetSessionMinTemperature(mNative);
+				return result;
+			}
+		}
+
+		public unsafe float MaxTemperature
+		{
+			get
+			{
+				float result = NativeModule.GetSessionMaxTemperature(mNative);
+				return result;
+			}
+		}
+
+		public unsafe float BestAzimuth
+		{
+			get
+			{
+				float value;
+				// Returns 0 when there is no best candidate, which can't be told apart from a real
+				// azimuth of 0.
+				NativeCandidate* candidate = NativeModule.GetBestCandidate(NativeModule.GetSessionBestResult(mNative));
+				if (candidate == null)
+				{
+					value = 0f;
+				}
+				else
+				{
+					value = NativeModule.GetCandidateAzimuth(candidate);
+				}
+				float result = value;
+				return result;
+			}
+		}
+
+		public unsafe float BestTilt
+		{
+			get
+			{
+				float value;
+				// Returns 0 when there is no best candidate, the same as a flat tilt.
+				NativeCandidate* candidate = NativeModule.GetBestCandidate(NativeModule.GetSessionBestResult(mNative));
+				if (candidate == null)
+				{
+					value = 0f;
+				}
+				else
+				{
+					value = NativeModule.GetCandidateTilt(candidate);
+				}
+				float result = value;
+				return result;
+			}
+		}
+
+		public unsafe float BestInsolation
+		{
+			get
+			{
+				float value;
+				// Returns 0 when there is no best candidate.
+				NativeCandidate* candidate = NativeModule.GetBestCandidate(NativeModule.GetSessionBestResult(mNative));
+				if (candidate == null)
+				{
+					value = 0f;
+				}
+				else
+				{
+					value = NativeModule.GetCandidateInsolation(candidate);
+				}
+				float result = value;
+				return result;
+			}
+		}
+
+		public unsafe string GetSessionDir()
+		{
+			// The directory value goes through CStr before it is copied into a managed string.
+			string result = new string(NativeModule.CStr(NativeModule.GetSessionDirectory(mNative)));
+			return result;
+		}
+
+		/// <summary>
+		/// Both branches end in ReleaseNative, because Destroy adds nothing else.
+		/// </summary>
+		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+			else
+			{
+				ReleaseNative();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

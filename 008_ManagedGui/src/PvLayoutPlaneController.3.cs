@@ -1,0 +1,851 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using System.Windows.Threading;
+using ManagedCore;
+using ManagedCore.Algorithms;
+using ManagedGui.Commands.LayoutPlaneCommands;
+using ManagedGui.Commands.LayoutPlaneCommands.Modules;
+using ManagedGui.Commands.LayoutPlaneCommands.NoModuleZones;
+using ManagedGui.Commands.LayoutPlaneCommands.RoofVertices;
+using ManagedGui.Templates;
+using ManagedGui.Tools.PvLayoutPlaneTools;
+using ManagedGui.UserControls.Controls;
+using ManagedGui.UserControls.PvLayoutPlaneUserControls;
+using ManagedGui.ViewModels.Inverters;
+using ManagedLocale;
+
+namespace ManagedGui
+{
+    public partial class PvLayoutPlaneController : PropertyChangeNotifier<PvLayoutPlaneController>
+    {
+
+        #region Protected/Private Members
+
+        /// <summary>
+        /// Hit-test filter for selection: it collects every module whose bounding rect touches
+        /// SelectionHitTestGeometry into HitTestPvModuleViewModels. The collecting happens here
+        /// rather than in the result callback, which only continues. The checks use exact type
+        /// equality, so subclasses of Canvas or ContentControl fall through to Continue.
+        /// </summary>
+        HitTestFilterBehavior PvModuleSelectionHitTestFilter(System.Windows.DependencyObject potentialHitTestTarget)
+        {
+            if (potentialHitTestTarget.GetType() == typeof(Canvas))
+            {
+                // Canvases are skipped themselves, but their children are still visited, so
+                // modules inside nested canvases are reached.
+                return HitTestFilterBehavior.ContinueSkipSelf;
+            }
+            
+            if (potentialHitTestTarget.GetType() == typeof(ContentControl))
+            {
+                if ((potentialHitTestTarget as ContentControl).DataContext is PvModuleViewModel)
+                {
+                    PvModuleViewModel pmvc = (potentialHitTestTarget as ContentControl).DataContext as PvModuleViewModel;
+
+                    // Tests the module's bounding rect against the selection geometry with an
+                    // absolute tolerance of 0.0001. Any overlap counts, including partial overlap.
+                    IntersectionDetail detail = SelectionHitTestGeometry.FillContainsWithDetail(new RectangleGeometry(pmvc.PvModule.GetBoundingRect()),0.0001d, ToleranceType.Absolute);
+                    switch (detail)
+                    {
+                        case IntersectionDetail.NotCalculated:
+                            break;
+                        case IntersectionDetail.Empty:
+                            break;
+                        case IntersectionDetail.FullyInside:
+                        case IntersectionDetail.FullyContains:
+                        case IntersectionDetail.Intersects:
+                            HitTestPvModuleViewModels.Add(pmvc);
+                            break;
+                        default:
+                            // Throws if IntersectionDetail ever has a value outside the cases
+                            // listed above.
+                            throw new ArgumentOutOfRangeException();
+                    }
+                }
+                // Every ContentControl's children are skipped, module or not, so nested visuals
+                // are never tested on their own.
+                return HitTestFilterBehavior.ContinueSkipChildren;
+            }
+            
+            return HitTestFilterBehavior.Continue;
+        }
+
+        /// <summary>
+        /// Always continues, so the hit test walks the whole tree and the filter sees every
+        /// candidate.
+        /// </summary>
+        static HitTestResultBehavior PvModuleSelectionHitTestResult(HitTestResult result)
+        {
+            return HitTestResultBehavior.Continue;
+        }
+
+
+        /// <summary>
+        /// Runs only once, guarded by disposed. ReleaseGuiViewArea runs first, while
+        /// MountingModelGuiArea is still set; it needs that reference to unhook the editor mouse
+        /// handlers before the reference is nulled.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (!disposed)
+            {
+                disposed = true;
+                if (disposing)
+                {
+                    ReleaseGuiViewArea();
+                    ParentPvLayout = null;
+                    // PvLayoutPlane is disposed without a null check, so it must still be set when
+                    // Dispose runs.
+                    PvLayoutPlane.Dispose();
+                    PvLayoutPlane = null;
+                    MountingModelGuiArea = null;
+                    if (SelectedPvModuleModel != null) { SelectedPvModuleModel.Dispose(); }
+                    if (HoveredPvModuleModel != null) { HoveredPvModuleModel.Dispose(); }
+                    if (DraggedPvModuleModel != null) { DraggedPvModuleModel.Dispose(); }
+                    
+                    // The same view model may sit in the dictionary keys, the selection collection
+                    // and pvModuleControllersInPlane at once. It then receives Dispose more than
+                    // once, so PvModuleViewModel.Dispose has to tolerate repeated calls.
+                    foreach (PvModuleViewModel pvModuleController in PvModuleControllersInPlaneToPvModuleUiControlDictionary.Keys)
+                    {
+                        pvModuleController.Dispose();
+                    }
+
+                    PvModuleControllersInPlaneToPvModuleUiControlDictionary.Clear();
+
+                    foreach (PvSkylineShadingController pvSkylineShadingController in PvSkylineShadingControllerToPathTemplatePairDictionary.Keys)
+                    {
+                        pvSkylineShadingController.Dispose();
+                    }
+
+                    PvSkylineShadingControllerToPathTemplatePairDictionary.Clear();
+
+                    foreach (PvModuleViewModel pmvc in SelectedPvModuleViewModelCollection)
+                    {
+                        pmvc.Dispose();
+                    }
+                    SelectedPvModuleViewModelCollection.Clear();
+
+                    foreach (PvModuleViewModel pmvc in pvModuleControllersInPlane)
+                    {
+                        pmvc.Dispose();
+                    }
+
+                    pvModuleControllersInPlane.Clear();
+
+                    if (ModulePlacementPreview != null) ModulePlacementPreview.Dispose();
+                }
+
+                base.Dispose(disposing);
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// When the watched plane property changes, every module gets its own timer. Each timer
+        /// raises several property-change notifications and rebuilds the module's placement from
+        /// OriginSouth, OriginWest and Azimuth once, on the next idle pass.
+        /// </summary>
+        private void OnPlanePropertyChangedUpdateModules(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName ==
+                zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-699766359 ^ -699720029))
+            {
+                foreach (PvModuleViewModel pmvc in PvModuleControllersInPlane)
+                {
+                    DispatcherTimer dispatcherTimerUpdateDesigner =
+                        new DispatcherTimer(DispatcherPriority.ContextIdle) { Interval = TimeSpan.FromSeconds(0.02) };
+                    dispatcherTimerUpdateDesigner.Tick += (timerSender, timerArgs) =>
+                    {
+                        OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
+                            -1702197128 ^
+                            1595527779 ^ 98962311));
+                        OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
+                            1622989801 ^
+                            423499978 ^ 2132628081));
+                        OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
+                            545813360 ^
+                            1569429399 ^ -1063295735));
+                        OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
+                            423024710 ^ 574856046 ^ 166161260));
+                        OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
+                            -1623413632 ^
+                            384402316 ^ 1522280843));
+                        pmvc.PvModule.SetupModuleInSouthWestOrigin(pmvc.OriginSouth, pmvc.OriginWest,
+                            pmvc.Azimuth);
+                        // Stopping inside the handler makes this a one-shot timer. Without it, the
+                        // notifications and the setup would repeat every 20 ms.
+                        dispatcherTimerUpdateDesigner.Stop();
+                    };
+                    dispatcherTimerUpdateDesigner.Start();
+                }
+            }
+        }
+
+        /// <summary>
+        /// When either watched module property changes, the module's multibindings are re-pushed on
+        /// the next idle tick so the displayed strings update. The work is deferred so it runs
+        /// after the module's visual tree reflects the change.
+        /// </summary>
+        private void PvModuleViewModel_OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName ==
+                    zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1801864177 ^ 1079280244 ^ -724749127) ||
+                e.PropertyName == zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~844154299 ^ -844156762))
+            {
+                if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel))
+                {
+                    DispatcherTimer dispatcherTimerUpdateDesigner = new DispatcherTimer(DispatcherPriority.ContextIdle)
+                    { Interval = TimeSpan.FromSeconds(0.02) };
+                    dispatcherTimerUpdateDesigner.Tick += (timerSender, timerArgs) =>
+                    {
+                        // Checks again inside the tick because the module may have been removed
+                        // from the plane between scheduling and firing.
+                        if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel)
+                        )
+                        {
+                            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[
+                                sender as PvModuleViewModel];
+
+                            // Hidden module controls are not refreshed; the timer still stops
+                            // below.
+                            if (pvModuleUiControl.Visibility == Visibility.Visible)
+                            {
+                                ItemsControl itemsControlDisplayString =
+                                    pvModuleUiControl.FindVisualChildOfType<ItemsControl>();
+                                MultiBinding multiBindItemsControlDisplayString =
+                                    BindingOperations.GetMultiBinding(itemsControlDisplayString,
+                                        ItemsControl.ItemsSourceProperty);
+                                if (multiBindItemsControlDisplayString != null)
+                                    multiBindItemsControlDisplayString.NotifyBindingSourcesUpdateSources();
+
+                                // Picks the TextBlock bound to this same module view model rather
+                                // than any TextBlock in the template. The predicate reads
+                                // DataContext.GetType(), so a TextBlock with a null DataContext
+                                // would throw here.
+                                TextBlock textBlockAzimuthDisplayString = pvModuleUiControl.FindVisualChildOfType<
+                                    TextBlock>(uiTextBlock =>
+                                    uiTextBlock.DataContext.GetType() == typeof(PvModuleViewModel) &&
+                                    (uiTextBlock.DataContext as PvModuleViewModel) ==
+                                    pvModuleUiControl.DataContext as PvModuleViewModel);
+                                MultiBinding multiBindTextBlockAzimuthDisplayString =
+                                    BindingOperations.GetMultiBinding(textBlockAzimuthDisplayString,
+                                        TextBlock.TextProperty);
+
+                                if (multiBindTextBlockAzimuthDisplayString != null)
+                                    multiBindTextBlockAzimuthDisplayString.NotifyBindingSourcesUpdateSources();
+                            }
+
+                            // Stop sits inside the ContainsKey check, so a timer whose module was
+                            // removed before it fired keeps ticking every 20 ms.
+                            dispatcherTimerUpdateDesigner.Stop();
+                        }
+                    };
+                    dispatcherTimerUpdateDesigner.Start();
+                }
+            }
+        }
+
+        #region Public Members
+
+        public void MakeModulesTransparent(bool makeTransparent)
+        {
+            MountingModelGuiArea.PvLayoutPlaneEditor.MakeModulesTransparent(makeTransparent);
+        }
+
+        public void ToggleModuleToolBtn()
+        {
+            AddModuleToolBtnActive = !AddModuleToolBtnActive;
+        }
+
+        public void ToggleRoofVerticesBtn()
+        {
+            AddRoofVertexToolBtnActive = !AddRoofVertexToolBtnActive;
+        }
+
+        public void ToggleNoModuleZonesBtn()
+        {
+            AddNoModuleZoneToolBtnActive = !AddNoModuleZoneToolBtnActive;
+        }
+
+        /// <summary>
+        /// Can be called again with a new area. The editor mouse and drop handlers are hooked on
+        /// every call, but the scenario and sky-shade subscriptions only on the first call (when
+        /// MountingModelGuiArea was null). Callers should call ReleaseGuiViewArea before re-syncing
+        /// to the same area, or the mouse handlers are attached twice.
+        /// </summary>
+        public void SyncToGuiViewArea(MountingModelArea mountingModelGuiArea)
+        {
+            bool firstTime = MountingModelGuiArea == null;
+            MountingModelGuiArea = mountingModelGuiArea;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown += OnPvLayoutPlaneEditorMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp += OnPvLayoutPlaneEditorMouseUp;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove += OnPvLayoutPlaneEditorMouseMove;
+            MountingModelGuiArea.PvLayoutPlaneEditor.Drop += OnPvLayoutPlaneEditorDrop;
+
+            if (firstTime)
+            {
+                // On the first sync the overall bounding rect starts as an empty Rect, and items
+                // are added to it afterwards.
+                AllItemsBoundingRect = new Rect();
+                ParentPvLayout.ParentScenarioController.PropertyChanged +=
+                    ParentPvLayoutControllerOnPropertyChanged;
+                PvLayoutPlane.PvSkyShadeAdded += PvLayoutPlaneController_PvSkyShadeAdded;
+                PvLayoutPlane.PvSkyShadeDeleted += PvLayoutPlaneController_PvSkyShadeDeleted;
+            }
+
+            DrawAllPvModules();
+            ReGenerateAllPvSkyShading();
+        }
+
+        /// <summary>
+        /// Only unhooks the editor handlers; it does not null MountingModelGuiArea. A later
+        /// SyncToGuiViewArea therefore counts as not being the first time.
+        /// </summary>
+        public void ReleaseGuiViewArea()
+        {
+            if (MountingModelGuiArea == null)
+            {
+                return;
+            }
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown -= OnPvLayoutPlaneEditorMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp -= OnPvLayoutPlaneEditorMouseUp;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove -= OnPvLayoutPlaneEditorMouseMove;
+            MountingModelGuiArea.PvLayoutPlaneEditor.Drop -= OnPvLayoutPlaneEditorDrop;
+        }
+
+        /// <summary>
+        /// Registers the module in both the control dictionary and pvModuleControllersInPlane.
+        /// Dictionary.Add throws if the same view model is added twice. TotalNumModules is raised
+        /// only after all registration succeeds.
+        /// </summary>
+        public void AddPvModuleModelToUi(PvModuleViewModel pvmController)
+        {
+            pvmController.PropertyChanged += PvModuleViewModel_OnPropertyChanged;
+            ContentControl pvModuleUiControl = MountingModelGuiArea.PvLayoutPlaneEditor.AddPvModule(pvmController);
+
+            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Add(pvmController, pvModuleUiControl);
+
+            pvModuleControllersInPlane.Add(pvmController);
+
+            pvModuleUiControl.MouseLeftButtonDown += OnModulePreviewMouseLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp += OnModulePreviewMouseLeftButtonUp;
+            pvModuleUiControl.MouseEnter += OnModulePreviewMouseEnter;
+            pvModuleUiControl.MouseLeave += OnModulePreviewMouseLeave;
+
+            // Widens the area bounds right away from the module's current rect, then again on the
+            // idle tick once sky shading has been refreshed.
+            AlterAreaBoundingRect(pvmController.PvModule.GetBoundingRect());
+
+            DispatcherTimer dispatcherTimerUpdateDesigner =
+                new DispatcherTimer(DispatcherPriority.ContextIdle) { Interval = TimeSpan.FromSeconds(0.02) };
+            dispatcherTimerUpdateDesigner.Tick += (s, e) =>
+            {
+                RefreshAllPvModuleSkyShading();
+                PvModuleViewModel refreshedPvm = pvmController;
+                // The second widening only happens if the module has a rect entry in
+                // PvModuleViewModelRectsDict by the time the tick fires.
+                if (PvModuleViewModelRectsDict.ContainsKey(refreshedPvm))
+                {
+                    AlterAreaBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
+                }
+
+                dispatcherTimerUpdateDesigner.Stop();
+            };
+            dispatcherTimerUpdateDesigner.Start();
+
+            TotalNumModules++;
+        }
+
+        /// <summary>
+        /// Does nothing while no drawing area is attached, so zones added before SyncToGuiViewArea
+        /// get no path, no handlers and no bounds update.
+        /// </summary>
+        public void AddNoModuleZoneToUi(NoModuleZoneViewModel vm)
+        {
+            if (MountingModelGuiArea != null)
+            {
+                Path noModuleZonePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddNoModuleZone(vm);
+
+                NoModuleZoneViewModelToPathTemplateDictionary.Add(vm, noModuleZonePath);
+
+                noModuleZonePath.MouseLeftButtonDown += OnNoModuleZonePreviewMouseLeftButtonDown;
+                noModuleZonePath.MouseLeftButtonUp += OnNoModuleZonePreviewMouseLeftButtonUp;
+                AlterAreaBoundingRect(vm.NoModuleZone.GetBoundingRect());
+
+                vm.PropertyChanged += NoModuleZoneViewModelPropertyChanged;
+                SubscribeToOnPvZonePropertyChange(vm);
+            }
+        }
+
+        /// <summary>
+        /// A change to Center, Width or Height recomputes both bounding rects and re-subscribes the
+        /// zone. The three branches are identical and exclusive, so at most one runs per
+        /// notification.
+        /// </summary>
+        private void NoModuleZoneViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Center))
+            {
+                RefreshNoModuleZoneSelectedBoundingRect();
+                RefreshAllItemsBoundingRect();
+                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+            }
+
+            if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Width))
+            {
+                RefreshNoModuleZoneSelectedBoundingRect();
+                RefreshAllItemsBoundingRect();
+                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+            }
+
+            if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Height))
+            {
+                RefreshNoModuleZoneSelectedBoundingRect();
+                RefreshAllItemsBoundingRect();
+                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+            }
+        }
+
+        /// <summary>
+        /// Throws KeyNotFoundException if the module was never added to the UI. The handlers are
+        /// removed before the shared resources are released, so no mouse event reaches a module
+        /// being released.
+        /// </summary>
+        public void RemoveModuleFromUi(PvModuleViewModel pvmController)
+        {
+            pvmController.PropertyChanged -= PvModuleViewModel_OnPropertyChanged;
+            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[pvmController];
+            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Remove(pvmController);
+            MountingModelGuiArea.PvLayoutPlaneEditor.RemovePvModule(pvModuleUiControl);
+            pvModuleUiControl.MouseLeftButtonDown -= OnModulePreviewMouseLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp -= OnModulePreviewMouseLeftButtonUp;
+            pvModuleUiControl.MouseEnter -= OnModulePreviewMouseEnter;
+            pvModuleUiControl.MouseLeave -= OnModulePreviewMouseLeave;
+
+            // Clears the single selection before the collections are changed, so nothing is left
+            // pointing at the removed module.
+            if (SelectedPvModuleModel == pvmController) SelectedPvModuleModel = null;
+
+            pvModuleControllersInPlane.Remove(pvmController);
+            SelectedPvModuleViewModelCollection.Remove(pvmController);
+            RefreshModuleSelectionBoundingRect();
+            RefreshAllItemsBoundingRect();
+            ReleasePvModuleResources(pvmController);
+            TotalNumModules--;
+        }
+
+        /// <summary>
+        /// Reads the path from the dictionary three times before removing the entry; the zone must
+        /// be present or a KeyNotFoundException is thrown.
+        /// </summary>
+        public void RemoveNoModuleZoneFromUi(NoModuleZoneViewModel vm)
+        {
+            MountingModelGuiArea.PvLayoutPlaneEditor.RemoveNoModuleZone(
+                NoModuleZoneViewModelToPathTemplateDictionary[vm]);
+            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonDown -=
+                OnNoModuleZonePreviewMouseLeftButtonDown;
+            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonUp -=
+                OnNoModuleZonePreviewMouseLeftButtonUp;
+            NoModuleZoneViewModelToPathTemplateDictionary.Remove(vm);
+            RefreshNoModuleZoneSelectedBoundingRect();
+            RefreshAllItemsBoundingRect();
+            UnsubscribeToOnPvZonePropertyChange(vm);
+        }
+        #endregion
+
+        #region Event Handlers
+
+        /// <summary>
+        /// Ignores presses outside the path geometry's bounds. Otherwise it captures the mouse to
+        /// the zone path so the matching button-up arrives here even if the pointer leaves the
+        /// zone.
+        /// </summary>
+        private void OnNoModuleZonePreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            Path noModuleZonePath = sender as Path;
+            Point upElementPoint = e.GetPosition(noModuleZonePath);
+            if (!noModuleZonePath.Data.Bounds.Contains(upElementPoint))
+            {
+                return;
+            }
+            NoModuleZoneViewModel pvNmzvm = noModuleZonePath.DataContext as NoModuleZoneViewModel;
+
+            Path originalSource = sender as Path;
+            MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
+            Mouse.Capture(originalSource);
+            e.Handled = true;
+            LeftMouseButtonDown = true;
+
+            SelectionDraggingStarted = false;
+
+            // Stores the press point in both GUI and layout-plane coordinates. Shift range
+            // selection and the Ctrl handling on release both read them.
+            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+                MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                    LeftMouseButtonDownPoint.PointOnGui);
+
+            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            //Control key is active.
+            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            {
+                SelectedPvNoModuleZoneViewModel = pvNmzvm;
+                // With Ctrl, selection is not changed on press. The toggle is resolved on release,
+                // once it is known whether a drag started.
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                return;
+            }
+
+            //Normal case, mouse clicked on selected zone.
+            if (pvNmzvm != null && SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+            {
+                HoveredPvNoModuleZoneViewModel = pvNmzvm;
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
+                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            {
+                // Shift+click spans a rectangle from the previous anchor to this press and selects
+                // by it. The new press then becomes the anchor for the next Shift+click.
+                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
+                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+
+                SelectBeamRectFrameBedModules(selectedRect);
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+            else
+            {
+                SelectNoModuleZone(pvNmzvm, false);
+
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+
+            // Records the selection bounds at press time so that after a drag the moved distance
+            // can be compared against them.
+            OldNoModuleZoneSelectionBoundingRect = NoModuleZoneSelectionBoundingRect;
+        }
+
+        /// <summary>
+        /// Mirrors the press handler: it releases capture and settles the selection. A Ctrl+click
+        /// on a selected zone without dragging unselects it.
+        /// </summary>
+        private void OnNoModuleZonePreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Path noModuleZonePath = sender as Path;
+            Point upElementPoint = e.GetPosition(noModuleZonePath);
+            if (!noModuleZonePath.Data.Bounds.Contains(upElementPoint))
+            {
+                return;
+            }
+            NoModuleZoneViewModel pvNmzvm = noModuleZonePath.DataContext as NoModuleZoneViewModel;
+
+            MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
+            e.Handled = true;
+            LeftMouseButtonDown = false;
+            Mouse.Capture(null);
+
+            //Normal case
+            if (HoveredPvNoModuleZoneViewModel != null)
+            {
+                LeftMouseButtonDownPointEqualsUpPoint =
+                    SelectedPvNoModuleZoneViewModelCollection.Contains(HoveredPvNoModuleZoneViewModel)
+                        ? LeftMouseButtonDownPoint.Clone()
+                        : null;
+                SelectNoModuleZone(pvNmzvm, SelectionDraggingStarted);
+                HoveredPvNoModuleZoneViewModel = null;
+            }
+            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            {
+                if (SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+                {
+                    if (!SelectionDraggingStarted)
+                    {
+                        UnSelectNoModuleZone(pvNmzvm);
+                    }
+                }
+                else
+                {
+                    SelectNoModuleZone(pvNmzvm, true);
+                    // Assumes the press handler set LeftMouseButtonDownPointEqualsUpPoint. The
+                    // Ctrl branch on press always clones it, so it is not null here.
+                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                        MountingModelGuiArea.PvLayoutPlaneEditor);
+                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                        MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                }
+            }
+            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            {
+                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    MountingModelGuiArea.PvLayoutPlaneEditor);
+                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+            }
+
+            // Modifiers are cleared before the drag is applied, so DoPvZoneClickDrag never sees
+            // the Ctrl or Shift state from this click.
+            CurrentKeyboardModifiers = ModifierKeys.None;
+            if (SelectionDraggingStarted)
+            {
+                DoPvZoneClickDrag();
+            }
+
+            // Any pending click-drag operation ends with the button release, whether or not a drag
+            // was applied.
+            if (ClickDragOperation != null)
+            {
+                ClickDragOperation.Dispose();
+                ClickDragOperation = null;
+            }
+        }
+
+        /// <summary>
+        /// Roof-vertex version of the zone button-up logic. It uses the roof-vertex flags and
+        /// selection collections but shares the press anchors and ClickDragOperation with the zone
+        /// handlers.
+        /// </summary>
+        private void OnRoofVertexPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            ContentControl rvContentCtrl = sender as ContentControl;
+            RoofVertexViewModel rvvm = rvContentCtrl.DataContext as RoofVertexViewModel;
+
+            MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
+            e.Handled = true;
+            RoofVertexLeftMouseButtonDown = false;
+            Mouse.Capture(null);
+
+            //Normal case
+            if (HoveredPvRoofVertexViewModel != null)
+            {
+                LeftMouseButtonDownPointEqualsUpPoint =
+                    SelectedPvRoofVertexViewModelCollection.Contains(HoveredPvRoofVertexViewModel)
+                        ? LeftMouseButtonDownPoint.Clone()
+                        : null;
+                SelectRoofVertex(rvvm, RoofVertexSelectionDraggingStarted);
+                HoveredPvRoofVertexViewModel = null;
+            }
+            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            {
+                if (SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+                {
+                    if (!RoofVertexSelectionDraggingStarted)
+                    {
+                        UnSelectRoofVertex(rvvm);
+                    }
+                }
+                else
+                {
+                    SelectRoofVertex(rvvm, true);
+                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                        MountingModelGuiArea.PvLayoutPlaneEditor);
+                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                        MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                }
+            }
+            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            {
+                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    MountingModelGuiArea.PvLayoutPlaneEditor);
+                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+            }
+
+            CurrentKeyboardModifiers = ModifierKeys.None;
+            if (RoofVertexSelectionDraggingStarted)
+            {
+                DoRoofVertexClickDrag();
+            }
+
+            if (ClickDragOperation != null)
+            {
+                ClickDragOperation.Dispose();
+                ClickDragOperation = null;
+            }
+        }
+
+        /// <summary>
+        /// Roof-vertex version of the zone press logic, except there is no bounds check: any press
+        /// on the vertex control counts.
+        /// </summary>
+        private void OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex(object sender, MouseButtonEventArgs e)
+        {
+            ContentControl rvContentCtrl = sender as ContentControl;
+            RoofVertexViewModel rvvm = rvContentCtrl.DataContext as RoofVertexViewModel;
+            ContentControl originalSource = sender as ContentControl;
+
+            MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
+            Mouse.Capture(originalSource);
+            e.Handled = true;
+            RoofVertexLeftMouseButtonDown = true;
+
+            RoofVertexSelectionDraggingStarted = false;
+
+            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+                MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                    LeftMouseButtonDownPoint.PointOnGui);
+
+            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            //Control key is active.
+            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            {
+                SelectedPvRoofVertexViewModel = rvvm;
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                return;
+            }
+
+            //Normal case, mouse clicked on selected roof vertex.
+            if (rvvm != null && SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+            {
+                HoveredPvRoofVertexViewModel = rvvm;
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
+                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            {
+                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
+                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+
+                SelectBeamRectRoofVertices(selectedRect);
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+            else
+            {
+                SelectRoofVertex(rvvm, false);
+                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+            }
+
+            OldRoofVertexSelectionBoundingRect = RoofVertexSelectionBoundingRect;
+        }
+
+        /// <summary>
+        /// Rebuilds every vertex control from PvLayoutPlane.RoofVertices. The old controls are
+        /// first unhooked and the back-reference on each vertex is cleared, so no stale control
+        /// stays tied to a vertex. Edges, setbacks and the hit-test geometry are then rebuilt from
+        /// the new set, in that order, because each step reads what the previous one built.
+        /// </summary>
+        public void UpdateRoofVerticesUiInEditor()
+        {
+            MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofVertexContents();
+            CompositeGeometry.Segments.Clear();
+            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            {
+                ContentControl rvContentCtrl = RoofVerticesDictionary[pv];
+                pv.RoofVertex.ViewModel = null;
+                rvContentCtrl.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
+                rvContentCtrl.MouseLeftButtonUp -= OnRoofVertexPreviewMouseLeftButtonUp;
+            }
+            RoofVerticesDictionary.Clear();
+            RoofVerticesSet.Clear();
+            RefreshRoofVertexSelectionBoundingRect();
+            RefreshAllItemsBoundingRect();
+            // Resets the vertex bounds to an empty Rect so each re-added vertex can widen them
+            // from scratch.
+            SetRoofVerticesBoundingRect(new Rect());
+            for (Int32 i = 0; i < PvLayoutPlane.RoofVertices.Count; i++)
+            {
+                RoofVertex roof_vertex = PvLayoutPlane.RoofVertices[i];
+                UpdateRoofVertexUiInEditor(roof_vertex, i);
+            }
+
+            //Recalculate everything related to the shapes of the roofs.
+            GenerateAllMarginSetbackGeometries();
+            UpdateRoofEdgeUiInEditor();
+
+            // The selection is dropped because the selected view models were replaced by new ones.
+            SelectedPvRoofVertexViewModelCollection.Clear();
+            RecalculateHitTestCompositeGeometry();
+
+            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            {
+                // Annotations are updated last, after the edges and setbacks they depend on exist.
+                pv.UpdateAnnotations();
+            }
+        }
+
+        public void GenerateAllMarginSetbackGeometries()
+        {
+            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            {
+                pv.GenerateMarginSetbackGeometry();
+            }
+        }
+
+        public void UpdateRoofEdgeUiInEditor()
+        {
+            MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofEdgeContents();
+            foreach (RoofEdgeViewModel pv in RoofEdgesDictionary.Keys)
+            {
+                Line RoofEdgeUiShape = RoofEdgesDictionary[pv];
+                RoofEdgeUiShape.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
+            }
+            RoofEdgesDictionary.Clear();
+
+            // Walks i from 1 to Count so each pass joins vertex i-1 to vertex i, and the last pass
+            // (i == Count) joins the final vertex back to vertex 0 to close the outline. With 4
+            // vertices this gives edges 0-1, 1-2, 2-3 and 3-0. With 0 vertices the loop only sees
+            // i == 0 and adds no edge; with 1 vertex it adds one edge from that vertex to itself.
+            for (Int32 i = 0; i <= RoofVerticesSet.Count; i++)
+            {
+                if (i == 0) continue;
+                if (i == RoofVerticesSet.Count)
+                {
+                    // This closing edge is drawn and clickable but is not added to
+                    // RoofEdgesDictionary. The next rebuild therefore does not unhook its
+                    // MouseLeftButtonDown handler.
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[0]);
+                    Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
+                    roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
+                }
+                else
+                {
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[i]);
+                    Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
+                    roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
+                    // Only edges stored here are unhooked and cleared when the edges are rebuilt.
+                    RoofEdgesDictionary.Add(roof_edge, roofEdgePath);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A click on a roof edge inserts a new vertex at the clicked point on the layout plane,
+        /// linked between the edge's two end vertices. The insertion runs through DoCommand, and
+        /// afterwards the add-vertex tool button is toggled.
+        /// </summary>
+        private void OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex(object sender, MouseButtonEventArgs e)
+        {
+            // Marks the event as handled so the editor's own MouseLeftButtonDown handler does not
+            // treat the same click as a plane click.
+            e.Handled = true;
+            RoofEdgeViewModel rev = (sender as Line).DataContext as RoofEdgeViewModel;
+            Point mouseDownPosition =
+                MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
+                    e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor));
+
+            DoCommand.Invoke(new AddRoofVertexCommand(
+                new RoofVertex(mouseDownPosition) { PreviousVertex = rev.VertexOne.RoofVertex, NextVertex = rev.VertexTwo.RoofVertex },
+                PvLayoutPlane,
+                ParentPvLayout.ParentScenarioController.Scenario));
+
+            // Toggles the button instead of switching it off, so a second edge click under the
+            // same tool state flips it back.
+            ToggleRoofVerticesBtn();
+        }
+            #endregion
+        }
+        }

@@ -1,0 +1,413 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
+using System.Windows.Media;
+using System.Windows.Media.Media3D;
+using System.Windows.Input;
+using System.Windows.Threading;
+using ManagedCore;
+using ManagedLocale;
+using ManagedGui.ViewModels.Inverters;
+using ManagedRoofShadeCalc;
+using ManagedGui.TepGenerator.Gui;
+
+namespace ManagedGui
+{
+    public partial class PvLayoutPlaneController : PropertyChangeNotifier<PvLayoutPlaneController>
+    {
+        #region private functions
+
+        /// <summary>
+        /// Resets all the skyshaded items in the designer.
+        /// </summary>
+        private void ResetSkyShades() {
+            // The selection is remembered by its model object because every controller is rebuilt
+            // below, so the old controller instance cannot be matched afterwards.
+            PvSkylineShading selectedSkyShade = null;
+            if (this.SelectedSkyShade != null)
+                selectedSkyShade = this.SelectedSkyShade.PvSkylineShading;
+
+            // Editor contents and the controller-to-control map are cleared together so no stale
+            // control stays mapped to a rebuilt controller.
+            t9oGV4IQlcN.PvLayoutPlaneEditor.ClearSkyShadeContents();
+            nthGVGpFK6L.Clear();
+            foreach (PvSkylineShading i in R8dGVIVjQgF.PvSkylineShadings) {
+                PvSkylineShadingController psc = AddSkyshadeToUi(i);
+                if (i == selectedSkyShade)
+                    SelectedSkyShade = psc;
+            } // foreach
+        }
+
+        /// <summary>
+        /// The path figure's start point is kept equal to the first vertex segment, because a
+        /// figure's start point is not itself a segment and would not follow the vertex on its own.
+        /// </summary>
+        private void OnFirstSegmentChanged(object sender, EventArgs e) {
+            this.R3TGCRTZLiK.Figures[0].StartPoint = (sender as LineSegment).Point;
+        }
+
+        private void AddRoofVertexToUi(RoofVertex vertex, int index) {
+            LineSegment newSegment = new LineSegment(vertex.Vertex, false);
+            // The first vertex also sets the figure start point and subscribes to its segment so
+            // later edits keep the start point in step.
+            if (index == 0) {
+                newSegment.Changed += OnFirstSegmentChanged;
+                R3TGCRTZLiK.Figures[0].StartPoint = vertex.Vertex;
+            }
+            hvJGCtvvjFI.Segments.Add(newSegment);
+            RoofVertexViewModel rvm = new RoofVertexViewModel(vertex, newSegment, index, this);
+            rvm.PropertyChanged += OnRfcItemsPropChanged;
+            ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddRoofVertex(rvm, this);
+            rkQGV6BOGhf.Add(rvm, c);
+            XwVGVwWXKim.Add(rvm);
+            c.MouseLeftButtonDown += OnItemLeftButtonDown;
+            c.MouseLeftButtonUp += OnItemLeftButtonUp;
+            AddToLocationBoundRect(rvm.Vertex);
+        }
+
+        private void OnRfcItemsPropChanged(object sender, PropertyChangedEventArgs e) {
+            string propertyName = e.PropertyName;
+            if (PropertyChangeNotifier<RoofVertexViewModel>.IsProperty(propertyName, x => x.Vertex)) {
+                RefreshRoofVertexSelectionBoundingRect();
+                RefreshAllItemsBoundingRect();
+            }
+        }
+
+        /// <summary>
+        /// Finds the gap in the closed outline whose neighbours match the new vertex's
+        /// PreviousVertex and NextVertex and inserts there. The loop runs one past the end so index
+        /// Count wraps to element 0 and the closing edge from the last vertex back to the first is
+        /// also checked.
+        /// </summary>
+        private void InsertRoofVertexToUi(RoofVertex vertex) {
+            List<RoofVertexViewModel> llist = this.XwVGVwWXKim;
+            RoofVertexViewModel lastVertex = llist[llist.Count - 1];
+            for (int i = 0; i <= llist.Count; i++) {
+                RoofVertexViewModel thisVertex;
+                if (i == llist.Count) thisVertex = llist[0]; else thisVertex = llist[i];
+
+                if (vertex.PreviousVertex == lastVertex.RoofVertex &&
+                    vertex.NextVertex == thisVertex.RoofVertex) {
+                    LineSegment newSegment = new LineSegment(vertex.Vertex, false);
+                    int newIdx = i;
+                    // A match at i == 0 means the gap sits before the first segment. That is only
+                    // valid when the new vertex is either the model's first vertex or its last; as
+                    // the last it is appended at Segments.Count instead of at 0.
+                    if (i == 0 && vertex != R8dGVIVjQgF.RoofVertices[0]) {
+                        if (vertex == R8dGVIVjQgF.RoofVertices[R8dGVIVjQgF.RoofVertices.Count - 1])
+                            newIdx = hvJGCtvvjFI.Segments.Count;
+                        else {
+                            Logger.WriteLine("Logic error: No segment before index zero, but not index zero vertex!!");
+                            throw new ApplicationException("Logic error: No segment before index zero, but not index zero vertex!!");
+                        }
+                    }
+                    hvJGCtvvjFI.Segments.Insert(newIdx, newSegment);
+                    // The view model gets i, not newIdx, but UpdateVertexNumbers below renumbers
+                    // every vertex, so the passed index does not last.
+                    RoofVertexViewModel tmp = new RoofVertexViewModel(vertex, newSegment, i, this);
+                    tmp.PropertyChanged += OnRfcItemsPropChanged;
+                    XwVGVwWXKim.Insert(newIdx, tmp);
+
+                    ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddRoofVertex(tmp, this);
+                    rkQGV6BOGhf.Add(tmp, c);
+                    c.MouseLeftButtonDown += OnItemLeftButtonDown;
+                    c.MouseLeftButtonUp += OnItemLeftButtonUp;
+                    AddToLocationBoundRect(tmp.Vertex);
+
+                    // Renumbering also moves the start-point subscription to whichever segment is
+                    // now first.
+                    UpdateVertexNumbers();
+
+                    return;
+                }
+                // lastVertex trails thisVertex by one, so each pass tests the gap between
+                // consecutive vertices.
+                lastVertex = thisVertex;
+            } // for
+            // something's wrong!
+            Logger.WriteLine("Logic error: Was told to add a roof vertex after a specified point, but that point never appears in the list of vertices.");
+            // Reaching here means no gap matched the new vertex's neighbours, so the outline would
+            // be inconsistent if insertion went on.
+            throw new ApplicationException("Logic error: Was told to add a roof vertex after a specified point, but that point never appears in the list of vertices.");
+        }
+        /// <summary>
+        /// Triggered when a vertex is deleted.
+        /// </summary>
+        private void OnRoofVertexDeleted(RoofVertex vertex) {
+            // Matches are gathered first and removed afterwards, because removing from XwVGVwWXKim
+            // while enumerating it would throw.
+            List<RoofVertexViewModel> rm = new List<RoofVertexViewModel>(1);
+            foreach (RoofVertexViewModel i in XwVGVwWXKim)
+                if (i.RoofVertex == vertex)
+                    rm.Add(i);
+
+            foreach (RoofVertexViewModel rvm in rm) {
+                ContentControl c = rkQGV6BOGhf[rvm];
+                // The model's back link is cleared so the removed view model is no longer reached
+                // through the vertex.
+                rvm.RoofVertex.ViewModel = null;
+                t9oGV4IQlcN.PvLayoutPlaneEditor.RemoveRoofVertex(c);
+                XwVGVwWXKim.Remove(rvm);
+                rkQGV6BOGhf.Remove(rvm);
+                fD2GVDZyOop.Remove(rvm); // this won't do anything if not present
+                hvJGCtvvjFI.Segments.Remove(rvm.LineSegment);
+                rvm.PropertyChanged -= OnRfcItemsPropChanged;
+                (rvm.RoofVertex.PreviousVertex.ViewModel as RoofVertexViewModel).UpdateAnnotations();
+            }
+            UpdateVertexNumbers();
+            RefreshRoofVertexSelectionBoundingRect();
+            RefreshAllItemsBoundingRect();
+        }
+
+        private void UpdateVertexNumbers() {
+            List<RoofVertexViewModel> rvmcll = XwVGVwWXKim;
+            for (int i = 0; i < rvmcll.Count; i++) {
+                RoofVertexViewModel rvm = rvmcll[i];
+                try {
+                    // The handler is removed from every segment before being added back to only
+                    // the first one, so after inserts or deletes exactly one segment drives the
+                    // start point, and repeated calls do not subscribe twice.
+                    rvm.LineSegment.Changed -= OnFirstSegmentChanged;
+                } catch { /* do nothing */ }
+                if (i == 0) {
+                    rvm.LineSegment.Changed += OnFirstSegmentChanged;
+                    R3TGCRTZLiK.Figures[0].StartPoint = rvm.Vertex;
+                }
+                rvm.VertexNumber = i;
+            }
+        }
+
+        private void ResetNoModuleZones() {
+            t9oGV4IQlcN.PvLayoutPlaneEditor.ClearNoModuleZoneContents();
+            iaFGCzHoc3x.Clear();
+            foreach (NoModuleZoneViewModel i in WlbGVUpq9Yi)
+                AddNoModuleZoneToUi(i);
+        }
+
+        /// <summary>
+        /// A newly added shade becomes the selection right away.
+        /// </summary>
+        private void OnSkyShadeAdded(PvSkylineShading shading) {
+            PvSkylineShadingController psc = AddSkyshadeToUi(shading);
+            this.SelectedSkyShade = psc;
+        }
+
+        private PvSkylineShadingController AddSkyshadeToUi(PvSkylineShading shading) {
+            PvSkylineShadingController psc = new PvSkylineShadingController(shading);
+            ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddSkylineShade(psc);
+            nthGVGpFK6L.Add(psc, c);
+            c.MouseLeftButtonDown += OnSkyShadeLeftButtonDown;
+            c.MouseLeftButtonUp += OnSkyShadeLeftButtonUp;
+            AddToLocationBoundRect(psc.Location);
+            return psc;
+        }
+
+        private void OnSkyShadeRemoved(PvSkylineShading shading) {
+            RemoveSkyshadeUi(shading);
+        }
+
+        private void RemoveSkyshadeUi(PvSkylineShading shading) {
+            // The selection is cleared first so it never points at a controller whose control is
+            // about to be removed.
+            if (this.SelectedSkyShade != null && this.SelectedSkyShade.PvSkylineShading == shading)
+                this.SelectedSkyShade = null;
+
+            List<PvSkylineShadingController> rm = new List<PvSkylineShadingController>(1);
+            foreach (PvSkylineShadingController i in nthGVGpFK6L.Keys)
+                if (i.PvSkylineShading == shading)
+                    rm.Add(i);
+
+            foreach (PvSkylineShadingController i in rm) {
+                ContentControl c = nthGVGpFK6L[i];
+                t9oGV4IQlcN.PvLayoutPlaneEditor.RemoveSkyShade(c);
+                nthGVGpFK6L.Remove(i);
+            } // foreach PvSkylineShading
+            RefreshAllItemsBoundingRect();
+        }
+
+
+        /// <summary>
+        /// Clamps dx and dy so the shade's location stays within 0..Size.X and 0..Size.Z of the
+        /// plane. For example, at X = 2 on a plane 10 wide, dx is limited to -2..8. Only the UI
+        /// transform moves here; the model changes when the drag ends.
+        /// </summary>
+        private void DragSkyShade(ref double dx, ref double dy) {
+            RUcGVxIu8yK = true;
+            PvLayoutPlane ml = KDxGVmRy2WY.PvSkylineShading.PvLayoutPlane;
+            dx = Math.Max(-KDxGVmRy2WY.PvSkylineShading.Location.X, dx);
+            dx = Math.Min(ml.Size.X - KDxGVmRy2WY.PvSkylineShading.Location.X, dx);
+            dy = Math.Max(-KDxGVmRy2WY.PvSkylineShading.Location.Y, dy);
+            dy = Math.Min(ml.Size.Z - KDxGVmRy2WY.PvSkylineShading.Location.Y, dy);
+            KDxGVmRy2WY.UiTransform.TranslateXZRelativeToOrigin(KDxGVmRy2WY.PvSkylineShading.Location.X + dx, KDxGVmRy2WY.PvSkylineShading.Location.Y + dy);
+        }
+
+        private void EndDragSkyShade() {
+            Point3D l = KDxGVmRy2WY.UiTransform.PosRelativeToOrigin;
+            // The move goes through a command so the drag can be undone, taking X and Z of the 3D
+            // position as the plane's 2D point.
+            MoveSkyShadeCommand.Execute(new Point(l.X, l.Z));
+        }
+
+        private void OnModuleLeftButtonDown(object source, MouseButtonEventArgs e) {
+            t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = false;
+            ContentControl c = (ContentControl)source;
+            // The mouse is captured so the button-up event reaches this module even if the pointer
+            // has left it.
+            Mouse.Capture(c);
+
+            e.Handled = true;
+            pF6GVcj672K = true;
+            Rj3GVjH32Qx = false;
+
+            yvrGCx6jYPj.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
+            yvrGCx6jYPj.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(yvrGCx6jYPj.ubCGDli2UO4);
+
+            s8CGVgpKeRH = Keyboard.Modifiers;
+            PvModuleViewModel sender = AssociateLocationOfSender(c);
+            D9LGVWILL62 = sender;
+            // With Control held, the selection toggle is put off until button up so that a drag
+            // can still happen in between.
+            if ((s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control) {
+                oQJGVKtie46 = sender;
+                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+                return;
+            } else if (sender != null && K6eGVVV9eKK.Contains(sender)) {
+                gk6GV0ANg8C = sender;
+                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+            } else if (xYnGVMxKIMG != null && (s8CGVgpKeRH & ModifierKeys.Shift) == ModifierKeys.Shift) {
+                // Shift selects every module inside the rectangle spanned by the previous anchor
+                // and this point.
+                Rect rfm = new Rect(xYnGVMxKIMG.gaJGDDhkhjg, yvrGCx6jYPj.gaJGDDhkhjg);
+                SelectContainedModules(rfm);
+                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+            } else { // simple click on this!
+                    SelectModule(sender, false);
+                    xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+            }
+            // The selection bounds at the start of the gesture are stored for later use during the
+            // drag.
+            WbnGVn8SJ7h = ModuleSelectionBoundingRect;
+        }
+
+        private void OnModuleLeftButtonUp(object source, MouseButtonEventArgs e) {
+            t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = true;
+            e.Handled = true;
+            pF6GVcj672K = false;
+            Mouse.Capture(null);
+
+            SnapHorizontal = -1;
+            SnapVertical = -1;
+            t9oGV4IQlcN.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
+
+            ContentControl c = (ContentControl)source;
+            PvModuleViewModel sender = AssociateLocationOfSender(c);
+
+            if (gk6GV0ANg8C != null) {
+                // The anchor is kept only if the pressed module is still selected after a drag.
+                if (K6eGVVV9eKK.Contains(gk6GV0ANg8C))
+                    xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+                else
+                    xYnGVMxKIMG = null;
+                SelectModule(sender, Rj3GVjH32Qx);
+                gk6GV0ANg8C = null;
+            } else if ((s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control) {
+                if (K6eGVVV9eKK.Contains(sender)) {
+                    // A Control-click toggles the module off only if no drag took place.
+                    if (!Rj3GVjH32Qx)
+                        DeselectModule(sender);
+                }
+                else {
+                    SelectModule(sender, true);
+                    xYnGVMxKIMG.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
+                    xYnGVMxKIMG.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(xYnGVMxKIMG.ubCGDli2UO4);
+                }
+            } else if ((s8CGVgpKeRH & ModifierKeys.Shift) == ModifierKeys.Shift) {
+                xYnGVMxKIMG.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
+                xYnGVMxKIMG.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(xYnGVMxKIMG.ubCGDli2UO4);
+            }
+
+            s8CGVgpKeRH = ModifierKeys.None;
+
+            // A drag during the gesture is committed as one move only on button up.
+            if (Rj3GVjH32Qx)
+                BeginMoveModules();
+            if (this.fPHGVFdEPMB != null) {
+                fPHGVFdEPMB.Dispose();
+                fPHGVFdEPMB = null;
+            }
+        }
+
+        private void OnModuleMouseEnter(object source, MouseEventArgs e) {
+            ContentControl c = (ContentControl)source;
+            PvModuleViewModel sender = AssociateLocationOfSender(c);
+            SetTempPvModuleViewModel(sender);
+        }
+
+        private void OnModuleMouseLeave(object source, MouseEventArgs e) {
+            ContentControl c = (ContentControl)source;
+            PvModuleViewModel sender = AssociateLocationOfSender(c);
+            if (GetTempPvModuleViewModel() == sender)
+                SetTempPvModuleViewModel(null);
+        }
+
+        
+
+        private void OnEditorLeftButtonDown(object source, MouseButtonEventArgs e) {
+            this.SnapHorizontal = -1;
+            this.SnapVertical = -1;
+            ClearSelectedModules(true);
+            ClearSelectedRoofVertices();
+            ClearSelectedNoModuleZones();
+            SelectedSkyShade = null;
+            PvLayoutPlaneEditor le = (PvLayoutPlaneEditor)source;
+            le.RefreshSnapGuideAdnorners();
+
+            Mouse.Capture(le);
+            AdornerLayer l = AdornerLayer.GetAdornerLayer(le);
+            if (ugmGVOAmrf2 != null)
+                l.Remove(ugmGVOAmrf2);
+            ugmGVOAmrf2 = new MakeSelectionAdorner(le, e.GetPosition(le));
+            l.Add(ugmGVOAmrf2);
+        }
+
+        /// <summary>
+        /// After a move, the union of all module rectangles across every inverter is checked
+        /// against the plane's size. If any part lies outside, the move is undone and the redo
+        /// stack is cleared so it cannot be replayed.
+        /// </summary>
+        private void CheckModulesInsideLayoutPlane() {
+            Rect box = new Rect();
+
+            for (int ii = 0; ii < rOuGVfAW6eE.ParentScenarioController.Scenario.PvInverters.Count; ii++) {
+                List<PvModule> mods = rOuGVfAW6eE.ParentScenarioController.Scenario.PvInverters[ii].GetPvModules();
+
+                for (int jj = 0; jj < mods.Count; jj++) {
+                    Rect mod = mods[jj].GetBoundingRect();
+
+                    // The first module sets the box, because a default Rect includes the origin
+                    // and Union would wrongly stretch to it. If there are no modules, the box
+                    // stays at zero size at the origin and passes the check.
+                    if (ii == 0 && jj == 0)
+                        box = mod;
+                    else
+                        box.Union(mod);
+                }
+            }
+
+            if (box.X < 0 || box.Y < 0 || box.X + box.Width > rOuGVfAW6eE.ParentScenarioController.MountingModelController.LayoutPlaneLength.X || box.Y + box.Height > rOuGVfAW6eE.ParentScenarioController.MountingModelController.LayoutPlaneLength.Z) {
+
+                MessageBox.Show(Locale.LoadString("PvLayoutPlaneController_PerformMove_Outside"), Locale.LoadString("PvLayoutPlaneController_PerformMove_Outside_Title"), MessageBox.MessageBoxIcon.Error);
+                DoCommand.UndoLastCommand();
+                DoCommand.ClearRedoStack();
+            }
+        }
+
+        #endregion
+    }
+}

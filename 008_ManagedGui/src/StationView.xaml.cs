@@ -1,0 +1,13 @@
+namespace ManagedGui
+{
+    /// <summary>
+    /// Interaction logic for StationView.xaml
+    /// </summary>
+    public partial class StationView
+    {
+        public StationView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
