@@ -34,6 +34,89 @@ namespace BelroVel
 		}
 
 		/// <summary>
+		/// Day of the year, 1 on 1 January, counting 29 February in years divisible by 4 as
+		/// SolarPos does.
+		/// </summary>
+		public static int Julian(int year, int month, int day)
+		{
+			int leap = year % 4 == 0 ? 1 : 2;
+			int julianDay = 275 * month / 9 - leap * ((month + 9) / 12) + day - 30;
+			return julianDay;
+		}
+
+		/// <summary>
+		/// Sun and surface angles for the hour that starts at hour, taken at the middle of the part
+		/// of that hour between sunRise and sunSet. Fills angles with incidence, surface tilt and
+		/// surface azimuth in radians (Incident2) and returns the sun's zenith in radians.
+		/// </summary>
+		public static unsafe double ComputerSolarAngle(int year, int month, int day, int hour, float latitude, float longitude, int timezone, float sunRise, float sunSet, int sunRiseHour, int sunSetHour, int mode, float tilt, float azimuth, float trackingLimit, double[] angles)
+		{
+			double start = Math.Max((double)hour, (double)sunRise);
+			double end = Math.Min((double)(hour + 1), (double)sunSet);
+			double minute = end > start ? ((start + end) / 2.0 - (double)hour) * 60.0 : 30.0;
+			double* sunn = stackalloc double[8];
+			SolarPos(year, month, day, hour, minute, (double)latitude, (double)longitude, (double)timezone, sunn);
+			fixed (double* angle = angles)
+			{
+				Incident2(mode, (double)tilt, (double)azimuth, (double)trackingLimit, sunn[1], sunn[0], angle);
+			}
+			return sunn[1];
+		}
+
+		/// <summary>
+		/// Perez (1990) clearness-bin coefficients f11, f12, f13, f21, f22, f23, one row per bin.
+		/// </summary>
+		private static readonly double[,] PerezCoefficients =
+		{
+			{ -0.008, 0.588, -0.062, -0.060, 0.072, -0.022 },
+			{ 0.130, 0.683, -0.151, -0.019, 0.066, -0.029 },
+			{ 0.330, 0.487, -0.221, 0.055, -0.064, -0.026 },
+			{ 0.568, 0.187, -0.295, 0.109, -0.152, -0.014 },
+			{ 0.873, -0.392, -0.362, 0.226, -0.462, 0.001 },
+			{ 1.132, -1.237, -0.412, 0.288, -0.823, 0.056 },
+			{ 1.060, -1.600, -0.359, 0.264, -1.127, 0.131 },
+			{ 0.678, -0.327, -0.250, 0.156, -1.377, 0.251 }
+		};
+
+		private static readonly double[] PerezClearnessBins = { 1.065, 1.23, 1.5, 1.95, 2.8, 4.5, 6.2 };
+
+		/// <summary>
+		/// Insolation on the tilted plane by the Perez model: beam dn·cos(incidence), sky diffuse
+		/// with its circumsolar and horizon parts, and ground reflection with albedo. dn is direct
+		/// normal and df diffuse horizontal; angles are in radians. With no diffuse, or the sun lower
+		/// than 2.5 degrees, the sky is taken as isotropic.
+		/// </summary>
+		public static double Perez(float dn, float df, float albedo, float incidence, float tilt, float zenith)
+		{
+			double rad = 0.017453293;
+			double direct = Math.Max((double)dn, 0.0);
+			double diffuse = Math.Max((double)df, 0.0);
+			double cosZenith = Math.Cos(zenith);
+			double cosIncidence = Math.Max(Math.Cos(incidence), 0.0);
+			double beam = zenith < 90.0 * rad ? direct * cosIncidence : 0.0;
+			double ground = albedo * (direct * Math.Max(cosZenith, 0.0) + diffuse) * (1.0 - Math.Cos(tilt)) / 2.0;
+			double sky = diffuse * (1.0 + Math.Cos(tilt)) / 2.0;
+			if (diffuse > 0.0 && zenith >= 0.0 && zenith <= 87.5 * rad)
+			{
+				double zenithDegrees = zenith / rad;
+				double airMass = 1.0 / (cosZenith + 0.15 * Math.Pow(93.9 - zenithDegrees, -1.253));
+				double brightness = diffuse * airMass / 1367.0;
+				double kappa = 5.535E-06 * Math.Pow(zenithDegrees, 3.0);
+				double clearness = ((diffuse + direct) / diffuse + kappa) / (1.0 + kappa);
+				int bin = 0;
+				while (bin < PerezClearnessBins.Length && clearness > PerezClearnessBins[bin])
+				{
+					bin++;
+				}
+				double f1 = Math.Max(0.0, PerezCoefficients[bin, 0] + PerezCoefficients[bin, 1] * brightness + PerezCoefficients[bin, 2] * zenith);
+				double f2 = PerezCoefficients[bin, 3] + PerezCoefficients[bin, 4] * brightness + PerezCoefficients[bin, 5] * zenith;
+				double circumsolar = cosIncidence / Math.Max(Math.Cos(85.0 * rad), cosZenith);
+				sky = Math.Max(0.0, diffuse * ((1.0 - f1) * (1.0 + Math.Cos(tilt)) / 2.0 + f1 * circumsolar + f2 * Math.Sin(tilt)));
+			}
+			return beam + sky + ground;
+		}
+
+		/// <summary>
 		/// Writes eight values into sunn, which must hold at least eight doubles. They are azimuth,
 		/// zenith and refraction-corrected elevation in radians, declination, sunrise and sunset in
 		/// local hours, the distance factor, and solar time.

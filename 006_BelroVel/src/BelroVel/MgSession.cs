@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using msclr.interop;
 
 namespace BelroVel
 {
@@ -11,6 +14,8 @@ namespace BelroVel
 		public static int SUNPATHS_TIME_INTERVAL;
 
 		public static int HOURLY_INTERVALS;
+
+		private const string SKYLINE_FILE_EXTENSION = ".sky";
 
 		/// <summary>
 		/// HOURLY_INTERVALS and SUNPATHS_DAY_INTERVAL equal the 60 and 4 that GetHourlyShading
@@ -25,6 +30,26 @@ namespace BelroVel
 
 		public MgSession()
 		{
+		}
+
+		public unsafe MgSession(string name, string dir)
+		{
+			char* nativeName;
+			char* nativeDir;
+			using (new UnmanagedStringHolder(&nativeName, name))
+			using (new UnmanagedStringHolder(&nativeDir, dir))
+			{
+				mNative = NativeModule.OpenSession(nativeName, nativeDir);
+			}
+		}
+
+		private unsafe void ReleaseNative()
+		{
+			if (mNative != null)
+			{
+				NativeModule.FreeMemory(mNative);
+				mNative = null;
+			}
 		}
 
 		private void Destroy()
@@ -172,6 +197,45 @@ namespace BelroVel
 			// The directory value goes through CStr before it is copied into a managed string.
 			string result = new string(NativeModule.CStr(NativeModule.GetSessionDirectory(mNative)));
 			return result;
+		}
+
+		/// <summary>
+		/// The design files of the session folder ("&lt;design&gt;_Design.xml"), by file name.
+		/// </summary>
+		public List<string> GetScenarioFileNames()
+		{
+			List<string> result = new List<string>();
+			foreach (string path in Directory.GetFiles(GetSessionDir(), "*_Design.xml"))
+			{
+				result.Add(Path.GetFileName(path));
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The skyline files of the session folder ("&lt;skyline&gt;.sky"), by file name.
+		/// </summary>
+		public List<string> GetSkylineFileNames()
+		{
+			List<string> result = new List<string>();
+			foreach (string path in Directory.GetFiles(GetSessionDir(), "*" + SKYLINE_FILE_EXTENSION))
+			{
+				result.Add(Path.GetFileName(path));
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Opens a skyline of the session by its file name, with or without the extension.
+		/// </summary>
+		public unsafe MgSkyline OpenSkyline(string name)
+		{
+			string fileName = name.EndsWith(SKYLINE_FILE_EXTENSION, StringComparison.OrdinalIgnoreCase) ? name : name + SKYLINE_FILE_EXTENSION;
+			char* nativePath;
+			using (new UnmanagedStringHolder(&nativePath, Path.Combine(GetSessionDir(), fileName)))
+			{
+				return new MgSkyline(NativeModule.OpenSkyline(mNative, nativePath));
+			}
 		}
 
 		/// <summary>

@@ -17,6 +17,15 @@ namespace BelroVel
 			ReleaseNative();
 		}
 
+		private unsafe void ReleaseNative()
+		{
+			if (mNative != null)
+			{
+				NativeModule.FreeMemory(mNative);
+				mNative = null;
+			}
+		}
+
 		/// <summary>
 		/// Fills a sun year with 4-day and 60-minute intervals with shading read from the native
 		/// skyline. The native shading is computed before any day is read.
@@ -97,6 +106,15 @@ namespace BelroVel
 			get
 			{
 				string result = new string(NativeModule.GetSkylineNote(mNative));
+				return result;
+			}
+		}
+
+		public unsafe string DisplayBmpName
+		{
+			get
+			{
+				string result = new string(NativeModule.GetSkylineDisplayBmp(mNative));
 				return result;
 			}
 		}

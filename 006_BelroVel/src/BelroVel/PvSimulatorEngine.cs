@@ -3,7 +3,7 @@ using PvEngineInterface;
 
 namespace BelroVel
 {
-	public class PvSimulatorEngine : IPvSimulation
+	public partial class PvSimulatorEngine : IPvSimulation
 	{
 		public PvSimulatorEngine()
 		{
