@@ -23,10 +23,11 @@ namespace DesignerDebug
 			string SessionDir = args[ 1 ];
 			SessionDir = SessionDir.Replace( '/', '\\' );
 			// Backslashes are forced first so the split below finds every path segment even when
-			// forward slashes were given.
+			// forward slashes were given; the split also takes '/', which GetFullPath gives back
+			// under Mono.
 			SessionDir = Path.GetFullPath( SessionDir );
 
-			string[] tokens = SessionDir.Split( '\\' );
+			string[] tokens = SessionDir.Split( '\\', '/' );
 			if( tokens.Length <= 1 )
 			{
 				Console.WriteLine( "Invalid session path" );
@@ -143,7 +144,7 @@ namespace DesignerDebug
 					// Waits at most 60000 ms; the status checks below tell an incomplete system
 					// apart from a run that did not finish.
 					s.Simulator.WaitForAcCompleteOrSysIncomplete( 60000 );
-					if( s.Simulator.SystemStatus == ScenarioSimulator.SystemStatuses.Incomplete )
+					if( s.Simulator.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete )
 						Console.WriteLine( " SYSTEM INCOMPLETE.  Simulation NOT run." );
 					else if( s.Simulator.AcStatus == ScenarioSimulator.Status.Complete )
 						Console.WriteLine( " OK" );

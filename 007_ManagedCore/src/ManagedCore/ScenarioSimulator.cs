@@ -469,7 +469,7 @@ namespace ManagedCore
 
 		public void WaitForAcCompleteOrSysIncomplete(int timeout)
 		{
-			WaitHandle.WaitAny(new WaitHandle[] {sysIncomplete, acComplete});
+			WaitHandle.WaitAny(new WaitHandle[] {sysIncomplete, acComplete}, timeout);
 		}
 
 		#endregion
