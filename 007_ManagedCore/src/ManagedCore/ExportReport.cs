@@ -1,6 +1,5 @@
 using System.CodeDom;
 using System.Windows;
-using Equipment;
 using Reversible;
 using ManagedCore;
 

@@ -260,7 +260,7 @@ namespace ManagedCore
         }
         /// <summary>
         /// A stored zero counts as unspecified: the header default is parsed with invariant culture
-        /// so a decimal point works under any locale, and the value is marked NotSpecified.
+        /// so a decimal point works under any locale, and the value is marked DefaultData.
         /// </summary>
         public PvEngineInterface.EquipmentData<double> EtaWeightedEff
         {
@@ -274,7 +274,7 @@ namespace ManagedCore
                 {
                     // If we didn't get a valid value, we will default to the header's defualt value.
                     result.Value = Convert.ToDouble(mHeaderFields[index].DefaultValue, CultureInfo.InvariantCulture.NumberFormat);
-                    result.Type = PvEngineInterface.ValueType.NotSpecified;
+                    result.Type = PvEngineInterface.EquipmentData<double>.DataType.DefaultData;
                 }
                 return result;
             }

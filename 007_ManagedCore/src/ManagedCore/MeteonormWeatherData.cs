@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Windows;
 using System.Windows.Markup;
 using System.Xml;
-using Equipment;
 
 namespace ManagedCore {
 	#region MeteonormDataVersion

@@ -1,4 +1,3 @@
-using ManagedCore.Interpolation;
 
 namespace ManagedCore
 {

@@ -7,12 +7,11 @@ namespace ManagedCore
 	using Expression = System.Linq.Expressions.Expression;
 	using System.Windows;
 	using BelroVel;
-	using FredInterop;
 	using ManagedLocale;
 	using PvEngineInterface;
 	using Reversible;
 	using Reversible.Extensions;
-	using ScenarioSimulator;
+	using static ManagedCore.ScenarioSimulator;
 	using System;
 	using System.Xml.Serialization;
 
@@ -595,7 +594,7 @@ namespace ManagedCore
         public void UpdateSimulationResults()
         {
             SystemWarningInfo = BufferedSystemWarningInfo;
-            if (SystemStatus == SystemStatuses.SimulationSucceeded)
+            if (SystemStatus == SystemStatuses.PvSystemOk)
             {
                 HourlyAcOutput = BufferedHourlyAcOutput;
                 var annualEnergyOutput = 0.0;
@@ -1200,7 +1199,7 @@ namespace ManagedCore
                         var topLevel = new List<PvModule>();
                         foreach (var mod in modules)
                         {
-                            var modHeight = mod.Orientation == PvModule.Orientations.Portrait
+                            double modHeight = mod.Orientation == PvModule.PvModuleOrientation.Portrait
                                                 ? mod.ModuleDefinition.ModuleLength
                                                 : mod.ModuleDefinition.ModuleWidth;
                             // A module counts as part of the top row when its centre lies within
@@ -1265,7 +1264,7 @@ namespace ManagedCore
                         {
                             // In the vertical case the extent along X is used, so width and length
                             // swap roles compared with the horizontal case.
-                            var modHeight = mod.Orientation == PvModule.Orientations.Portrait
+                            double modHeight = mod.Orientation == PvModule.PvModuleOrientation.Portrait
                                                 ? mod.ModuleDefinition.ModuleWidth
                                                 : mod.ModuleDefinition.ModuleLength;
 

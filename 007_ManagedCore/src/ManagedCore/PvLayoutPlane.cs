@@ -11,8 +11,7 @@ using System.Windows.Media;
 using System.Windows;
 using AnyJson = System.Collections.Generic.Dictionary<string, object>;
 
-using Macro = BelroVel.MgMacro;
-using Session = PvEngineInterface.MgSession;
+using Session = BelroVel.MgSession;
 
 namespace ManagedCore
 {

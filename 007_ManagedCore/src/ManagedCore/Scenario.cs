@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Media.Media3D;
 using ManagedLocale;
 using Reversible;
-using FredInterop;
 
 namespace ManagedCore
 {

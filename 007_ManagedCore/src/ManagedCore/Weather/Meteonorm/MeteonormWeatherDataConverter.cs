@@ -9,7 +9,6 @@ namespace ManagedCore.Weather.Meteonorm
     using global::ManagedCore;
     using global::ManagedCore.Weather.WeatherDataReader;
     using mnd_70;
-    using ManagedCore.DataLogging;
     using ManagedLocale;
 
     public class MeteonormWeatherDataConverter

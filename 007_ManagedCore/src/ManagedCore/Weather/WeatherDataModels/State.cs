@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using System.Windows;
 using System.Text.RegularExpressions;
 using Reversible;
-using Equipment;
 using ManagedLocale;
 
 namespace ManagedCore.Weather.WeatherDataModels {

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using System.Windows;
-using Equipment;
 using ManagedLocale;
 
 namespace ManagedCore.Weather.WeatherDataModels {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using ManagedCore.Weather.WeatherDataModels;
 using ManagedCore.Weather.WeatherDataReader;
-using Equipment;
 using ManagedLocale;
 
 namespace ManagedCore.Weather.WeatherDataReader {
@@ -68,7 +67,7 @@ namespace ManagedCore.Weather.WeatherDataReader {
 			return true;
 		}
 
-		public static WeatherDataModels.WeatherData ReadData(string fileName) {
+		public static WeatherData ReadData(string fileName) {
 			var type = GetFileType(fileName);
 
             switch(type) {
@@ -119,10 +118,10 @@ namespace ManagedCore.Weather.WeatherDataReader {
 			Extension = DataType.EPW.ToString();
 		}
 
-		protected override WeatherDataModels.WeatherData PerformReadData(string fileName) {
+		protected override WeatherData PerformReadData(string fileName) {
 			TextReader tr = null;
 			try {
-				var data = new WeatherDataModels.WeatherData();
+				var data = new WeatherData();
 
 
 				if (!FileIsValid(fileName)) {
