@@ -12,6 +12,7 @@ using System.Windows;
 using AnyJson = System.Collections.Generic.Dictionary<string, object>;
 
 using Session = BelroVel.MgSession;
+using Reversible.Extensions;
 
 namespace ManagedCore
 {

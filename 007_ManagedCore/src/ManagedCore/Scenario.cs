@@ -14,6 +14,7 @@ using System.Windows;
 using System.Windows.Media.Media3D;
 using ManagedLocale;
 using Reversible;
+using Reversible.Extensions;
 
 namespace ManagedCore
 {
@@ -288,6 +289,14 @@ namespace ManagedCore
         /// DON'T USE! This constructor is strictly for XML serialization support. Use other constructor.
         /// </summary>
         public Scenario()
+        {
+        }
+
+        /// <summary>
+        /// An unnamed scenario of the manager with the default (shed) mounting model.
+        /// </summary>
+        public Scenario(ScenarioManager sm)
+            : this(string.Empty, ScenarioManager.MountingModelTypes.Shed, sm)
         {
         }
 
@@ -692,7 +701,7 @@ namespace ManagedCore
             designElem.Add(mountingModel);
 
             // Update version number
-            designElem.Element("Version").Value = "1.2";
+            designElem.SetElementValue("MinorVersion", 2);
 
             return document;
         }
@@ -751,7 +760,7 @@ namespace ManagedCore
             buildingElem.Add(lowestPointInWAvgM);
 
             // Update version number
-            designElem.Element("Version").Value = "1.3";
+            designElem.SetElementValue("MinorVersion", 3);
 
             return document;
         }

@@ -449,6 +449,14 @@ namespace ManagedCore
 			threadLocked.WaitOne();
 		}
 
+		/// <summary>
+		/// Suspends the simulator until the returned Suspender is disposed.
+		/// </summary>
+		public Suspender Suspend()
+		{
+			return new Suspender(this);
+		}
+
 		public void ResumeSimulator()
 		{
 			if (null == simulationThread) return;

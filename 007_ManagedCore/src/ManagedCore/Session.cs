@@ -411,7 +411,7 @@ namespace ManagedCore
             }
             catch (Exception e)
             {
-                MessageBox.Show(string.Format("ScenarioErrorUpgradingHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioErrorUpgradingHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(Locale.FormatString("ScenarioErrorUpgradingHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioErrorUpgradingHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
                 Logger.WriteLine(string.Format(@"-UpgradeSessionIfNeeded: {0}", e.Message));
                 return false;
             }
@@ -603,14 +603,14 @@ namespace ManagedCore
 
 
         /// <summary>
-        /// True when the scenario file path would be shorter than 260 characters. For example, a
-        /// 200-character session directory leaves room for a name of at most 44 characters. The
-        /// path is built with an extra backslash, and that backslash counts toward the length.
+        /// True when the scenario file path (as Scenario.GetSerializeFilename builds it) would be
+        /// shorter than 260 characters. For example, a 200-character session directory leaves room
+        /// for a name of at most 47 characters.
         /// </summary>
         public bool ScenarioPathFileLengthValid(string scenarioName)
         {
             string fileDir = GetSessionDir();
-            string filePath = fileDir + @"\scenarios\\" + scenarioName + ".pvd";
+            string filePath = fileDir + Locale.PathSeparator + scenarioName + Scenario.SCENARIO_FILE_ID;
             if (filePath.Length < 260)
             {
                 return true;
@@ -656,7 +656,7 @@ namespace ManagedCore
                 XDocument xd = XDocument.Load(filename);
                 // Major and Minor are parsed with the invariant culture so that the result does
                 // not depend on the user's locale settings.
-                Version versionInFile = new Version(int.Parse(xd.Element("Scenario").Element("Version").Element("Major").Value, CultureInfo.InvariantCulture), int.Parse(xd.Element("Scenario").Element("Version").Element("Minor").Value, CultureInfo.InvariantCulture));
+                Version versionInFile = new Version(int.Parse(xd.Element("Design").Element("MajorVersion").Value, CultureInfo.InvariantCulture), int.Parse(xd.Element("Design").Element("MinorVersion").Value, CultureInfo.InvariantCulture));
                 Version currentVersion = new Version(1, 3);
 
                 if (versionInFile > currentVersion)
@@ -673,7 +673,7 @@ namespace ManagedCore
             }
             catch (Exception e)
             {
-                MessageBox.Show(string.Format("ScenarioErrorUpgradingHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioErrorUpgradingHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(Locale.FormatString("ScenarioErrorUpgradingHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioErrorUpgradingHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
                 Logger.WriteLine(string.Format(@"Error in Scenario::VersionIsValid: {0}", e.Message));
 
                 MessageBoxResult result = MessageBox.Show(Locale.FormatString("WarningScenarioCannotUpgrade", filename), Locale.LoadString("WarningUpgradeNoLongerSupportedTitle"), MessageBoxButton.YesNo, MessageBoxImage.Question);
@@ -716,7 +716,7 @@ namespace ManagedCore
             }
             catch (Exception e)
             {
-                MessageBox.Show(string.Format("ScenarioDeserializationErrorHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioDeserializationErrorHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(Locale.FormatString("ScenarioDeserializationErrorHintText", Locale.FormatString("SaveElementHintFilenameFormatString", filename), e.Message), Locale.LoadString("ScenarioDeserializationErrorHintTitle"), MessageBoxButton.OK, MessageBoxImage.Hand);
                 Logger.WriteLine(string.Format(@"Error in Session::DeserializeScenario: {0}", e.Message));
             }
 
@@ -747,7 +747,7 @@ namespace ManagedCore
 
                 XDocument xd = XDocument.Load(importFilename);
 
-                if (xd.Element("Scenario") == null)
+                if (xd.Element("Design") == null)
                 {
                     scenario = null;
                     return ImportStatus.InvalidFile;
