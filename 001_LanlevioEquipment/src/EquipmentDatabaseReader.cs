@@ -62,7 +62,7 @@ namespace Lanlevio.Equipment
                 {
                     // These casts throw on an empty cell or a cell of another type; such rows are
                     // not skipped.
-                    int managerId = (int)dataReader["ManufacturerId"];
+                    int managerId = (int)(double)dataReader["ManufacturerId"];
                     string name = (string)dataReader["Manufacturer"];
                     manufacturers.Add(new Manufacturer(managerId, name));
                 }
@@ -78,8 +78,8 @@ namespace Lanlevio.Equipment
                 List<Model> models = new List<Model>();
                 while (dataReader.Read())
                 {
-                    int modelId = (int)dataReader["ModelId"];
-                    int manufacturerId = (int)dataReader["ManufacturerId"];
+                    int modelId = (int)(double)dataReader["ModelId"];
+                    int manufacturerId = (int)(double)dataReader["ManufacturerId"];
                     string name = (string)dataReader["Model"];
                     models.Add(new Model(modelId, manufacturerId, name));
                 }

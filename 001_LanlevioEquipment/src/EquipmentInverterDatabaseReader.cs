@@ -149,7 +149,7 @@ namespace Lanlevio.Equipment
         /// </summary>
         private Dictionary<int, Dictionary<string, InverterData>> ReadInvertersWithEquipment()
         {
-            const string query = "SELECT Inverter.InverterId, Inverter.Equipment, Inverter.MaxDcInputPower, Inverter.NominalPowerDc, Inverter.MaxDcVoltage, Inverter.MinOperatingVoltage, Inverter.MaxOperatingVoltage, Inverter.MaxCurrentDc, Inverter.MaxPowerAc, Inverter.NominalPowerAc, Inverter.MaxEfficiency, Inverter.EuroEtaWeightedEfficiency, Inverter.CecWeightedEfficieny, Inverter.NumberOfInputsDc, Inverter.NumberOfMPPTrackers, Manufacturer.Manufacturer, Model.Model FROM Model INNER JOIN (Manufacturer INNER JOIN Inverter ON Manufacturer.ManufacturerId = Inverter.ManufacturerId) ON Model.ModelId = Inverter.ModelId";
+            const string query = "SELECT Inverter.ModelId, Inverter.Equipment, Inverter.MaxDcInputPower, Inverter.NominalPowerDc, Inverter.MaxDcVoltage, Inverter.MinOperatingVoltage, Inverter.MaxOperatingVoltage, Inverter.MaxCurrentDc, Inverter.MaxPowerAc, Inverter.NominalPowerAc, Inverter.MaxEfficiency, Inverter.EuroEtaWeightedEfficiency, Inverter.CecWeightedEfficieny, Inverter.NumberOfInputsDc, Inverter.NumberOfMPPTrackers, Manufacturer.Manufacturer, Model.Model FROM Model INNER JOIN (Manufacturer INNER JOIN Inverter ON Manufacturer.ManufacturerId = Inverter.ManufacturerId) ON Model.ModelId = Inverter.ModelId";
             var inverterMap = new Dictionary<int, Dictionary<string, InverterData>>();
             using (var dataReader = Execute(query))
             {
@@ -175,7 +175,7 @@ namespace Lanlevio.Equipment
                     inverter.NumberOfInputsDc = dataReader.GetValueOrNull<short?>("NumberOfInputsDc");
                     inverter.NumberOfMppTrackers = dataReader.GetValueOrNull<short?>("NumberOfMPPTrackers");
 
-                    int modelId = (int)dataReader["ModelId"];
+                    int modelId = (int)(double)dataReader["ModelId"];
                     string equipment = (string)dataReader["Equipment"];
                     // The first row seen for a model creates its inner dictionary. Later rows for
                     // the same model add to it.

@@ -211,7 +211,7 @@ namespace Lanlevio.Equipment
             "CECModData.C1, CECModData.BVmpp, CECModData.N, CECModData.C2, CECModData.C3, CECModData.A0, CECModData.A1, " +
             "CECModData.A2, CECModData.A3, CECModData.A4, CECModData.B0, CECModData.B1, CECModData.B2, CECModData.B3, " +
             "CECModData.B4, CECModData.B5, CECModData.DTC, CECModData.FD, CECModData.A, CECModData.B, CECModData.C4, " +
-            "CECModData.C5, CECModData.IX, CECModData.IXX, CECModData.C6, CECModData.C7, CECModData.Idx, CECModData.ImpIdx FROM " +
+            "CECModData.C5, CECModData.IX, CECModData.IXX, CECModData.C6, CECModData.C7, CECModData.Idx, CECModData.ImpIdx, CECModData.CECModID, CECModData.EquipmentType FROM " +
             "CECModData INNER JOIN CECMod ON CECModData.CECModID = CECMod.ID  " +
             "INNER JOIN Manufacturer ON CECMod.ManufacturerID = Manufacturer.ID";
 
@@ -221,9 +221,6 @@ namespace Lanlevio.Equipment
             {
                 while (dataReader.Read())
                 {
-                    // Columns map to properties by position in the name list, not by meaning. Some
-                    // properties read a column whose name differs from theirs, so check both lists
-                    // before reordering either one.
                     var equipmentModule = new ModuleData
                     {
                         Model = dataReader.GetValueOrNull<string>("Module"),
@@ -263,34 +260,34 @@ namespace Lanlevio.Equipment
                         SandiaMbVoc = dataReader.GetValueOrNull<double?>("BVmpp"),
                         BetaMppPercent = dataReader.GetValueOrNull<double?>("Bvoc"),
                         SandiaMbVmpp = dataReader.GetValueOrNull<double?>("N"),
-                        SandiaDiodeFactor = dataReader.GetValueOrNull<double?>("C2"),
-                        SandiaCoefC2 = dataReader.GetValueOrNull<double?>("C3"),
-                        SandiaCoefC3 = dataReader.GetValueOrNull<double?>("A0"),
-                        SandiaCoefA0 = dataReader.GetValueOrNull<double?>("A1"),
-                        SandiaCoefA1 = dataReader.GetValueOrNull<double?>("A2"),
-                        SandiaCoefA2 = dataReader.GetValueOrNull<double?>("A3"),
-                        SandiaCoefA3 = dataReader.GetValueOrNull<double?>("A4"),
-                        SandiaCoefA4 = dataReader.GetValueOrNull<double?>("B0"),
-                        SandiaCoefB0 = dataReader.GetValueOrNull<double?>("B1"),
-                        SandiaCoefB1 = dataReader.GetValueOrNull<double?>("B2"),
-                        SandiaCoefB2 = dataReader.GetValueOrNull<double?>("B3"),
-                        SandiaCoefB3 = dataReader.GetValueOrNull<double?>("B4"),
-                        SandiaCoefB4 = dataReader.GetValueOrNull<double?>("B5"),
-                        SandiaCoefB5 = dataReader.GetValueOrNull<double?>("DT0"),
-                        SandiaThermalVoltage = dataReader.GetValueOrNull<double?>("FD"),
-                        SandiaDiffuseAcceptanceFactor = dataReader.GetValueOrNull<double?>("A"),
-                        SandiaTempFactorA = dataReader.GetValueOrNull<double?>("B"),
-                        SandiaTempFactorB = dataReader.GetValueOrNull<double?>("C4"),
-                        SandiaCoefC4 = dataReader.GetValueOrNull<double?>("C5"),
-                        SandiaCoefC5 = dataReader.GetValueOrNull<double?>("IX"),
-                        SandiaIxo = dataReader.GetValueOrNull<double?>("IXX"),
-                        SandiaIxxo = dataReader.GetValueOrNull<double?>("C6"),
-                        SandiaCoefC6 = dataReader.GetValueOrNull<double?>("C7"),
-                        SandiaCoefC7 = dataReader.GetValueOrNull<double?>("Idx")
+                        SandiaDiodeFactor = dataReader.GetValueOrNull<double?>("N"),
+                        SandiaCoefC2 = dataReader.GetValueOrNull<double?>("C2"),
+                        SandiaCoefC3 = dataReader.GetValueOrNull<double?>("C3"),
+                        SandiaCoefA0 = dataReader.GetValueOrNull<double?>("A0"),
+                        SandiaCoefA1 = dataReader.GetValueOrNull<double?>("A1"),
+                        SandiaCoefA2 = dataReader.GetValueOrNull<double?>("A2"),
+                        SandiaCoefA3 = dataReader.GetValueOrNull<double?>("A3"),
+                        SandiaCoefA4 = dataReader.GetValueOrNull<double?>("A4"),
+                        SandiaCoefB0 = dataReader.GetValueOrNull<double?>("B0"),
+                        SandiaCoefB1 = dataReader.GetValueOrNull<double?>("B1"),
+                        SandiaCoefB2 = dataReader.GetValueOrNull<double?>("B2"),
+                        SandiaCoefB3 = dataReader.GetValueOrNull<double?>("B3"),
+                        SandiaCoefB4 = dataReader.GetValueOrNull<double?>("B4"),
+                        SandiaCoefB5 = dataReader.GetValueOrNull<double?>("B5"),
+                        SandiaThermalVoltage = dataReader.GetValueOrNull<double?>("DTC"),
+                        SandiaDiffuseAcceptanceFactor = dataReader.GetValueOrNull<double?>("FD"),
+                        SandiaTempFactorA = dataReader.GetValueOrNull<double?>("A"),
+                        SandiaTempFactorB = dataReader.GetValueOrNull<double?>("B"),
+                        SandiaCoefC4 = dataReader.GetValueOrNull<double?>("C4"),
+                        SandiaCoefC5 = dataReader.GetValueOrNull<double?>("C5"),
+                        SandiaIxo = dataReader.GetValueOrNull<double?>("IX"),
+                        SandiaIxxo = dataReader.GetValueOrNull<double?>("IXX"),
+                        SandiaCoefC6 = dataReader.GetValueOrNull<double?>("C6"),
+                        SandiaCoefC7 = dataReader.GetValueOrNull<double?>("C7")
                     };
 
                     // The casts throw if either value is DBNull or of another type.
-                    int id = (int)dataReader["CECModID"];
+                    int id = (int)(double)dataReader["CECModID"];
                     string type = (string)dataReader["EquipmentType"];
                     if (!equipmentModuleMap.Keys.Contains(id))
                     {

@@ -7,7 +7,8 @@ namespace Lanlevio.Equipment
 	{
 		/// <summary>
 		/// Returns default(T) for DBNull, so a nullable T yields null but a value type such as int
-		/// yields zero; the cast throws when the stored type differs from T.
+		/// yields zero; another stored type is converted to T, as the workbook gives every number
+		/// as a double.
 		/// </summary>
 		public static T GetValueOrNull<T>(this OleDbDataReader reader, string columnName)
 		{
@@ -17,7 +18,7 @@ namespace Lanlevio.Equipment
 				return (default(T));
 			}
 
-			return ((T)o);
+			return ((T)Convert.ChangeType(o, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T)));
 		}
 	}
 }
