@@ -17,10 +17,10 @@ namespace Tests
 		static readonly string[] InverterColumns = ("InverterId ModelId ManufacturerId Equipment MaxDcInputPower NominalPowerDc MaxDcVoltage MinOperatingVoltage MaxOperatingVoltage " +
 			"MaxCurrentDc MaxPowerAc NominalPowerAc MaxEfficiency EuroEtaWeightedEfficiency CecWeightedEfficieny NumberOfInputsDc NumberOfMPPTrackers").Split(' ');
 
-		// Numbers are base + column index; text columns hold column name + base; the named columns stay empty.
-		static object[] Row(string[] columns, int first, object[] leading, int b, params string[] empty)
+		// After the leading values: numbers are b + column index, text columns hold name + b, the named columns stay empty.
+		static object[] Row(string[] columns, object[] leading, int b, params string[] empty)
 		{
-			return columns.Select((c, i) => i < first ? leading[i] : empty.Contains(c) ? null
+			return columns.Select((c, i) => i < leading.Length ? leading[i] : empty.Contains(c) ? null
 				: "EquipmentType CellType Bipv MDate ManD".Split(' ').Contains(c) ? c + b : (object)(double)(b + i)).ToArray();
 		}
 
@@ -30,17 +30,17 @@ namespace Tests
 			("Manufacturer", new[] { new object[] { "ID", "Manufacturer" }, new object[] { 1, "Sunco" }, new object[] { 2, "Voltia" } }),
 			("CECMod", new[] { new object[] { "ID", "Module", "Manufacturer", "ManufacturerID" }, new object[] { 10, "SC-250", "Sunco", 1 }, new object[] { 11, "VT-300", "Voltia", 2 } }),
 			("CECModData", new[] { ModuleColumns,
-				Row(ModuleColumns, 2, new object[] { 10, "PVA_Mixed" }, 100, "L"),
-				Row(ModuleColumns, 2, new object[] { 10, "PVC_Std" }, 200),
-				Row(ModuleColumns, 2, new object[] { 11, "PVA_Mixed" }, 300) }));
+				Row(ModuleColumns, new object[] { 10, "PVA_Mixed" }, 100, "L"),
+				Row(ModuleColumns, new object[] { 10, "PVC_Std" }, 200),
+				Row(ModuleColumns, new object[] { 11, "PVA_Mixed" }, 300) }));
 
 		static string InverterWorkbook() => Workbook(
 			("Manufacturer", new[] { new object[] { "ManufacturerId", "Manufacturer" }, new object[] { 1, "Sunco" }, new object[] { 2, "Voltia" } }),
 			("Model", new[] { new object[] { "ModelId", "ManufacturerId", "Model" }, new object[] { 5, 1, "IV-5000" }, new object[] { 6, 2, "IV-3000" } }),
 			("Inverter", new[] { InverterColumns,
-				Row(InverterColumns, 4, new object[] { 1, 5, 1, DataProvider.PVXchange }, 1000, "EuroEtaWeightedEfficiency"),
-				Row(InverterColumns, 4, new object[] { 2, 5, 1, DataProvider.CEC5Parameter }, 2000),
-				Row(InverterColumns, 4, new object[] { 3, 6, 2, DataProvider.PVXchange }, 3000) }));
+				Row(InverterColumns, new object[] { 1, 5, 1, DataProvider.PVXchange }, 1000, "EuroEtaWeightedEfficiency"),
+				Row(InverterColumns, new object[] { 2, 5, 1, DataProvider.CEC5Parameter }, 2000),
+				Row(InverterColumns, new object[] { 3, 6, 2, DataProvider.PVXchange }, 3000) }));
 
 		[Fact]
 		public void GetModulesMergesEachModelsSources()
