@@ -11,10 +11,10 @@ namespace Tests
 {
 	public class EquipmentCatalogueTests
 	{
-		static readonly string[] ModuleColumns = ("CECModID EquipmentType Pmpp Vmpp Impp Voc Isc MaxSeriesFuse MaxBackfuse PmppTolP PmppTolN Gpmpp Bvoc L W D NOCT NCell CellType Aisc Bipv MDate " +
+		internal static readonly string[] ModuleColumns = ("CECModID EquipmentType Pmpp Vmpp Impp Voc Isc MaxSeriesFuse MaxBackfuse PmppTolP PmppTolN Gpmpp Bvoc L W D NOCT NCell CellType Aisc Bipv MDate " +
 			"aref IL IO Rs Rsh Adj PTC ManD Nser Aimp C0 C1 BVmpp N C2 C3 A0 A1 A2 A3 A4 B0 B1 B2 B3 B4 B5 DTC FD A B C4 C5 IX IXX C6 C7 Idx ImpIdx").Split(' ');
 
-		static readonly string[] InverterColumns = ("InverterId ModelId ManufacturerId Equipment MaxDcInputPower NominalPowerDc MaxDcVoltage MinOperatingVoltage MaxOperatingVoltage " +
+		internal static readonly string[] InverterColumns = ("InverterId ModelId ManufacturerId Equipment MaxDcInputPower NominalPowerDc MaxDcVoltage MinOperatingVoltage MaxOperatingVoltage " +
 			"MaxCurrentDc MaxPowerAc NominalPowerAc MaxEfficiency EuroEtaWeightedEfficiency CecWeightedEfficieny NumberOfInputsDc NumberOfMPPTrackers").Split(' ');
 
 		// After the leading values: numbers are b + column index, text columns hold name + b, the named columns stay empty.
@@ -24,9 +24,9 @@ namespace Tests
 				: "EquipmentType CellType Bipv MDate ManD".Split(' ').Contains(c) ? c + b : (object)(double)(b + i)).ToArray();
 		}
 
-		static double V(string[] columns, int b, string column) => b + Array.IndexOf(columns, column);
+		internal static double V(string[] columns, int b, string column) => b + Array.IndexOf(columns, column);
 
-		static string ModuleWorkbook() => Workbook(
+		internal static string ModuleWorkbook() => Workbook(
 			("Manufacturer", new[] { new object[] { "ID", "Manufacturer" }, new object[] { 1, "Sunco" }, new object[] { 2, "Voltia" } }),
 			("CECMod", new[] { new object[] { "ID", "Module", "Manufacturer", "ManufacturerID" }, new object[] { 10, "SC-250", "Sunco", 1 }, new object[] { 11, "VT-300", "Voltia", 2 } }),
 			("CECModData", new[] { ModuleColumns,
@@ -34,7 +34,7 @@ namespace Tests
 				Row(ModuleColumns, new object[] { 10, "PVC_Std" }, 200),
 				Row(ModuleColumns, new object[] { 11, "PVA_Mixed" }, 300) }));
 
-		static string InverterWorkbook() => Workbook(
+		internal static string InverterWorkbook() => Workbook(
 			("Manufacturer", new[] { new object[] { "ManufacturerId", "Manufacturer" }, new object[] { 1, "Sunco" }, new object[] { 2, "Voltia" } }),
 			("Model", new[] { new object[] { "ModelId", "ManufacturerId", "Model" }, new object[] { 5, 1, "IV-5000" }, new object[] { 6, 2, "IV-3000" } }),
 			("Inverter", new[] { InverterColumns,
