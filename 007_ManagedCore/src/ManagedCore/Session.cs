@@ -33,7 +33,7 @@ namespace ManagedCore
             XmlSerializer serializer = new XmlSerializer(typeof(ManagedCore.Weather.WeatherDataReader.WeatherData));
             Assembly assembly = typeof(Session).Assembly;
             string resourceAddress = string.Format(@"/{0};component/Resources/none.RCoreClimate", assembly.GetName().Name);
-            Uri target = new Uri(resourceAddress + @".xml", UriKind.Absolute);
+            Uri target = new Uri(resourceAddress + @".xml", UriKind.Relative);
             Stream stream = System.Windows.Application.GetResourceStream(target).Stream;
             using (StreamReader reader = new StreamReader(stream))
                 NoWeatherData = (ManagedCore.Weather.WeatherDataReader.WeatherData)serializer.Deserialize(reader);
