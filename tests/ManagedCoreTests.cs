@@ -71,6 +71,23 @@ namespace Tests
 			Assert.Equal("3000", inv.DataFields[(int)InverterDefinition.Field.MaxPowerAc]);
 		}
 
+		[Fact]
+		public void CustomEquipmentSurvivesTheXmlFile()
+		{
+			var m = new ModuleDefinition { Source = Equipment.EquipmentSource.Custom, Notes = "roof A" };
+			m.ParseDbLine(EquipmentDbLineBuilder.GetModuleDbLine(new ModuleData { Model = "M", Manufacturer = "X", Pmpp = 250.5, Length = 1650 }));
+			var xml = new System.Xml.Serialization.XmlSerializer(typeof(ModuleDefinition));
+			var text = new StringWriter();
+			xml.Serialize(text, m);
+
+			var back = (ModuleDefinition)xml.Deserialize(new StringReader(text.ToString()));
+
+			Assert.Equal(Equipment.EquipmentSource.Custom, back.Source);
+			Assert.Equal("roof A", back.Notes);
+			Assert.Equal(1.65, (double)back.ModuleLength, 9);
+			Assert.Equal(m.DataFields.Select(f => f ?? ""), back.DataFields.Select(f => f ?? ""));
+		}
+
 		static string Epw(string dir, params string[] rows)
 		{
 			string path = Path.Combine(dir, "site.epw");

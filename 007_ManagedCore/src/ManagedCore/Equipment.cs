@@ -101,9 +101,15 @@ namespace ManagedCore
             return new PvEngineInterface.EquipmentData<double>(0, PvEngineInterface.EquipmentData<double>.DataType.NoData);
         }
 
+        /// <summary>
+        /// Stores the value as invariant text; a value marked NoData leaves the field empty, so a
+        /// record read back from XML keeps its empty fields.
+        /// </summary>
         public void SetValue(PvEngineInterface.EquipmentData<double> value, int index)
         {
-            mDataFields[index] = value.Value.ToString("R", CultureInfo.InvariantCulture);
+            mDataFields[index] = value.Type == PvEngineInterface.EquipmentData<double>.DataType.NoData
+                ? string.Empty
+                : value.Value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
