@@ -29,7 +29,7 @@ namespace Syncfusion.Pdf
         {
             using (var document = new SharpPdf.PdfDocument())
             {
-                foreach (PdfPage page in Pages)
+                foreach (PdfPage page in Pages.List)
                 {
                     SharpPdf.PdfPage target = document.AddPage();
                     target.Width = XUnit.FromPoint(PageWidth);
@@ -63,12 +63,19 @@ namespace Syncfusion.Pdf
         }
     }
 
-    public class PdfPageCollection : List<PdfPage>
+    public class PdfPageCollection
     {
+        internal readonly List<PdfPage> List = new List<PdfPage>();
+
+        public PdfPage this[int index]
+        {
+            get { return List[index]; }
+        }
+
         public PdfPage Add()
         {
             var page = new PdfPage();
-            Add(page);
+            List.Add(page);
             return page;
         }
     }

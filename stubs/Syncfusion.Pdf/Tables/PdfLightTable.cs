@@ -1,4 +1,4 @@
-// Stands in for PdfLightTable, PdfLightTableStyle, PdfCellStyle and PdfColumn of
+// Stands in for PdfLightTable, PdfLightTableStyle, PdfCellStyle, PdfColumnCollection and PdfColumn of
 // Syncfusion.Pdf.Tables: only the members ScenarioManagerController calls. The table takes its
 // header and rows from a DataTable and draws them as bordered cells on a page's graphics.
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace Syncfusion.Pdf.Tables
         public PdfLightTable()
         {
             Style = new PdfLightTableStyle();
-            Columns = new List<PdfColumn>();
+            Columns = new PdfColumnCollection(new List<PdfColumn>());
         }
 
         public PdfLightTableStyle Style { get; private set; }
@@ -28,11 +28,11 @@ namespace Syncfusion.Pdf.Tables
             set
             {
                 dataSource = value;
-                Columns = ((DataTable)value).Columns.Cast<DataColumn>().Select(c => new PdfColumn(c.ColumnName)).ToList();
+                Columns = new PdfColumnCollection(((DataTable)value).Columns.Cast<DataColumn>().Select(c => new PdfColumn(c.ColumnName)).ToList());
             }
         }
 
-        public List<PdfColumn> Columns { get; private set; }
+        public PdfColumnCollection Columns { get; private set; }
 
         public void Draw(PdfPage page, float x, float y, float width)
         {
@@ -42,9 +42,9 @@ namespace Syncfusion.Pdf.Tables
         public void Draw(PdfGraphics graphics, float x, float y, float width)
         {
             var table = (DataTable)dataSource;
-            float columnWidth = width / Columns.Count;
+            float columnWidth = width / Columns.List.Count;
             if (Style.ShowHeader)
-                y = DrawRow(graphics, Columns.Select(c => c.ColumnName).ToList(), Style.HeaderStyle ?? Style.DefaultStyle, true, x, y, columnWidth);
+                y = DrawRow(graphics, Columns.List.Select(c => c.ColumnName).ToList(), Style.HeaderStyle ?? Style.DefaultStyle, true, x, y, columnWidth);
             foreach (DataRow row in table.Rows)
                 y = DrawRow(graphics, row.ItemArray.Select(v => v == null ? string.Empty : v.ToString()).ToList(), Style.DefaultStyle, false, x, y, columnWidth);
         }
@@ -101,6 +101,21 @@ namespace Syncfusion.Pdf.Tables
         public PdfBrush BackgroundBrush { get; set; }
 
         public PdfPen BorderPen { get; set; }
+    }
+
+    public class PdfColumnCollection
+    {
+        internal readonly List<PdfColumn> List;
+
+        internal PdfColumnCollection(List<PdfColumn> columns)
+        {
+            List = columns;
+        }
+
+        public PdfColumn this[int index]
+        {
+            get { return List[index]; }
+        }
     }
 
     public class PdfColumn
