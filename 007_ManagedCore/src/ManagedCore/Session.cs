@@ -256,6 +256,11 @@ namespace ManagedCore
             // disposes it. Subscribers are then notified, and only after that are the simulators
             // of the new session started. Setting null saves and disposes the old session without
             // starting anything.
+            get
+            {
+                return mInstance;
+            }
+
             set
             {
                 if (mInstance != null)
