@@ -15,12 +15,17 @@ namespace ManagedGui
     public class ChangeInverterCommand : ScenarioDoCommand
     {
         #region vars
-        /// <summary>
-        /// Both fields stay null unless set before the command runs.
-        /// </summary>
         private PvInverter mNewInverter;
         private PvInverter mOldInverter;
         #endregion
+
+        public ChangeInverterCommand(PvInverter oldInverter, PvInverter newInverter, ScenarioController scenarioController)
+            : base(scenarioController.Scenario)
+        {
+            mOldInverter = oldInverter;
+            mNewInverter = newInverter;
+            Title = ManagedLocale.Locale.LoadString("ChangeInverterTitle");
+        }
 
         #region overrides
         protected override void OnPerformDo(bool isRedo, bool canUndo)

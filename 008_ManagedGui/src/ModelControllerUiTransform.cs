@@ -91,6 +91,17 @@ namespace ManagedGui
 
     public class ModuleUiTransform : ModelControllerUiTransform
     {
+        public ModuleUiTransform(PvModule3dModel pvModule3dModel)
+            : base(pvModule3dModel.AssociatedModule.PvLayoutPlane)
+        {
+            mPvModule3DViewModel = pvModule3dModel;
+            mTransformGroup = (Transform3DGroup)pvModule3dModel.Model3DGroup.Transform;
+            mScaleTransform = pvModule3dModel.ScaleTransform;
+            mRotateTransform = pvModule3dModel.YAxisRotateTransform;
+            mTranslateTransform = pvModule3dModel.TranslateTransform;
+            UpdateTranslateOrigin();
+        }
+
         public void SetOrientation(PvModule.PvModuleOrientation orientation)
         {
             if (orientation == PvModule.PvModuleOrientation.Portrait)
@@ -127,6 +138,16 @@ namespace ManagedGui
 
     public class ShadingUiTransform : ModelControllerUiTransform
     {
+        public ShadingUiTransform(PvSkylineShading3dModel pvSkylineShading3dModel)
+            : base(pvSkylineShading3dModel.AssociatedPvShading.PvLayoutPlane)
+        {
+            mPvSkyline3DViewModel = pvSkylineShading3dModel;
+            mTransformGroup = (Transform3DGroup)pvSkylineShading3dModel.Model3DGroup.Transform;
+            mScaleTransform = pvSkylineShading3dModel.ScaleTransform;
+            mTranslateTransform = pvSkylineShading3dModel.TranslateTransform;
+            UpdateTranslateOrigin();
+        }
+
         public PvSkylineShading3dModel Shading3dModel
         {
             get { return mPvSkyline3DViewModel; }

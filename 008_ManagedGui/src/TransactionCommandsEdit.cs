@@ -27,6 +27,15 @@ namespace ManagedGui
         private readonly PvInverterDcConnectionViewModel mPvInverterDcConnectionViewModel;
         private readonly PvStringViewModel mPvStringViewModel;
 
+        public DeletePvStringCommand(PvInverterDcConnectionViewModel pvInverterDcConnectionViewModel, PvStringViewModel pvStringViewModel)
+            : base(pvInverterDcConnectionViewModel.ParentScenarioController.Scenario)
+        {
+            mRerunSimulation = true;
+            Title = ManagedLocale.Locale.LoadString("DeletePvStringTitle");
+            mPvInverterDcConnectionViewModel = pvInverterDcConnectionViewModel;
+            mPvStringViewModel = pvStringViewModel;
+        }
+
         /// <summary>
         /// Runs the delete only on the first perform; when ShouldPerformRedo is true the base call
         /// below replays the recorded session instead. The Simulator stays suspended for the whole
@@ -67,6 +76,14 @@ namespace ManagedGui
     {
         private readonly InverterDefinition mInverterDefinition;
 
+        public NewInverterCommand(InverterDefinition inverterDefinition, ScenarioController scenarioController)
+            : base(scenarioController.Scenario)
+        {
+            mRerunSimulation = true;
+            Title = ManagedLocale.Locale.LoadString("NewInverterTitle");
+            mInverterDefinition = inverterDefinition;
+        }
+
         /// <summary>
         /// Same pattern as DeletePvStringCommand: build the change once inside a transaction, then
         /// let the base class handle redo and the rest of the command lifecycle.
@@ -101,6 +118,14 @@ namespace ManagedGui
 	{
 		private readonly PvInverterViewModel mPvInverterViewModel;
 
+		public DeleteInverterCommand(PvInverterViewModel pvInverterViewModel, ScenarioController scenarioController)
+			: base(scenarioController.Scenario)
+		{
+			mRerunSimulation = true;
+			Title = ManagedLocale.Locale.LoadString("DeleteInverterTitle");
+			mPvInverterViewModel = pvInverterViewModel;
+		}
+
 		protected override void OnPerformDo(bool isRedo, bool canUndo )
 		{
 		    using (mScenario.Simulator.Suspend())
@@ -134,6 +159,16 @@ namespace ManagedGui
 		private readonly int mRequestedNumberOfModulesPerString;
 		private readonly PvString.PvStringOrientation mPvStringOrientation;
 		private readonly PvInverter mPvInverter;
+
+		public AutoAssignPvStringNumberOfModulesPerStringCommand(int requestedNumberOfModulesPerString, PvString.PvStringOrientation pvStringOrientation, PvInverter pvInverter, ScenarioController scenarioController)
+			: base(scenarioController.Scenario)
+		{
+			mRerunSimulation = true;
+			Title = ManagedLocale.Locale.LoadString("AutoAssignPvStringsTitle");
+			mRequestedNumberOfModulesPerString = requestedNumberOfModulesPerString;
+			mPvStringOrientation = pvStringOrientation;
+			mPvInverter = pvInverter;
+		}
 
 		protected override void OnPerformDo(bool isRedo, bool canUndo)
 		{
@@ -202,6 +237,16 @@ namespace ManagedGui
 		private readonly int mRequestedNumberOfModulesPerString;
 		private readonly PvString.PvStringOrientation mPvStringOrientation;
 		private readonly PvInverter mPvInverter;
+
+		public AutoAssignPvStringOrientationCommand(int requestedNumberOfModulesPerString, PvString.PvStringOrientation pvStringOrientation, PvInverter pvInverter, ScenarioController scenarioController)
+			: base(scenarioController.Scenario)
+		{
+			mRerunSimulation = true;
+			Title = ManagedLocale.Locale.LoadString("AutoAssignPvStringsTitle");
+			mRequestedNumberOfModulesPerString = requestedNumberOfModulesPerString;
+			mPvStringOrientation = pvStringOrientation;
+			mPvInverter = pvInverter;
+		}
 
 		protected override void OnPerformDo(bool isRedo, bool canUndo)
 		{
