@@ -1,3 +1,5 @@
+using PvDesignerLogging;
+
 namespace ManagedGui
 {
     /// <summary>

@@ -7,7 +7,7 @@ using ManagedGui.MvvmFoundation;
 using ManagedGui.ViewModels;
 using ManagedLocale;
 using ManagedGui;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 
 namespace ManagedGui
 {

@@ -19,7 +19,7 @@ using ManagedGui.ViewModels;
 using ManagedGui.Views;
 using ManagedLocale;
 using ManagedCore;
-using PvDesignerLogger;
+using PvDesignerLogging;
 
 namespace ManagedGui
 {
@@ -114,7 +114,7 @@ namespace ManagedGui
         ///     Creates a FredInterop to be able to access the PV Designer
         ///     C++ code.
         /// </summary>
-        private FredInterop mFredInterop;
+        private ElleRix mFredInterop;
 
         #endregion
 
@@ -216,7 +216,7 @@ namespace ManagedGui
                 //code.  This object has the same lifetime as the Gui.  Since the design mode
                 //constructor does not occur in this path, the FredInterop will
                 //still be NULL in design mode, so all users should check for nulls.
-                mFredInterop = new FredInterop(MgPath.DesignerDirectory);
+                mFredInterop = new ElleRix(MgPath.DesignerDirectory);
 
                 mRunTagPath = MgPath.DesignerDirectory + "//PVDesignerRun.tag";
 

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using ManagedCore.PvModule;
+using static ManagedCore.PvModule;
 
 namespace ManagedGui
 {

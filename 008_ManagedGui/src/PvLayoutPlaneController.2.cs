@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using ManagedGui.ViewModels.Inverters;
-using ManagedGui.ViewModels.Scenario;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using TextBlock = System.Windows.Controls.TextBlock;
 using Utility = ManagedCore.Utility;

@@ -10,15 +10,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using ManagedCore;
-using ManagedCore.Algorithms;
-using ManagedGui.Commands.LayoutPlaneCommands;
-using ManagedGui.Commands.LayoutPlaneCommands.Modules;
-using ManagedGui.Commands.LayoutPlaneCommands.NoModuleZones;
-using ManagedGui.Commands.LayoutPlaneCommands.RoofVertices;
-using ManagedGui.Templates;
-using ManagedGui.Tools.PvLayoutPlaneTools;
-using ManagedGui.UserControls.Controls;
-using ManagedGui.UserControls.PvLayoutPlaneUserControls;
 using ManagedGui.ViewModels.Inverters;
 using ManagedLocale;
 

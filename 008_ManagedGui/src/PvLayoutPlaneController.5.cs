@@ -14,8 +14,6 @@ using System.Windows.Threading;
 using ManagedCore;
 using ManagedLocale;
 using ManagedGui.ViewModels.Inverters;
-using ManagedRoofShadeCalc;
-using ManagedGui.TepGenerator.Gui;
 
 namespace ManagedGui
 {

@@ -10,11 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
 using ManagedCore;
-using ManagedCore.Logic;
-using ManagedUI;
-using ManagedGui.Logic;
 using ManagedGui.ViewModels.Inverters;
-using ManagedGui.ViewModels.SystemExpansion;
 
 
 namespace ManagedGui

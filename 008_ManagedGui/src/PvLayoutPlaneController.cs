@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using System.Windows.Shapes;
-using Equipment.PvLayoutDesigner;
 using ManagedCore;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.ViewModels.Inverters;

@@ -16,7 +16,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows;
 using ManagedGui.ViewModels;
-using ManagedGui.Views.Shading;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using SunYear;

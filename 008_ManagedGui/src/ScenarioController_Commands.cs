@@ -6,10 +6,8 @@ using ManagedGui.Views;
 using ManagedGui.ViewModels;
 using ManagedGui.ViewModels.Inverters;
 using ManagedGui.MvvmFoundation;
-using ManagedGui.Common;
 using System.Collections.ObjectModel;
 using ManagedLocale;
-using ManagedGui.ViewModels.Shading;
 using System.Collections.Generic;
 using System.Windows;
 namespace ManagedGui

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ManagedCore;
-using Equipment;
 
 
 namespace ManagedGui.Os

@@ -16,7 +16,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientCity {
             get {
-                return ResourceManager.GetString("IDS_ClientCity", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientCity", resourceCulture);
             }
         }
         
@@ -25,7 +25,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientCountry {
             get {
-                return ResourceManager.GetString("IDS_ClientCountry", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientCountry", resourceCulture);
             }
         }
         
@@ -34,7 +34,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientInformation {
             get {
-                return ResourceManager.GetString("IDS_ClientInformation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientInformation", resourceCulture);
             }
         }
         
@@ -43,7 +43,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientName {
             get {
-                return ResourceManager.GetString("IDS_ClientName", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientName", resourceCulture);
             }
         }
         
@@ -52,7 +52,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientNameContainsErrors {
             get {
-                return ResourceManager.GetString("IDS_ClientNameContainsErrors", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientNameContainsErrors", resourceCulture);
             }
         }
         
@@ -61,7 +61,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientPhoneNumber {
             get {
-                return ResourceManager.GetString("IDS_ClientPhoneNumber", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientPhoneNumber", resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientStateProvince {
             get {
-                return ResourceManager.GetString("IDS_ClientStateProvince", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientStateProvince", resourceCulture);
             }
         }
         
@@ -79,7 +79,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ClientZipPostalCode {
             get {
-                return ResourceManager.GetString("IDS_ClientZipPostalCode", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ClientZipPostalCode", resourceCulture);
             }
         }
         
@@ -88,7 +88,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CloneScenario {
             get {
-                return ResourceManager.GetString("IDS_CloneScenario", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CloneScenario", resourceCulture);
             }
         }
         
@@ -97,7 +97,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Close {
             get {
-                return ResourceManager.GetString("IDS_Close", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Close", resourceCulture);
             }
         }
         
@@ -106,7 +106,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Colombia {
             get {
-                return ResourceManager.GetString("IDS_Colombia", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Colombia", resourceCulture);
             }
         }
         
@@ -115,7 +115,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Color {
             get {
-                return ResourceManager.GetString("IDS_Color", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Color", resourceCulture);
             }
         }
         
@@ -124,7 +124,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Colorado {
             get {
-                return ResourceManager.GetString("IDS_Colorado", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Colorado", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Combine {
             get {
-                return ResourceManager.GetString("IDS_Combine", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Combine", resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CombinedAcKwh {
             get {
-                return ResourceManager.GetString("IDS_CombinedAcKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CombinedAcKwh", resourceCulture);
             }
         }
         
@@ -151,7 +151,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Compare {
             get {
-                return ResourceManager.GetString("IDS_Compare", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Compare", resourceCulture);
             }
         }
 
@@ -160,7 +160,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ComponentDerateFactors {
             get {
-                return ResourceManager.GetString("IDS_ComponentDerateFactors", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ComponentDerateFactors", resourceCulture);
             }
         }
 
@@ -169,7 +169,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ComponentDerateValues {
             get {
-                return ResourceManager.GetString("IDS_ComponentDerateValues", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ComponentDerateValues", resourceCulture);
             }
         }
         
@@ -178,7 +178,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ConfirmDeleteScenario {
             get {
-                return ResourceManager.GetString("IDS_ConfirmDeleteScenario", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ConfirmDeleteScenario", resourceCulture);
             }
         }
         
@@ -187,7 +187,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Connecticut {
             get {
-                return ResourceManager.GetString("IDS_Connecticut", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Connecticut", resourceCulture);
             }
         }
         
@@ -196,7 +196,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ConnectionType {
             get {
-                return ResourceManager.GetString("IDS_ConnectionType", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ConnectionType", resourceCulture);
             }
         }
         
@@ -205,7 +205,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CopyDuplicate {
             get {
-                return ResourceManager.GetString("IDS_CopyDuplicate", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CopyDuplicate", resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CorruptInstallation {
             get {
-                return ResourceManager.GetString("IDS_CorruptInstallation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CorruptInstallation", resourceCulture);
             }
         }
         
@@ -223,7 +223,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreateArray {
             get {
-                return ResourceManager.GetString("IDS_CreateArray", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreateArray", resourceCulture);
             }
         }
         
@@ -232,7 +232,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorCity {
             get {
-                return ResourceManager.GetString("IDS_CreatorCity", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorCity", resourceCulture);
             }
         }
         
@@ -241,7 +241,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorCountry {
             get {
-                return ResourceManager.GetString("IDS_CreatorCountry", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorCountry", resourceCulture);
             }
         }
         
@@ -250,7 +250,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorInformation {
             get {
-                return ResourceManager.GetString("IDS_CreatorInformation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorInformation", resourceCulture);
             }
         }
         
@@ -259,7 +259,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorName {
             get {
-                return ResourceManager.GetString("IDS_CreatorName", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorName", resourceCulture);
             }
         }
         
@@ -268,7 +268,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorNameContainsErrors {
             get {
-                return ResourceManager.GetString("IDS_CreatorNameContainsErrors", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorNameContainsErrors", resourceCulture);
             }
         }
         
@@ -277,7 +277,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorPhoneNumber {
             get {
-                return ResourceManager.GetString("IDS_CreatorPhoneNumber", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorPhoneNumber", resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorStateProvince {
             get {
-                return ResourceManager.GetString("IDS_CreatorStateProvince", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorStateProvince", resourceCulture);
             }
         }
         
@@ -295,7 +295,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CreatorZipPostalCode {
             get {
-                return ResourceManager.GetString("IDS_CreatorZipPostalCode", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CreatorZipPostalCode", resourceCulture);
             }
         }
         
@@ -304,7 +304,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Csv {
             get {
-                return ResourceManager.GetString("IDS_Csv", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Csv", resourceCulture);
             }
         }
         
@@ -313,7 +313,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Cuba {
             get {
-                return ResourceManager.GetString("IDS_Cuba", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Cuba", resourceCulture);
             }
         }
         
@@ -322,7 +322,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CurrentAtMPP {
             get {
-                return ResourceManager.GetString("IDS_CurrentAtMPP", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CurrentAtMPP", resourceCulture);
             }
         }
         
@@ -331,7 +331,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CurrentlySelectedStation {
             get {
-                return ResourceManager.GetString("IDS_CurrentlySelectedStation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CurrentlySelectedStation", resourceCulture);
             }
         }
         
@@ -340,7 +340,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Custom {
             get {
-                return ResourceManager.GetString("IDS_Custom", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Custom", resourceCulture);
             }
         }
 
@@ -349,7 +349,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CustomInverterFilter {
             get {
-                return ResourceManager.GetString("IDS_CustomInverterFilter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CustomInverterFilter", resourceCulture);
             }
         }
 
@@ -358,7 +358,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_CustomModuleFilter {
             get {
-                return ResourceManager.GetString("IDS_CustomModuleFilter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_CustomModuleFilter", resourceCulture);
             }
         }
         
@@ -367,7 +367,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Cyprus {
             get {
-                return ResourceManager.GetString("IDS_Cyprus", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Cyprus", resourceCulture);
             }
         }
         
@@ -376,7 +376,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Czech_Republic {
             get {
-                return ResourceManager.GetString("IDS_Czech_Republic", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Czech_Republic", resourceCulture);
             }
         }
         
@@ -385,7 +385,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DailyAcKwh {
             get {
-                return ResourceManager.GetString("IDS_DailyAcKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DailyAcKwh", resourceCulture);
             }
         }
         
@@ -394,7 +394,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DashDashDash {
             get {
-                return ResourceManager.GetString("IDS_DashDashDash", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DashDashDash", resourceCulture);
             }
         }
         
@@ -403,7 +403,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DataAlreadyOnHardDisk {
             get {
-                return ResourceManager.GetString("IDS_DataAlreadyOnHardDisk", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DataAlreadyOnHardDisk", resourceCulture);
             }
         }
         
@@ -412,7 +412,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DataSource {
             get {
-                return ResourceManager.GetString("IDS_DataSource", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DataSource", resourceCulture);
             }
         }
         
@@ -421,7 +421,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DcInput {
             get {
-                return ResourceManager.GetString("IDS_DcInput", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DcInput", resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DcInputProperties {
             get {
-                return ResourceManager.GetString("IDS_DcInputProperties", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DcInputProperties", resourceCulture);
             }
         }
         
@@ -439,7 +439,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DcWiring {
             get {
-                return ResourceManager.GetString("IDS_DcWiring", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DcWiring", resourceCulture);
             }
         }
         
@@ -448,7 +448,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DcWiringRange {
             get {
-                return ResourceManager.GetString("IDS_DcWiringRange", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DcWiringRange", resourceCulture);
             }
         }
         
@@ -457,7 +457,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Dec {
             get {
-                return ResourceManager.GetString("IDS_Dec", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Dec", resourceCulture);
             }
         }
         
@@ -466,7 +466,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Default {
             get {
-                return ResourceManager.GetString("IDS_Default", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Default", resourceCulture);
             }
         }
         
@@ -475,7 +475,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DefineLayoutPlaneArea {
             get {
-                return ResourceManager.GetString("IDS_DefineLayoutPlaneArea", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DefineLayoutPlaneArea", resourceCulture);
             }
         }
         
@@ -484,7 +484,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DefineScenarioLayout {
             get {
-                return ResourceManager.GetString("IDS_DefineScenarioLayout", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DefineScenarioLayout", resourceCulture);
             }
         }
         
@@ -493,7 +493,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Delaware {
             get {
-                return ResourceManager.GetString("IDS_Delaware", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Delaware", resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteInverter {
             get {
-                return ResourceManager.GetString("IDS_DeleteInverter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteInverter", resourceCulture);
             }
         }
         
@@ -511,7 +511,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteModules {
             get {
-                return ResourceManager.GetString("IDS_DeleteModules", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteModules", resourceCulture);
             }
         }
         
@@ -520,7 +520,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteNoModuleZone {
             get {
-                return ResourceManager.GetString("IDS_DeleteNoModuleZone", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteNoModuleZone", resourceCulture);
             }
         }
         
@@ -529,7 +529,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteRoofCorner {
             get {
-                return ResourceManager.GetString("IDS_DeleteRoofCorner", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteRoofCorner", resourceCulture);
             }
         }
         
@@ -538,7 +538,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteScenario {
             get {
-                return ResourceManager.GetString("IDS_DeleteScenario", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteScenario", resourceCulture);
             }
         }
         
@@ -547,7 +547,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteSelectedCorners {
             get {
-                return ResourceManager.GetString("IDS_DeleteSelectedCorners", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteSelectedCorners", resourceCulture);
             }
         }
         
@@ -556,7 +556,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteSelectedModules {
             get {
-                return ResourceManager.GetString("IDS_DeleteSelectedModules", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteSelectedModules", resourceCulture);
             }
         }
         
@@ -565,7 +565,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteSelectedNoModuleZones {
             get {
-                return ResourceManager.GetString("IDS_DeleteSelectedNoModuleZones", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteSelectedNoModuleZones", resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteSelectedSkyline {
             get {
-                return ResourceManager.GetString("IDS_DeleteSelectedSkyline", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteSelectedSkyline", resourceCulture);
             }
         }
         
@@ -583,7 +583,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteSkyline {
             get {
-                return ResourceManager.GetString("IDS_DeleteSkyline", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteSkyline", resourceCulture);
             }
         }
         
@@ -592,7 +592,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteString {
             get {
-                return ResourceManager.GetString("IDS_DeleteString", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteString", resourceCulture);
             }
         }
         
@@ -601,7 +601,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeleteThisScenario {
             get {
-                return ResourceManager.GetString("IDS_DeleteThisScenario", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeleteThisScenario", resourceCulture);
             }
         }
         
@@ -610,7 +610,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Delta {
             get {
-                return ResourceManager.GetString("IDS_Delta", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Delta", resourceCulture);
             }
         }
         
@@ -619,7 +619,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeltaAcKwh {
             get {
-                return ResourceManager.GetString("IDS_DeltaAcKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeltaAcKwh", resourceCulture);
             }
         }
         
@@ -628,7 +628,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Denmark {
             get {
-                return ResourceManager.GetString("IDS_Denmark", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Denmark", resourceCulture);
             }
         }
         
@@ -637,7 +637,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Depth {
             get {
-                return ResourceManager.GetString("IDS_Depth", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Depth", resourceCulture);
             }
         }
         
@@ -646,7 +646,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DepthInclConnectionBox {
             get {
-                return ResourceManager.GetString("IDS_DepthInclConnectionBox", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DepthInclConnectionBox", resourceCulture);
             }
         }
         
@@ -655,7 +655,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DerateFactor {
             get {
-                return ResourceManager.GetString("IDS_DerateFactor", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DerateFactor", resourceCulture);
             }
         }
         
@@ -664,7 +664,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Derating {
             get {
-                return ResourceManager.GetString("IDS_Derating", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Derating", resourceCulture);
             }
         }
 
@@ -673,7 +673,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DeratingFactor {
             get {
-                return ResourceManager.GetString("IDS_DeratingFactor", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DeratingFactor", resourceCulture);
             }
         }
         
@@ -682,7 +682,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Description {
             get {
-                return ResourceManager.GetString("IDS_Description", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Description", resourceCulture);
             }
         }
         
@@ -691,7 +691,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Design {
             get {
-                return ResourceManager.GetString("IDS_Design", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Design", resourceCulture);
             }
         }
         
@@ -700,7 +700,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DesignInformation {
             get {
-                return ResourceManager.GetString("IDS_DesignInformation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DesignInformation", resourceCulture);
             }
         }
         
@@ -709,7 +709,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DesignName {
             get {
-                return ResourceManager.GetString("IDS_DesignName", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DesignName", resourceCulture);
             }
         }
         
@@ -718,7 +718,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DesignProperties {
             get {
-                return ResourceManager.GetString("IDS_DesignProperties", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DesignProperties", resourceCulture);
             }
         }
         
@@ -727,7 +727,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DesignResultChart {
             get {
-                return ResourceManager.GetString("IDS_DesignResultChart", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DesignResultChart", resourceCulture);
             }
         }
         
@@ -736,7 +736,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DestinationAndCustomLogos {
             get {
-                return ResourceManager.GetString("IDS_DestinationAndCustomLogos", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DestinationAndCustomLogos", resourceCulture);
             }
         }
         
@@ -745,7 +745,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Dimensions {
             get {
-                return ResourceManager.GetString("IDS_Dimensions", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Dimensions", resourceCulture);
             }
         }
         
@@ -754,7 +754,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DiodesAndConnections {
             get {
-                return ResourceManager.GetString("IDS_DiodesAndConnections", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DiodesAndConnections", resourceCulture);
             }
         }
         
@@ -763,7 +763,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DiodesAndConnectionsRange {
             get {
-                return ResourceManager.GetString("IDS_DiodesAndConnectionsRange", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DiodesAndConnectionsRange", resourceCulture);
             }
         }
         
@@ -772,7 +772,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DisplayDailyAverageAcKwh {
             get {
-                return ResourceManager.GetString("IDS_DisplayDailyAverageAcKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DisplayDailyAverageAcKwh", resourceCulture);
             }
         }
         
@@ -781,7 +781,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DisplayMonthlyTotalAcKwh {
             get {
-                return ResourceManager.GetString("IDS_DisplayMonthlyTotalAcKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DisplayMonthlyTotalAcKwh", resourceCulture);
             }
         }
         
@@ -790,7 +790,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistanceFromSessionLocation {
             get {
-                return ResourceManager.GetString("IDS_DistanceFromSessionLocation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistanceFromSessionLocation", resourceCulture);
             }
         }
         
@@ -799,7 +799,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Distribute {
             get {
-                return ResourceManager.GetString("IDS_Distribute", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Distribute", resourceCulture);
             }
         }
         
@@ -808,7 +808,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistributedHorizontalSpacing {
             get {
-                return ResourceManager.GetString("IDS_DistributedHorizontalSpacing", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributedHorizontalSpacing", resourceCulture);
             }
         }
         
@@ -817,7 +817,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistributedHorizontalSpacingInfo {
             get {
-                return ResourceManager.GetString("IDS_DistributedHorizontalSpacingInfo", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributedHorizontalSpacingInfo", resourceCulture);
             }
         }
         
@@ -826,13 +826,13 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistributedVerticalSpacing {
             get {
-                return ResourceManager.GetString("IDS_DistributedVerticalSpacing", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributedVerticalSpacing", resourceCulture);
             }
         }
         
         internal static string IDS_DistributedVerticalSpacingInfo {
             get {
-                return ResourceManager.GetString("IDS_DistributedVerticalSpacingInfo", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributedVerticalSpacingInfo", resourceCulture);
             }
         }
         
@@ -841,7 +841,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistributeHorizontally {
             get {
-                return ResourceManager.GetString("IDS_DistributeHorizontally", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributeHorizontally", resourceCulture);
             }
         }
         
@@ -850,7 +850,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DistributeVertically {
             get {
-                return ResourceManager.GetString("IDS_DistributeVertically", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DistributeVertically", resourceCulture);
             }
         }
         
@@ -859,7 +859,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DownloadCanceled {
             get {
-                return ResourceManager.GetString("IDS_DownloadCanceled", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DownloadCanceled", resourceCulture);
             }
         }
         
@@ -868,7 +868,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Downloading {
             get {
-                return ResourceManager.GetString("IDS_Downloading", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Downloading", resourceCulture);
             }
         }
         
@@ -877,7 +877,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DoYouWantToIntallEquipmentInverterData {
             get {
-                return ResourceManager.GetString("IDS_DoYouWantToIntallEquipmentInverterData", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DoYouWantToIntallEquipmentInverterData", resourceCulture);
             }
         }
         
@@ -886,7 +886,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DoYouWantToIntallEquipmentModuleData {
             get {
-                return ResourceManager.GetString("IDS_DoYouWantToIntallEquipmentModuleData", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DoYouWantToIntallEquipmentModuleData", resourceCulture);
             }
         }
         
@@ -895,7 +895,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DoYouWantToViewThePdfReport {
             get {
-                return ResourceManager.GetString("IDS_DoYouWantToViewThePdfReport", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DoYouWantToViewThePdfReport", resourceCulture);
             }
         }
         
@@ -904,7 +904,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DragSkylineToTheLocationItWasAcquired {
             get {
-                return ResourceManager.GetString("IDS_DragSkylineToTheLocationItWasAcquired", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DragSkylineToTheLocationItWasAcquired", resourceCulture);
             }
         }
 
@@ -913,7 +913,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_DueToSpacingConstraintsOnlyOneInverterReported {
             get {
-                return ResourceManager.GetString("IDS_DueToSpacingConstraintsOnlyOneInverterReported", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_DueToSpacingConstraintsOnlyOneInverterReported", resourceCulture);
             }
         }
         
@@ -922,7 +922,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Ecuador {
             get {
-                return ResourceManager.GetString("IDS_Ecuador", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ecuador", resourceCulture);
             }
         }
         
@@ -931,7 +931,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Edit {
             get {
-                return ResourceManager.GetString("IDS_Edit", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Edit", resourceCulture);
             }
         }
         
@@ -940,7 +940,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Egypt {
             get {
-                return ResourceManager.GetString("IDS_Egypt", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Egypt", resourceCulture);
             }
         }
         
@@ -949,7 +949,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Ehime {
             get {
-                return ResourceManager.GetString("IDS_Ehime", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ehime", resourceCulture);
             }
         }
         
@@ -958,7 +958,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_El_Salvador {
             get {
-                return ResourceManager.GetString("IDS_El_Salvador", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_El_Salvador", resourceCulture);
             }
         }
         
@@ -967,7 +967,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Ellipse {
             get {
-                return ResourceManager.GetString("IDS_Ellipse", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ellipse", resourceCulture);
             }
         }
     }

@@ -2,7 +2,7 @@ namespace ManagedGui.Properties {
     internal partial class Resources {
         
         /// <summary>
-        /// Each property returns the text stored under its key for the culture in cukG9oPBTXG.
+        /// Each property returns the text stored under its key for the culture in resourceCulture.
         /// ResourceManager looks first in that culture's resources, then in its parent cultures,
         /// and finally in the neutral resources. The key literal must match the resource entry
         /// exactly, including case. Renaming the property is harmless, but changing the literal
@@ -13,7 +13,7 @@ namespace ManagedGui.Properties {
                 // The text is looked up again on every read and is never cached here. A change to
                 // the culture takes effect on the next access, so callers must read the property
                 // again instead of keeping an earlier result.
-                return ResourceManager.GetString("IDS_Selected", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Selected", resourceCulture);
             }
         }
         
@@ -23,37 +23,37 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_SelectedMultipleCorners {
             get {
-                return ResourceManager.GetString("IDS_SelectedMultipleCorners", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedMultipleCorners", resourceCulture);
             }
         }
         
         internal static string IDS_SelectedMultipleModules {
             get {
-                return ResourceManager.GetString("IDS_SelectedMultipleModules", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedMultipleModules", resourceCulture);
             }
         }
         
         internal static string IDS_SelectedMultipleNoModuleZones {
             get {
-                return ResourceManager.GetString("IDS_SelectedMultipleNoModuleZones", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedMultipleNoModuleZones", resourceCulture);
             }
         }
         
         internal static string IDS_SelectedOneCorner {
             get {
-                return ResourceManager.GetString("IDS_SelectedOneCorner", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedOneCorner", resourceCulture);
             }
         }
         
         internal static string IDS_SelectedOneModule {
             get {
-                return ResourceManager.GetString("IDS_SelectedOneModule", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedOneModule", resourceCulture);
             }
         }
         
         internal static string IDS_SelectedOneNoModuleZone {
             get {
-                return ResourceManager.GetString("IDS_SelectedOneNoModuleZone", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedOneNoModuleZone", resourceCulture);
             }
         }
         
@@ -63,67 +63,67 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_SelectedStationDataSummary {
             get {
-                return ResourceManager.GetString("IDS_SelectedStationDataSummary", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectedStationDataSummary", resourceCulture);
             }
         }
         
         internal static string IDS_SelectEquipment {
             get {
-                return ResourceManager.GetString("IDS_SelectEquipment", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectEquipment", resourceCulture);
             }
         }
         
         internal static string IDS_SelectFromAListOfWeatherStations {
             get {
-                return ResourceManager.GetString("IDS_SelectFromAListOfWeatherStations", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectFromAListOfWeatherStations", resourceCulture);
             }
         }
         
         internal static string IDS_Selection {
             get {
-                return ResourceManager.GetString("IDS_Selection", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Selection", resourceCulture);
             }
         }
         
         internal static string IDS_SelectionIsInvalid {
             get {
-                return ResourceManager.GetString("IDS_SelectionIsInvalid", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectionIsInvalid", resourceCulture);
             }
         }
         
         internal static string IDS_SelectMinMaxTempSource {
             get {
-                return ResourceManager.GetString("IDS_SelectMinMaxTempSource", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectMinMaxTempSource", resourceCulture);
             }
         }
         
         internal static string IDS_SelectStation {
             get {
-                return ResourceManager.GetString("IDS_SelectStation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectStation", resourceCulture);
             }
         }
         
         internal static string IDS_SelectTheWeatherSource {
             get {
-                return ResourceManager.GetString("IDS_SelectTheWeatherSource", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectTheWeatherSource", resourceCulture);
             }
         }
         
         internal static string IDS_SelectWeather {
             get {
-                return ResourceManager.GetString("IDS_SelectWeather", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectWeather", resourceCulture);
             }
         }
         
         internal static string IDS_SelectWeatherStation {
             get {
-                return ResourceManager.GetString("IDS_SelectWeatherStation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectWeatherStation", resourceCulture);
             }
         }
         
         internal static string IDS_SelectWhichDesignsToExport {
             get {
-                return ResourceManager.GetString("IDS_SelectWhichDesignsToExport", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SelectWhichDesignsToExport", resourceCulture);
             }
         }
         
@@ -133,7 +133,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Senegal {
             get {
-                return ResourceManager.GetString("IDS_Senegal", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Senegal", resourceCulture);
             }
         }
         
@@ -143,25 +143,25 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Sep {
             get {
-                return ResourceManager.GetString("IDS_Sep", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Sep", resourceCulture);
             }
         }
         
         internal static string IDS_Serbia {
             get {
-                return ResourceManager.GetString("IDS_Serbia", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Serbia", resourceCulture);
             }
         }
         
         internal static string IDS_Session {
             get {
-                return ResourceManager.GetString("IDS_Session", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Session", resourceCulture);
             }
         }
         
         internal static string IDS_SessionDesignSummary {
             get {
-                return ResourceManager.GetString("IDS_SessionDesignSummary", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SessionDesignSummary", resourceCulture);
             }
         }
         
@@ -171,13 +171,13 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_SessionLocationChangedUpdateMeteonormWeather {
             get {
-                return ResourceManager.GetString("IDS_SessionLocationChangedUpdateMeteonormWeather", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SessionLocationChangedUpdateMeteonormWeather", resourceCulture);
             }
         }
         
         internal static string IDS_SessionLocationChangedUpdateMinMax {
             get {
-                return ResourceManager.GetString("IDS_SessionLocationChangedUpdateMinMax", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SessionLocationChangedUpdateMinMax", resourceCulture);
             }
         }
         
@@ -187,133 +187,133 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Setback {
             get {
-                return ResourceManager.GetString("IDS_Setback", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Setback", resourceCulture);
             }
         }
         
         internal static string IDS_SetbackBottom {
             get {
-                return ResourceManager.GetString("IDS_SetbackBottom", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SetbackBottom", resourceCulture);
             }
         }
         
         internal static string IDS_SetbackDistance {
             get {
-                return ResourceManager.GetString("IDS_SetbackDistance", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SetbackDistance", resourceCulture);
             }
         }
         
         internal static string IDS_SetbackLeft {
             get {
-                return ResourceManager.GetString("IDS_SetbackLeft", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SetbackLeft", resourceCulture);
             }
         }
         
         internal static string IDS_SetbackRight {
             get {
-                return ResourceManager.GetString("IDS_SetbackRight", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SetbackRight", resourceCulture);
             }
         }
         
         internal static string IDS_SetbackTop {
             get {
-                return ResourceManager.GetString("IDS_SetbackTop", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SetbackTop", resourceCulture);
             }
         }
         
         internal static string IDS_Shading {
             get {
-                return ResourceManager.GetString("IDS_Shading", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Shading", resourceCulture);
             }
         }
         
         internal static string IDS_Shape {
             get {
-                return ResourceManager.GetString("IDS_Shape", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Shape", resourceCulture);
             }
         }
         
         internal static string IDS_Shiga {
             get {
-                return ResourceManager.GetString("IDS_Shiga", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Shiga", resourceCulture);
             }
         }
         
         internal static string IDS_Shimane {
             get {
-                return ResourceManager.GetString("IDS_Shimane", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Shimane", resourceCulture);
             }
         }
         
         internal static string IDS_Shizuoka {
             get {
-                return ResourceManager.GetString("IDS_Shizuoka", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Shizuoka", resourceCulture);
             }
         }
         
         internal static string IDS_ShortCircuitCurrent {
             get {
-                return ResourceManager.GetString("IDS_ShortCircuitCurrent", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShortCircuitCurrent", resourceCulture);
             }
         }
         
         internal static string IDS_ShowAngles {
             get {
-                return ResourceManager.GetString("IDS_ShowAngles", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShowAngles", resourceCulture);
             }
         }
         
         internal static string IDS_ShowDistances {
             get {
-                return ResourceManager.GetString("IDS_ShowDistances", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShowDistances", resourceCulture);
             }
         }
         
         internal static string IDS_ShowGridLines {
             get {
-                return ResourceManager.GetString("IDS_ShowGridLines", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShowGridLines", resourceCulture);
             }
         }
         
         internal static string IDS_ShowInsolation {
             get {
-                return ResourceManager.GetString("IDS_ShowInsolation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShowInsolation", resourceCulture);
             }
         }
         
         internal static string IDS_ShowRulers {
             get {
-                return ResourceManager.GetString("IDS_ShowRulers", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShowRulers", resourceCulture);
             }
         }
         
         internal static string IDS_ShutDownApplication {
             get {
-                return ResourceManager.GetString("IDS_ShutDownApplication", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ShutDownApplication", resourceCulture);
             }
         }
         
         internal static string IDS_SimulationResultsProvidedBy {
             get {
-                return ResourceManager.GetString("IDS_SimulationResultsProvidedBy", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SimulationResultsProvidedBy", resourceCulture);
             }
         }
         
         internal static string IDS_Singapore {
             get {
-                return ResourceManager.GetString("IDS_Singapore", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Singapore", resourceCulture);
             }
         }
         
         internal static string IDS_SiteView {
             get {
-                return ResourceManager.GetString("IDS_SiteView", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SiteView", resourceCulture);
             }
         }
         
         internal static string IDS_Slope {
             get {
-                return ResourceManager.GetString("IDS_Slope", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Slope", resourceCulture);
             }
         }
         
@@ -323,31 +323,31 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_Slovakia_PSlovak_RepublicP {
             get {
-                return ResourceManager.GetString("IDS_Slovakia_PSlovak_RepublicP", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Slovakia_PSlovak_RepublicP", resourceCulture);
             }
         }
         
         internal static string IDS_Slovenia {
             get {
-                return ResourceManager.GetString("IDS_Slovenia", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Slovenia", resourceCulture);
             }
         }
         
         internal static string IDS_Soiling {
             get {
-                return ResourceManager.GetString("IDS_Soiling", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Soiling", resourceCulture);
             }
         }
         
         internal static string IDS_SoilingRange {
             get {
-                return ResourceManager.GetString("IDS_SoilingRange", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SoilingRange", resourceCulture);
             }
         }
         
         internal static string IDS_SolarAccess {
             get {
-                return ResourceManager.GetString("IDS_SolarAccess", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SolarAccess", resourceCulture);
             }
         }
         
@@ -357,91 +357,91 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_LanlevioPvDesigner {
             get {
-                return ResourceManager.GetString("IDS_LanlevioPvDesigner", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_LanlevioPvDesigner", resourceCulture);
             }
         }
         
         internal static string IDS_South_Africa {
             get {
-                return ResourceManager.GetString("IDS_South_Africa", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_South_Africa", resourceCulture);
             }
         }
         
         internal static string IDS_South_Carolina {
             get {
-                return ResourceManager.GetString("IDS_South_Carolina", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_South_Carolina", resourceCulture);
             }
         }
         
         internal static string IDS_South_Dakota {
             get {
-                return ResourceManager.GetString("IDS_South_Dakota", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_South_Dakota", resourceCulture);
             }
         }
         
         internal static string IDS_SpacingBetweenModules {
             get {
-                return ResourceManager.GetString("IDS_SpacingBetweenModules", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SpacingBetweenModules", resourceCulture);
             }
         }
         
         internal static string IDS_Spain {
             get {
-                return ResourceManager.GetString("IDS_Spain", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Spain", resourceCulture);
             }
         }
         
         internal static string IDS_SpecialNumericSingleParameter {
             get {
-                return ResourceManager.GetString("IDS_SpecialNumericSingleParameter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SpecialNumericSingleParameter", resourceCulture);
             }
         }
         
         internal static string IDS_SpecifyTypeAndLocationOfModulesOnLayoutPlane {
             get {
-                return ResourceManager.GetString("IDS_SpecifyTypeAndLocationOfModulesOnLayoutPlane", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SpecifyTypeAndLocationOfModulesOnLayoutPlane", resourceCulture);
             }
         }
         
         internal static string IDS_SpecifyTypeOfInverterAndNumberOfInvertersInDesign {
             get {
-                return ResourceManager.GetString("IDS_SpecifyTypeOfInverterAndNumberOfInvertersInDesign", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SpecifyTypeOfInverterAndNumberOfInvertersInDesign", resourceCulture);
             }
         }
         
         internal static string IDS_Sri_Lanka {
             get {
-                return ResourceManager.GetString("IDS_Sri_Lanka", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Sri_Lanka", resourceCulture);
             }
         }
         
         internal static string IDS_StateProvince {
             get {
-                return ResourceManager.GetString("IDS_StateProvince", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StateProvince", resourceCulture);
             }
         }
         
         internal static string IDS_Station {
             get {
-                return ResourceManager.GetString("IDS_Station", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Station", resourceCulture);
             }
         }
         
         internal static string IDS_StationName {
             get {
-                return ResourceManager.GetString("IDS_StationName", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StationName", resourceCulture);
             }
         }
         
         internal static string IDS_String {
             get {
-                return ResourceManager.GetString("IDS_String", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_String", resourceCulture);
             }
         }
         
         internal static string IDS_StringConnection {
             get {
-                return ResourceManager.GetString("IDS_StringConnection", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StringConnection", resourceCulture);
             }
         }
         
@@ -451,67 +451,67 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_StringIsConnected {
             get {
-                return ResourceManager.GetString("IDS_StringIsConnected", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StringIsConnected", resourceCulture);
             }
         }
         
         internal static string IDS_StringIsDisconnected {
             get {
-                return ResourceManager.GetString("IDS_StringIsDisconnected", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StringIsDisconnected", resourceCulture);
             }
         }
         
         internal static string IDS_StringProperties {
             get {
-                return ResourceManager.GetString("IDS_StringProperties", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_StringProperties", resourceCulture);
             }
         }
         
         internal static string IDS_Strings {
             get {
-                return ResourceManager.GetString("IDS_Strings", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Strings", resourceCulture);
             }
         }
         
         internal static string IDS_SummaryPdf {
             get {
-                return ResourceManager.GetString("IDS_SummaryPdf", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SummaryPdf", resourceCulture);
             }
         }
         
         internal static string IDS_Sweden {
             get {
-                return ResourceManager.GetString("IDS_Sweden", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Sweden", resourceCulture);
             }
         }
         
         internal static string IDS_Switzerland {
             get {
-                return ResourceManager.GetString("IDS_Switzerland", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Switzerland", resourceCulture);
             }
         }
         
         internal static string IDS_Syrian_Arab_Republic {
             get {
-                return ResourceManager.GetString("IDS_Syrian_Arab_Republic", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Syrian_Arab_Republic", resourceCulture);
             }
         }
         
         internal static string IDS_SystemAvailability {
             get {
-                return ResourceManager.GetString("IDS_SystemAvailability", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemAvailability", resourceCulture);
             }
         }
         
         internal static string IDS_SystemAvailabilityRange {
             get {
-                return ResourceManager.GetString("IDS_SystemAvailabilityRange", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemAvailabilityRange", resourceCulture);
             }
         }
         
         internal static string IDS_SystemIncomplete {
             get {
-                return ResourceManager.GetString("IDS_SystemIncomplete", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemIncomplete", resourceCulture);
             }
         }
         
@@ -521,37 +521,37 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_SystemWarningMaxAcPowerExceeded {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMaxAcPowerExceeded", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMaxAcPowerExceeded", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningMaxCurrentExceeded {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMaxCurrentExceeded", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMaxCurrentExceeded", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningMaxPowerExceeded {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMaxPowerExceeded", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMaxPowerExceeded", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningMaxVExceeded {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMaxVExceeded", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMaxVExceeded", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningMaxVocExceeded {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMaxVocExceeded", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMaxVocExceeded", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningMinVNotMet {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningMinVNotMet", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningMinVNotMet", resourceCulture);
             }
         }
         
@@ -561,91 +561,91 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_SystemWarningNoMaxCurrentSpecified {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningNoMaxCurrentSpecified", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningNoMaxCurrentSpecified", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningNoMaxPowerSpecified {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningNoMaxPowerSpecified", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningNoMaxPowerSpecified", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningNoMaxVocSpecified {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningNoMaxVocSpecified", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningNoMaxVocSpecified", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningNoMaxVSpecified {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningNoMaxVSpecified", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningNoMaxVSpecified", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningNoMinVSpecified {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningNoMinVSpecified", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningNoMinVSpecified", resourceCulture);
             }
         }
         
         internal static string IDS_SystemWarningStringsMismatched {
             get {
-                return ResourceManager.GetString("IDS_SystemWarningStringsMismatched", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_SystemWarningStringsMismatched", resourceCulture);
             }
         }
         
         internal static string IDS_Taiwan {
             get {
-                return ResourceManager.GetString("IDS_Taiwan", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Taiwan", resourceCulture);
             }
         }
         
         internal static string IDS_TemperatureCoefficientNominalPower {
             get {
-                return ResourceManager.GetString("IDS_TemperatureCoefficientNominalPower", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TemperatureCoefficientNominalPower", resourceCulture);
             }
         }
         
         internal static string IDS_TemperatureCoefficientOpenCircuitVoltage {
             get {
-                return ResourceManager.GetString("IDS_TemperatureCoefficientOpenCircuitVoltage", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TemperatureCoefficientOpenCircuitVoltage", resourceCulture);
             }
         }
         
         internal static string IDS_TemperatureCoefficientShortCircuitCurrent {
             get {
-                return ResourceManager.GetString("IDS_TemperatureCoefficientShortCircuitCurrent", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TemperatureCoefficientShortCircuitCurrent", resourceCulture);
             }
         }
         
         internal static string IDS_TemperatureCoefVoc {
             get {
-                return ResourceManager.GetString("IDS_TemperatureCoefVoc", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TemperatureCoefVoc", resourceCulture);
             }
         }
         
         internal static string IDS_TemperatureSource {
             get {
-                return ResourceManager.GetString("IDS_TemperatureSource", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TemperatureSource", resourceCulture);
             }
         }
         
         internal static string IDS_Tennessee {
             get {
-                return ResourceManager.GetString("IDS_Tennessee", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Tennessee", resourceCulture);
             }
         }
         
         internal static string IDS_Texas {
             get {
-                return ResourceManager.GetString("IDS_Texas", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Texas", resourceCulture);
             }
         }
         
         internal static string IDS_Thailand {
             get {
-                return ResourceManager.GetString("IDS_Thailand", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Thailand", resourceCulture);
             }
         }
         
@@ -655,19 +655,19 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_TheAreaOfTheLayoutSpecifiedIsLarger {
             get {
-                return ResourceManager.GetString("IDS_TheAreaOfTheLayoutSpecifiedIsLarger", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheAreaOfTheLayoutSpecifiedIsLarger", resourceCulture);
             }
         }
         
         internal static string IDS_TheAreaOfTheLayoutYouHaveSpecifiedIsLarger {
             get {
-                return ResourceManager.GetString("IDS_TheAreaOfTheLayoutYouHaveSpecifiedIsLarger", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheAreaOfTheLayoutYouHaveSpecifiedIsLarger", resourceCulture);
             }
         }
         
         internal static string IDS_TheAreaOfTheNewModuleLayoutIsLargerThanTheRoofPlane {
             get {
-                return ResourceManager.GetString("IDS_TheAreaOfTheNewModuleLayoutIsLargerThanTheRoofPlane", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheAreaOfTheNewModuleLayoutIsLargerThanTheRoofPlane", resourceCulture);
             }
         }
         
@@ -677,13 +677,13 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_TheClientNameContainsTheFollowingInvalidCharacters {
             get {
-                return ResourceManager.GetString("IDS_TheClientNameContainsTheFollowingInvalidCharacters", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheClientNameContainsTheFollowingInvalidCharacters", resourceCulture);
             }
         }
         
         internal static string IDS_TheDesignFileIsNotCompatibleWithThisVersionOfPvDesigner {
             get {
-                return ResourceManager.GetString("IDS_TheDesignFileIsNotCompatibleWithThisVersionOfPvDesigner", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheDesignFileIsNotCompatibleWithThisVersionOfPvDesigner", resourceCulture);
             }
         }
         
@@ -693,7 +693,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_TheExportedReportWasStoredAs {
             get {
-                return ResourceManager.GetString("IDS_TheExportedReportWasStoredAs", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_TheExportedReportWasStoredAs", resourceCulture);
             }
         }
     }

@@ -6,7 +6,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-921660269 ^ (-437712172) ^ 754485849), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-921660269 ^ (-437712172) ^ 754485849), resourceCulture);
             }
         }
         
@@ -14,7 +14,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-708039273 ^ (-707970653)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-708039273 ^ (-707970653)), resourceCulture);
             }
         }
         
@@ -22,7 +22,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057284124)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057284124)), resourceCulture);
             }
         }
         
@@ -30,7 +30,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~101395267 ^ (-101334846)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~101395267 ^ (-101334846)), resourceCulture);
             }
         }
         
@@ -38,7 +38,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1726236831 ^ (-1726307381)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1726236831 ^ (-1726307381)), resourceCulture);
             }
         }
         
@@ -46,7 +46,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((580101580) << 3) ^ 345782958), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((580101580) << 3) ^ 345782958), resourceCulture);
             }
         }
         
@@ -54,7 +54,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((2016174017) >> 6) ^ 31565185), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((2016174017) >> 6) ^ 31565185), resourceCulture);
             }
         }
         
@@ -62,7 +62,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1717543131 ^ 1717483003), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1717543131 ^ 1717483003), resourceCulture);
             }
         }
         
@@ -70,7 +70,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~(-884741774) ^ 884802499), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~(-884741774) ^ 884802499), resourceCulture);
             }
         }
         
@@ -78,7 +78,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-93127484) >> 5) ^ (-2981234)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-93127484) >> 5) ^ (-2981234)), resourceCulture);
             }
         }
         
@@ -86,7 +86,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(1609621469)) ^ -1609681431), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(1609621469)) ^ -1609681431), resourceCulture);
             }
         }
         
@@ -94,7 +94,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-2125892549) << 2) ^ 86295818), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-2125892549) << 2) ^ 86295818), resourceCulture);
             }
         }
         
@@ -102,7 +102,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(-1166498303)) ^ 1166430207), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(-1166498303)) ^ 1166430207), resourceCulture);
             }
         }
         
@@ -110,7 +110,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1411085538 ^ (1411015412)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1411085538 ^ (1411015412)), resourceCulture);
             }
         }
         
@@ -118,7 +118,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(648756613 ^ 1175874687 ^ 1622951870), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(648756613 ^ 1175874687 ^ 1622951870), resourceCulture);
             }
         }
         
@@ -126,7 +126,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1871374865 ^ (-1871445071)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1871374865 ^ (-1871445071)), resourceCulture);
             }
         }
         
@@ -134,7 +134,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(111286700 ^ 111349548), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(111286700 ^ 111349548), resourceCulture);
             }
         }
         
@@ -142,7 +142,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(1992554795 + 125909040) ^ 2118395891), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(1992554795 + 125909040) ^ 2118395891), resourceCulture);
             }
         }
         
@@ -150,7 +150,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-1111510258) << 2) ^ (-151004430)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-1111510258) << 2) ^ (-151004430)), resourceCulture);
             }
         }
         
@@ -158,7 +158,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((315880929) >> 5) ^ 9931085), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((315880929) >> 5) ^ 9931085), resourceCulture);
             }
         }
         
@@ -166,7 +166,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(244286267 ^ 244225477), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(244286267 ^ 244225477), resourceCulture);
             }
         }
         
@@ -174,7 +174,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(655467932 + 1350799418) ^ 2006196932), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(655467932 + 1350799418) ^ 2006196932), resourceCulture);
             }
         }
         
@@ -182,7 +182,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1712409815) + 295824401) ^ -1416525820), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1712409815) + 295824401) ^ -1416525820), resourceCulture);
             }
         }
         
@@ -190,7 +190,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(821602507 - 1443475370) ^ -621810095), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(821602507 - 1443475370) ^ -621810095), resourceCulture);
             }
         }
         
@@ -198,7 +198,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(821602507 - 1443475370) ^ -621810011), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(821602507 - 1443475370) ^ -621810011), resourceCulture);
             }
         }
         
@@ -206,7 +206,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(696340619 - -1971681666) ^ -1626874429), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(696340619 - -1971681666) ^ -1626874429), resourceCulture);
             }
         }
         
@@ -214,7 +214,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(54104457 - -244263023) ^ 298429970), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(54104457 - -244263023) ^ 298429970), resourceCulture);
             }
         }
         
@@ -222,7 +222,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~1239448186 ^ (-1239507579)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~1239448186 ^ (-1239507579)), resourceCulture);
             }
         }
         
@@ -230,7 +230,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-142626146) ^ (-142693700)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-142626146) ^ (-142693700)), resourceCulture);
             }
         }
 
@@ -238,7 +238,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(344533274 ^ 344469792), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(344533274 ^ 344469792), resourceCulture);
             }
         }
 
@@ -246,7 +246,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-167580117) ^ (-167512473)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-167580117) ^ (-167512473)), resourceCulture);
             }
         }
         
@@ -254,7 +254,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-699766359) ^ (-699698725)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-699766359) ^ (-699698725)), resourceCulture);
             }
         }
         
@@ -262,7 +262,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(2137477634 ^ 2137410202), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(2137477634 ^ 2137410202), resourceCulture);
             }
         }
         
@@ -270,7 +270,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1411085538 ^ 1411017818), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1411085538 ^ 1411017818), resourceCulture);
             }
         }
         
@@ -278,7 +278,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1039639640) ^ (-1039580304)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1039639640) ^ (-1039580304)), resourceCulture);
             }
         }
         
@@ -286,7 +286,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-832938024) ^ (-832878804)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-832938024) ^ (-832878804)), resourceCulture);
             }
         }
         
@@ -294,7 +294,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1778640472) ^ (-1778581314)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1778640472) ^ (-1778581314)), resourceCulture);
             }
         }
         
@@ -302,7 +302,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((1147203801) >> 5) ^ 35790530), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((1147203801) >> 5) ^ 35790530), resourceCulture);
             }
         }
 
@@ -310,7 +310,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-753699718) ^ (-753767148)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-753699718) ^ (-753767148)), resourceCulture);
             }
         }
         
@@ -318,7 +318,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-875033170) ^ (-874965960)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-875033170) ^ (-874965960)), resourceCulture);
             }
         }
         
@@ -326,7 +326,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((315880929) >> 5) ^ 9930363), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((315880929) >> 5) ^ 9930363), resourceCulture);
             }
         }
         
@@ -334,7 +334,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-494524527) ^ 327776293 ^ (-250722892)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-494524527) ^ 327776293 ^ (-250722892)), resourceCulture);
             }
         }
         
@@ -342,7 +342,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(244286267 ^ 244226421), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(244286267 ^ 244226421), resourceCulture);
             }
         }
         
@@ -350,7 +350,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488471651)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488471651)), resourceCulture);
             }
         }
         
@@ -358,7 +358,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1369278541) - 31669431) ^ -1401020352), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1369278541) - 31669431) ^ -1401020352), resourceCulture);
             }
         }
         
@@ -366,7 +366,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-112693392) - 1009893487) ^ -1122519573), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-112693392) - 1009893487) ^ -1122519573), resourceCulture);
             }
         }
         
@@ -374,7 +374,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-875033170) ^ (-874965342)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-875033170) ^ (-874965342)), resourceCulture);
             }
         }
         
@@ -382,7 +382,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1388696267 ^ (-1898870001) ^ (-602586390)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1388696267 ^ (-1898870001) ^ (-602586390)), resourceCulture);
             }
         }
         
@@ -390,7 +390,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-574408458) ^ (-574479430)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-574408458) ^ (-574479430)), resourceCulture);
             }
         }
         
@@ -398,7 +398,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((630495934) >> 4) ^ 39342795), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((630495934) >> 4) ^ 39342795), resourceCulture);
             }
         }
         
@@ -406,7 +406,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1726236831) ^ (-1726305249)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1726236831) ^ (-1726305249)), resourceCulture);
             }
         }
         
@@ -414,7 +414,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-341384941) ^ (-341312885)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-341384941) ^ (-341312885)), resourceCulture);
             }
         }
 
@@ -422,7 +422,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(696340619 - -1971681666) ^ -1626877531), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(696340619 - -1971681666) ^ -1626877531), resourceCulture);
             }
         }
         
@@ -430,7 +430,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(575988617 ^ 576059445), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(575988617 ^ 576059445), resourceCulture);
             }
         }
         
@@ -438,7 +438,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(161269305 - 1165104585) ^ -1003771004), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(161269305 - 1165104585) ^ -1003771004), resourceCulture);
             }
         }
         
@@ -446,7 +446,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1787098607) ^ (-1787161031)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1787098607) ^ (-1787161031)), resourceCulture);
             }
         }
         
@@ -454,7 +454,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(655467932 + 1350799418) ^ 2006198694), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(655467932 + 1350799418) ^ 2006198694), resourceCulture);
             }
         }
         
@@ -462,7 +462,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488471155)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488471155)), resourceCulture);
             }
         }
         
@@ -470,7 +470,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~844154299 ^ (-844224778)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~844154299 ^ (-844224778)), resourceCulture);
             }
         }
         
@@ -478,7 +478,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057286304)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057286304)), resourceCulture);
             }
         }
         
@@ -486,7 +486,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1244542868) ^ (-1244605118)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1244542868) ^ (-1244605118)), resourceCulture);
             }
         }
         
@@ -494,7 +494,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1117238442 ^ 1117170172), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1117238442 ^ 1117170172), resourceCulture);
             }
         }
         
@@ -502,7 +502,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1563231468) ^ 1737023194 ^ (-983877452)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1563231468) ^ 1737023194 ^ (-983877452)), resourceCulture);
             }
         }
         
@@ -510,7 +510,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-494524527) ^ 327776293 ^ (-250723818)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-494524527) ^ 327776293 ^ (-250723818)), resourceCulture);
             }
         }
         
@@ -518,7 +518,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-883833940) ^ (-883892610)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-883833940) ^ (-883892610)), resourceCulture);
             }
         }
         
@@ -526,7 +526,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1388696267 ^ (-1898870001) ^ (-602586052)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1388696267 ^ (-1898870001) ^ (-602586052)), resourceCulture);
             }
         }
         
@@ -534,7 +534,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1283196980) ^ (-1283266070)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1283196980) ^ (-1283266070)), resourceCulture);
             }
         }
         
@@ -542,7 +542,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-2125892549) << 2) ^ 86298322), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-2125892549) << 2) ^ 86298322), resourceCulture);
             }
         }
         
@@ -550,7 +550,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1946164645) ^ (-863150674) ^ 1198760359), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1946164645) ^ (-863150674) ^ 1198760359), resourceCulture);
             }
         }
         
@@ -558,7 +558,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1201293151) - 210524512) ^ -1411890743), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1201293151) - 210524512) ^ -1411890743), resourceCulture);
             }
         }
         
@@ -566,7 +566,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(924123931 ^ 924065195), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(924123931 ^ 924065195), resourceCulture);
             }
         }
         
@@ -574,7 +574,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1778640472) ^ (-1778579588)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1778640472) ^ (-1778579588)), resourceCulture);
             }
         }
         
@@ -582,7 +582,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-735142921) ^ (-735083267)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-735142921) ^ (-735083267)), resourceCulture);
             }
         }
         
@@ -590,7 +590,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((580101580) << 3) ^ 345780546), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((580101580) << 3) ^ 345780546), resourceCulture);
             }
         }
         
@@ -598,7 +598,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-142626146) ^ (-142692912)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-142626146) ^ (-142692912)), resourceCulture);
             }
         }
         
@@ -606,7 +606,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-388802176) ^ 1731105531 ^ (-1879255813)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-388802176) ^ 1731105531 ^ (-1879255813)), resourceCulture);
             }
         }
         
@@ -614,7 +614,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1240349749) ^ (-1240408987)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1240349749) ^ (-1240408987)), resourceCulture);
             }
         }
         
@@ -622,7 +622,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1335531665) - 82160153) ^ -1417764222), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1335531665) - 82160153) ^ -1417764222), resourceCulture);
             }
         }
         
@@ -630,7 +630,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1712466690) ^ (-1712524052)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1712466690) ^ (-1712524052)), resourceCulture);
             }
         }
         
@@ -638,7 +638,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1244542868) ^ (-1244600290)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1244542868) ^ (-1244600290)), resourceCulture);
             }
         }
 
@@ -646,7 +646,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488457837)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-488400635) ^ (-488457837)), resourceCulture);
             }
         }
         
@@ -654,7 +654,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((((828156468) >> 1)) ^ 414151710), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((((828156468) >> 1)) ^ 414151710), resourceCulture);
             }
         }
         
@@ -662,7 +662,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((((-618831057) >> 3)) ^ (-77427341)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((((-618831057) >> 3)) ^ (-77427341)), resourceCulture);
             }
         }
         
@@ -670,7 +670,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~(-934562786) ^ 934636249), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~(-934562786) ^ 934636249), resourceCulture);
             }
         }
         
@@ -678,7 +678,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-739033500) ^ (-739106844)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-739033500) ^ (-739106844)), resourceCulture);
             }
         }
         
@@ -686,7 +686,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-341384941) ^ (-341327675)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-341384941) ^ (-341327675)), resourceCulture);
             }
         }
         
@@ -694,7 +694,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-537275138) ^ (-537332012)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-537275138) ^ (-537332012)), resourceCulture);
             }
         }
         
@@ -702,7 +702,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1369278541) - 31669431) ^ -1401022300), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked((-1369278541) - 31669431) ^ -1401022300), resourceCulture);
             }
         }
         
@@ -710,7 +710,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1759132677) ^ (-1759190651)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1759132677) ^ (-1759190651)), resourceCulture);
             }
         }
         
@@ -718,7 +718,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-2027341644) ^ (-1936200300) ^ 197130122), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-2027341644) ^ (-1936200300) ^ 197130122), resourceCulture);
             }
         }
         
@@ -726,7 +726,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(111286700 ^ 111360884), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(111286700 ^ 111360884), resourceCulture);
             }
         }
         
@@ -734,7 +734,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1155024300 ^ 1155098286), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1155024300 ^ 1155098286), resourceCulture);
             }
         }
         
@@ -742,7 +742,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1064595873) ^ (-1064653471)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1064595873) ^ (-1064653471)), resourceCulture);
             }
         }
         
@@ -750,7 +750,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(1533076812)) ^ -1533134548), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-(1533076812)) ^ -1533134548), resourceCulture);
             }
         }
 
@@ -758,7 +758,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057281976)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-549434559) + (-507920319)) ^ (-1057281976)), resourceCulture);
             }
         }
 
@@ -766,7 +766,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(61855575 ^ (-948888840) ^ (-991957439)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(61855575 ^ (-948888840) ^ (-991957439)), resourceCulture);
             }
         }
         
@@ -774,7 +774,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(781151605 + 1409823950) ^ -2104064423), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(781151605 + 1409823950) ^ -2104064423), resourceCulture);
             }
         }
 
@@ -782,7 +782,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-388802176) ^ 1731105531 ^ (-1879249089)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-388802176) ^ 1731105531 ^ (-1879249089)), resourceCulture);
             }
         }
         
@@ -790,7 +790,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-998750194) ^ 2006616402 ^ (-1276910334)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-998750194) ^ 2006616402 ^ (-1276910334)), resourceCulture);
             }
         }
         
@@ -798,7 +798,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-883833940) ^ (-883890212)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-883833940) ^ (-883890212)), resourceCulture);
             }
         }
         
@@ -806,7 +806,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1376723709) ^ (-1376650873)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-1376723709) ^ (-1376650873)), resourceCulture);
             }
         }
         
@@ -814,7 +814,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((1124477306) << 2) ^ 202998128), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((1124477306) << 2) ^ 202998128), resourceCulture);
             }
         }
         
@@ -822,7 +822,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-699766359) ^ (-699708159)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa((-699766359) ^ (-699708159)), resourceCulture);
             }
         }
         
@@ -830,7 +830,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-93127484) >> 5) ^ (-2968796)), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(((-93127484) >> 5) ^ (-2968796)), resourceCulture);
             }
         }
         
@@ -838,7 +838,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-1581377976 + -767769024) ^ 1945892948), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-1581377976 + -767769024) ^ 1945892948), resourceCulture);
             }
         }
         
@@ -846,7 +846,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-1769826944 + 124520899) ^ -1645233221), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(unchecked(-1769826944 + 124520899) ^ -1645233221), resourceCulture);
             }
         }
         
@@ -854,7 +854,7 @@ namespace ManagedGui.Properties
         {
             get
             {
-                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1717543131 ^ 1717470665), cukG9oPBTXG);
+                return ResourceManager.GetString(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(1717543131 ^ 1717470665), resourceCulture);
             }
         }
     }

@@ -11,49 +11,49 @@ namespace ManagedGui.Properties {
                 // GetString falls back from the requested culture to its parents and then to the
                 // neutral resources. It returns null, not an exception, when no set holds the key,
                 // so callers showing this text should expect null.
-                return ResourceManager.GetString("IDS_EnterDestinationInformationAndCustomLogoForYourReport", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EnterDestinationInformationAndCustomLogoForYourReport", resourceCulture);
             }
         }
 
         internal static string IDS_EnterInformationAboutTheClient {
             get {
-                return ResourceManager.GetString("IDS_EnterInformationAboutTheClient", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EnterInformationAboutTheClient", resourceCulture);
             }
         }
 
         internal static string IDS_EnterMinMaxTemps {
             get {
-                return ResourceManager.GetString("IDS_EnterMinMaxTemps", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EnterMinMaxTemps", resourceCulture);
             }
         }
 
         internal static string IDS_EnterPlaneOrientationAndDimensions {
             get {
-                return ResourceManager.GetString("IDS_EnterPlaneOrientationAndDimensions", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EnterPlaneOrientationAndDimensions", resourceCulture);
             }
         }
 
         internal static string IDS_EnterYourInformationCreatorOfThisReport {
             get {
-                return ResourceManager.GetString("IDS_EnterYourInformationCreatorOfThisReport", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EnterYourInformationCreatorOfThisReport", resourceCulture);
             }
         }
 
         internal static string IDS_EpwWeatherData {
             get {
-                return ResourceManager.GetString("IDS_EpwWeatherData", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EpwWeatherData", resourceCulture);
             }
         }
 
         internal static string IDS_Equipment {
             get {
-                return ResourceManager.GetString("IDS_Equipment", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Equipment", resourceCulture);
             }
         }
 
         internal static string IDS_EquipmentInformation {
             get {
-                return ResourceManager.GetString("IDS_EquipmentInformation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentInformation", resourceCulture);
             }
         }
 
@@ -63,31 +63,31 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_EquipmentInverterDataDownloadWebError {
             get {
-                return ResourceManager.GetString("IDS_EquipmentInverterDataDownloadWebError", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentInverterDataDownloadWebError", resourceCulture);
             }
         }
 
         internal static string IDS_EquipmentInverterDataWasSuccessfullyInstalled {
             get {
-                return ResourceManager.GetString("IDS_EquipmentInverterDataWasSuccessfullyInstalled", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentInverterDataWasSuccessfullyInstalled", resourceCulture);
             }
         }
 
         internal static string IDS_EquipmentManufacturer {
             get {
-                return ResourceManager.GetString("IDS_EquipmentManufacturer", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentManufacturer", resourceCulture);
             }
         }
 
         internal static string IDS_EquipmentModuleDataDownloadWebError {
             get {
-                return ResourceManager.GetString("IDS_EquipmentModuleDataDownloadWebError", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentModuleDataDownloadWebError", resourceCulture);
             }
         }
 
         internal static string IDS_EquipmentModuleDataWasSuccessfullyInstalled {
             get {
-                return ResourceManager.GetString("IDS_EquipmentModuleDataWasSuccessfullyInstalled", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentModuleDataWasSuccessfullyInstalled", resourceCulture);
             }
         }
 
@@ -99,13 +99,13 @@ namespace ManagedGui.Properties {
             get {
                 // This key must stay identical to the resource entry's name, including its
                 // spelling.
-                return ResourceManager.GetString("IDS_EquipmentrModel", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EquipmentrModel", resourceCulture);
             }
         }
 
         internal static string IDS_Error {
             get {
-                return ResourceManager.GetString("IDS_Error", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Error", resourceCulture);
             }
         }
 
@@ -115,25 +115,25 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ErrorDesignPresentYetNoWeather {
             get {
-                return ResourceManager.GetString("IDS_ErrorDesignPresentYetNoWeather", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorDesignPresentYetNoWeather", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorDetails {
             get {
-                return ResourceManager.GetString("IDS_ErrorDetails", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorDetails", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorExportingCSV {
             get {
-                return ResourceManager.GetString("IDS_ErrorExportingCSV", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorExportingCSV", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorImportingDesign {
             get {
-                return ResourceManager.GetString("IDS_ErrorImportingDesign", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorImportingDesign", resourceCulture);
             }
         }
 
@@ -143,67 +143,67 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ErrorInitializingWeatherDataPleaseConnectInternet {
             get {
-                return ResourceManager.GetString("IDS_ErrorInitializingWeatherDataPleaseConnectInternet", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorInitializingWeatherDataPleaseConnectInternet", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorLaunchingWebBrowser {
             get {
-                return ResourceManager.GetString("IDS_ErrorLaunchingWebBrowser", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorLaunchingWebBrowser", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorLoadingDesign {
             get {
-                return ResourceManager.GetString("IDS_ErrorLoadingDesign", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorLoadingDesign", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorLoadingFile {
             get {
-                return ResourceManager.GetString("IDS_ErrorLoadingFile", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorLoadingFile", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorLoadingSession {
             get {
-                return ResourceManager.GetString("IDS_ErrorLoadingSession", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorLoadingSession", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorSavingFile {
             get {
-                return ResourceManager.GetString("IDS_ErrorSavingFile", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorSavingFile", resourceCulture);
             }
         }
 
         internal static string IDS_ErrorViewingCSV {
             get {
-                return ResourceManager.GetString("IDS_ErrorViewingCSV", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ErrorViewingCSV", resourceCulture);
             }
         }
 
         internal static string IDS_Ethiopia {
             get {
-                return ResourceManager.GetString("IDS_Ethiopia", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ethiopia", resourceCulture);
             }
         }
 
         internal static string IDS_EuroEtaWeightedEfficiency {
             get {
-                return ResourceManager.GetString("IDS_EuroEtaWeightedEfficiency", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_EuroEtaWeightedEfficiency", resourceCulture);
             }
         }
 
         internal static string IDS_Export {
             get {
-                return ResourceManager.GetString("IDS_Export", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Export", resourceCulture);
             }
         }
 
         internal static string IDS_ExportDesignAs {
             get {
-                return ResourceManager.GetString("IDS_ExportDesignAs", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportDesignAs", resourceCulture);
             }
         }
 
@@ -214,13 +214,13 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ExportDesignXmlFilter {
             get {
-                return ResourceManager.GetString("IDS_ExportDesignXmlFilter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportDesignXmlFilter", resourceCulture);
             }
         }
 
         internal static string IDS_ExportFailed {
             get {
-                return ResourceManager.GetString("IDS_ExportFailed", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportFailed", resourceCulture);
             }
         }
 
@@ -230,7 +230,7 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ExportPdfReportFilter {
             get {
-                return ResourceManager.GetString("IDS_ExportPdfReportFilter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportPdfReportFilter", resourceCulture);
             }
         }
 
@@ -240,31 +240,31 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ExportPdfReportLogoImageFilter {
             get {
-                return ResourceManager.GetString("IDS_ExportPdfReportLogoImageFilter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportPdfReportLogoImageFilter", resourceCulture);
             }
         }
 
         internal static string IDS_ExportPdfReportWizard {
             get {
-                return ResourceManager.GetString("IDS_ExportPdfReportWizard", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportPdfReportWizard", resourceCulture);
             }
         }
 
         internal static string IDS_ExportScenario {
             get {
-                return ResourceManager.GetString("IDS_ExportScenario", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportScenario", resourceCulture);
             }
         }
 
         internal static string IDS_ExportSuccessful {
             get {
-                return ResourceManager.GetString("IDS_ExportSuccessful", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ExportSuccessful", resourceCulture);
             }
         }
 
         internal static string IDS_Factory {
             get {
-                return ResourceManager.GetString("IDS_Factory", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Factory", resourceCulture);
             }
         }
 
@@ -274,73 +274,73 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_FeatureNotAvailInTrialMode {
             get {
-                return ResourceManager.GetString("IDS_FeatureNotAvailInTrialMode", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FeatureNotAvailInTrialMode", resourceCulture);
             }
         }
 
         internal static string IDS_Feb {
             get {
-                return ResourceManager.GetString("IDS_Feb", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Feb", resourceCulture);
             }
         }
 
         internal static string IDS_FeedInType {
             get {
-                return ResourceManager.GetString("IDS_FeedInType", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FeedInType", resourceCulture);
             }
         }
 
         internal static string IDS_Fiji {
             get {
-                return ResourceManager.GetString("IDS_Fiji", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Fiji", resourceCulture);
             }
         }
 
         internal static string IDS_FileExportedSuccessfully {
             get {
-                return ResourceManager.GetString("IDS_FileExportedSuccessfully", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FileExportedSuccessfully", resourceCulture);
             }
         }
 
         internal static string IDS_FillPlaneArea {
             get {
-                return ResourceManager.GetString("IDS_FillPlaneArea", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FillPlaneArea", resourceCulture);
             }
         }
 
         internal static string IDS_FindClosestWeatherStation {
             get {
-                return ResourceManager.GetString("IDS_FindClosestWeatherStation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FindClosestWeatherStation", resourceCulture);
             }
         }
 
         internal static string IDS_Finish {
             get {
-                return ResourceManager.GetString("IDS_Finish", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Finish", resourceCulture);
             }
         }
 
         internal static string IDS_Finland {
             get {
-                return ResourceManager.GetString("IDS_Finland", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Finland", resourceCulture);
             }
         }
 
         internal static string IDS_Fixed {
             get {
-                return ResourceManager.GetString("IDS_Fixed", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Fixed", resourceCulture);
             }
         }
 
         internal static string IDS_Florida {
             get {
-                return ResourceManager.GetString("IDS_Florida", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Florida", resourceCulture);
             }
         }
 
         internal static string IDS_For {
             get {
-                return ResourceManager.GetString("IDS_For", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_For", resourceCulture);
             }
         }
 
@@ -350,73 +350,73 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_ForEachSessionYouCanCreateUpToFourDesigns {
             get {
-                return ResourceManager.GetString("IDS_ForEachSessionYouCanCreateUpToFourDesigns", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_ForEachSessionYouCanCreateUpToFourDesigns", resourceCulture);
             }
         }
 
         internal static string IDS_FrameMaterial {
             get {
-                return ResourceManager.GetString("IDS_FrameMaterial", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FrameMaterial", resourceCulture);
             }
         }
 
         internal static string IDS_France {
             get {
-                return ResourceManager.GetString("IDS_France", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_France", resourceCulture);
             }
         }
 
         internal static string IDS_FreeTrial {
             get {
-                return ResourceManager.GetString("IDS_FreeTrial", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FreeTrial", resourceCulture);
             }
         }
 
         internal static string IDS_FromTo {
             get {
-                return ResourceManager.GetString("IDS_FromTo", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_FromTo", resourceCulture);
             }
         }
 
         internal static string IDS_Fukui {
             get {
-                return ResourceManager.GetString("IDS_Fukui", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Fukui", resourceCulture);
             }
         }
 
         internal static string IDS_Fukuoka {
             get {
-                return ResourceManager.GetString("IDS_Fukuoka", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Fukuoka", resourceCulture);
             }
         }
 
         internal static string IDS_Fukushima {
             get {
-                return ResourceManager.GetString("IDS_Fukushima", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Fukushima", resourceCulture);
             }
         }
 
         internal static string IDS_GeneralProperties {
             get {
-                return ResourceManager.GetString("IDS_GeneralProperties", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GeneralProperties", resourceCulture);
             }
         }
 
         internal static string IDS_GeneratingReport {
             get {
-                return ResourceManager.GetString("IDS_GeneratingReport", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GeneratingReport", resourceCulture);
             }
         }
 
         internal static string IDS_Georgia {
             get {
-                return ResourceManager.GetString("IDS_Georgia", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Georgia", resourceCulture);
             }
         }
 
         internal static string IDS_Germany {
             get {
-                return ResourceManager.GetString("IDS_Germany", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Germany", resourceCulture);
             }
         }
 
@@ -426,187 +426,187 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_GetWeatherDataFromDvd {
             get {
-                return ResourceManager.GetString("IDS_GetWeatherDataFromDvd", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GetWeatherDataFromDvd", resourceCulture);
             }
         }
 
         internal static string IDS_GetWeatherDataFromHardDisk {
             get {
-                return ResourceManager.GetString("IDS_GetWeatherDataFromHardDisk", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GetWeatherDataFromHardDisk", resourceCulture);
             }
         }
 
         internal static string IDS_GetWeatherDataFromWebServer {
             get {
-                return ResourceManager.GetString("IDS_GetWeatherDataFromWebServer", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GetWeatherDataFromWebServer", resourceCulture);
             }
         }
 
         internal static string IDS_Ghana {
             get {
-                return ResourceManager.GetString("IDS_Ghana", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ghana", resourceCulture);
             }
         }
 
         internal static string IDS_Gifu {
             get {
-                return ResourceManager.GetString("IDS_Gifu", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Gifu", resourceCulture);
             }
         }
 
         internal static string IDS_Greece {
             get {
-                return ResourceManager.GetString("IDS_Greece", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Greece", resourceCulture);
             }
         }
 
         internal static string IDS_GreenwichMeanTimeAbbreviation {
             get {
-                return ResourceManager.GetString("IDS_GreenwichMeanTimeAbbreviation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GreenwichMeanTimeAbbreviation", resourceCulture);
             }
         }
 
         internal static string IDS_GridFrequency {
             get {
-                return ResourceManager.GetString("IDS_GridFrequency", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GridFrequency", resourceCulture);
             }
         }
 
         internal static string IDS_GridVoltageRange {
             get {
-                return ResourceManager.GetString("IDS_GridVoltageRange", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_GridVoltageRange", resourceCulture);
             }
         }
 
         internal static string IDS_Guam {
             get {
-                return ResourceManager.GetString("IDS_Guam", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Guam", resourceCulture);
             }
         }
 
         internal static string IDS_Guatemala {
             get {
-                return ResourceManager.GetString("IDS_Guatemala", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Guatemala", resourceCulture);
             }
         }
 
         internal static string IDS_Gunma {
             get {
-                return ResourceManager.GetString("IDS_Gunma", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Gunma", resourceCulture);
             }
         }
 
         internal static string IDS_Hawaii {
             get {
-                return ResourceManager.GetString("IDS_Hawaii", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hawaii", resourceCulture);
             }
         }
 
         internal static string IDS_Height {
             get {
-                return ResourceManager.GetString("IDS_Height", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Height", resourceCulture);
             }
         }
 
         internal static string IDS_Hiroshima {
             get {
-                return ResourceManager.GetString("IDS_Hiroshima", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hiroshima", resourceCulture);
             }
         }
 
         internal static string IDS_Hokkaido {
             get {
-                return ResourceManager.GetString("IDS_Hokkaido", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hokkaido", resourceCulture);
             }
         }
 
         internal static string IDS_Honduras {
             get {
-                return ResourceManager.GetString("IDS_Honduras", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Honduras", resourceCulture);
             }
         }
 
         internal static string IDS_Horizontal {
             get {
-                return ResourceManager.GetString("IDS_Horizontal", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Horizontal", resourceCulture);
             }
         }
 
         internal static string IDS_HorizontalAlignment {
             get {
-                return ResourceManager.GetString("IDS_HorizontalAlignment", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_HorizontalAlignment", resourceCulture);
             }
         }
 
         internal static string IDS_HorizontalSpacing {
             get {
-                return ResourceManager.GetString("IDS_HorizontalSpacing", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_HorizontalSpacing", resourceCulture);
             }
         }
 
         internal static string IDS_Hourly {
             get {
-                return ResourceManager.GetString("IDS_Hourly", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hourly", resourceCulture);
             }
         }
 
         internal static string IDS_HourlyAcOutPut {
             get {
-                return ResourceManager.GetString("IDS_HourlyAcOutPut", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_HourlyAcOutPut", resourceCulture);
             }
         }
 
         internal static string IDS_Hungary {
             get {
-                return ResourceManager.GetString("IDS_Hungary", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hungary", resourceCulture);
             }
         }
 
         internal static string IDS_Hyogo {
             get {
-                return ResourceManager.GetString("IDS_Hyogo", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Hyogo", resourceCulture);
             }
         }
 
         internal static string IDS_IAgree {
             get {
-                return ResourceManager.GetString("IDS_IAgree", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_IAgree", resourceCulture);
             }
         }
 
         internal static string IDS_Ibaraki {
             get {
-                return ResourceManager.GetString("IDS_Ibaraki", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Ibaraki", resourceCulture);
             }
         }
 
         internal static string IDS_Iceland {
             get {
-                return ResourceManager.GetString("IDS_Iceland", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Iceland", resourceCulture);
             }
         }
 
         internal static string IDS_Idaho {
             get {
-                return ResourceManager.GetString("IDS_Idaho", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Idaho", resourceCulture);
             }
         }
 
         internal static string IDS_Illinois {
             get {
-                return ResourceManager.GetString("IDS_Illinois", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Illinois", resourceCulture);
             }
         }
 
         internal static string IDS_India {
             get {
-                return ResourceManager.GetString("IDS_India", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_India", resourceCulture);
             }
         }
 
         internal static string IDS_Indiana {
             get {
-                return ResourceManager.GetString("IDS_Indiana", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Indiana", resourceCulture);
             }
         }
 
@@ -615,19 +615,19 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_InsertWeatherDataDvdNotice {
             get {
-                return ResourceManager.GetString("IDS_InsertWeatherDataDvdNotice", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InsertWeatherDataDvdNotice", resourceCulture);
             }
         }
 
         internal static string IDS_Insolation {
             get {
-                return ResourceManager.GetString("IDS_Insolation", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Insolation", resourceCulture);
             }
         }
 
         internal static string IDS_InstallSuccessful {
             get {
-                return ResourceManager.GetString("IDS_InstallSuccessful", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InstallSuccessful", resourceCulture);
             }
         }
 
@@ -637,49 +637,49 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_InvalidDesignFileCannotImportFile {
             get {
-                return ResourceManager.GetString("IDS_InvalidDesignFileCannotImportFile", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InvalidDesignFileCannotImportFile", resourceCulture);
             }
         }
 
         internal static string IDS_Inverter {
             get {
-                return ResourceManager.GetString("IDS_Inverter", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_Inverter", resourceCulture);
             }
         }
 
         internal static string IDS_InverterAndTransformer {
             get {
-                return ResourceManager.GetString("IDS_InverterAndTransformer", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterAndTransformer", resourceCulture);
             }
         }
 
         internal static string IDS_InverterDefinition {
             get {
-                return ResourceManager.GetString("IDS_InverterDefinition", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterDefinition", resourceCulture);
             }
         }
 
         internal static string IDS_InverterIndexLabel {
             get {
-                return ResourceManager.GetString("IDS_InverterIndexLabel", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterIndexLabel", resourceCulture);
             }
         }
 
         internal static string IDS_InverterLimitChecks {
             get {
-                return ResourceManager.GetString("IDS_InverterLimitChecks", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterLimitChecks", resourceCulture);
             }
         }
 
         internal static string IDS_InverterManufacturer {
             get {
-                return ResourceManager.GetString("IDS_InverterManufacturer", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterManufacturer", resourceCulture);
             }
         }
 
         internal static string IDS_InverterModel {
             get {
-                return ResourceManager.GetString("IDS_InverterModel", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterModel", resourceCulture);
             }
         }
 
@@ -689,19 +689,19 @@ namespace ManagedGui.Properties {
         /// </summary>
         internal static string IDS_InverterNameStringInTreeView {
             get {
-                return ResourceManager.GetString("IDS_InverterNameStringInTreeView", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterNameStringInTreeView", resourceCulture);
             }
         }
 
         internal static string IDS_InverterNameStringInTreeViewKwh {
             get {
-                return ResourceManager.GetString("IDS_InverterNameStringInTreeViewKwh", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterNameStringInTreeViewKwh", resourceCulture);
             }
         }
 
         internal static string IDS_InverterProperties {
             get {
-                return ResourceManager.GetString("IDS_InverterProperties", cukG9oPBTXG);
+                return ResourceManager.GetString("IDS_InverterProperties", resourceCulture);
             }
         }
     }

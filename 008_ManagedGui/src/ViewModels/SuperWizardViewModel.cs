@@ -6,7 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
 using ManagedCore;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 
 namespace ManagedGui.ViewModels
 {

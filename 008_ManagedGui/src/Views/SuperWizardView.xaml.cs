@@ -11,8 +11,6 @@ using System.Windows.Navigation;
 using System.Xml;
 using System.Xml.Serialization;
 using ManagedCore;
-using ManagedCore.Licensing;
-using ManagedCore.ModuleData;
 using ManagedCore.Weather.WeatherDataModels;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.ViewModels;

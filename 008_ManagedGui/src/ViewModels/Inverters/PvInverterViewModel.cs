@@ -10,10 +10,9 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
 using ManagedCore;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.Views;
-using ManagedGui.Views.Inverters;
 using ManagedLocale;
 
 namespace ManagedGui.ViewModels.Inverters

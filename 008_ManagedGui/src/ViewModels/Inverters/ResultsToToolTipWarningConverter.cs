@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows.Data;
 using ManagedCore;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 using ManagedLocale;
 
 namespace ManagedGui.ViewModels.Inverters
