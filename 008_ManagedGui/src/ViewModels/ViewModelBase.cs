@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace ManagedGui.MvvmFoundation
+namespace ManagedGui.ViewModels
 {
     /// <summary>
     /// Base of the view models: raises PropertyChanged.
