@@ -534,14 +534,14 @@ namespace ManagedGui
             }
 
             // Start in the folder of the previous file if it still exists
-            string initialDirectory = FileDialogHelper.GetDefaultDirectory();
+            string initialDirectory = LocalUserSettings.PvDesignerDocsPath;
             // The previous folder is used only if it still exists; otherwise the helper's default
             // folder is used.
             if (!String.IsNullOrEmpty(previousFilePath) && Directory.Exists(Path.GetDirectoryName(previousFilePath)))
             {
                 initialDirectory = Path.GetDirectoryName(previousFilePath);
             }
-            if (FileDialogHelper.ShowOpenFileDialog(filter, title, ref filePath, String.Empty, initialDirectory))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref filePath, String.Empty, initialDirectory))
             {
                 StreamReader textReader = null;
                 try

@@ -63,7 +63,7 @@ namespace ManagedGui
                     // the last export folder if it still exists, otherwise the default export
                     // directory.
                     string previousPath = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousPdfExportReportPath);
-                    string folder = FileDialogHelper.GetDefaultExportDirectory();
+                    string folder = LocalUserSettings.PvDesignerDocsPath;
                     if (!string.IsNullOrEmpty(previousPath))
                     {
                         string previousFolder = Path.GetDirectoryName(previousPath);
@@ -159,7 +159,7 @@ namespace ManagedGui
             string title = ManagedLocale.Locale.LoadString("ID_EXPORT_PDF_REPORT_SAVE_AS");
             string filter = ManagedLocale.Locale.LoadString("ID_PDF_FILE_FILTER", "PDF files (*.pdf)|*.pdf");
             string selectedPath = string.Empty;
-            if (FileDialogHelper.ShowSaveFileDialog(filter, title, ref selectedPath, Path.GetFileName(viewModel.ExportPdfReportPath), Path.GetDirectoryName(viewModel.ExportPdfReportPath)))
+            if (LocalUserSettings.GetSaveFileNameFromUser(title, filter, ref selectedPath, Path.GetFileName(viewModel.ExportPdfReportPath), Path.GetDirectoryName(viewModel.ExportPdfReportPath)))
             {
                 viewModel.ExportPdfReportPath = selectedPath;
             }
@@ -179,7 +179,7 @@ namespace ManagedGui
                 fileName = Path.GetFileName(viewModel.ExportPdfReportLogoPath);
                 folder = Path.GetDirectoryName(viewModel.ExportPdfReportLogoPath);
             }
-            if (FileDialogHelper.ShowOpenFileDialog(filter, title, ref selectedPath, fileName, folder))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref selectedPath, fileName, folder))
             {
                 viewModel.ExportPdfReportLogoPath = selectedPath;
             }

@@ -765,7 +765,7 @@ namespace ManagedGui
                 }
             }
             var fileName = string.Empty;
-            var result = PvDesignerFileDialog.ShowOpenFileDialog(initialFileName, filter, ref fileName, string.Empty, directory);
+            var result = LocalUserSettings.GetOpenFileNameFromUser(string.Empty, filter, ref fileName, initialFileName, directory);
             if (!result)
             {
                 return;
@@ -1426,8 +1426,8 @@ namespace ManagedGui
 
             var initialFileName = "DLG_GeneratedTestScript";
 
-            var resultFileDlg = PvDesignerFileDialog.ShowOpenFileDialog(initialFileName, filter,
-                     ref selectedFileName, titleCap, startUpFolder);
+            var resultFileDlg = LocalUserSettings.GetOpenFileNameFromUser(titleCap, filter,
+                     ref selectedFileName, initialFileName, startUpFolder);
 
             if (resultFileDlg)
             {

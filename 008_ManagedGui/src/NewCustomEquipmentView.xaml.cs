@@ -465,7 +465,7 @@ namespace ManagedGui
 			}
 			// Starts in the folder of the last saved file of this type if that folder still
 			// exists. Otherwise it uses the default folder.
-			string directory = FileDialogs.FileDialogHelper.GetDefaultDirectory();
+			string directory = LocalUserSettings.PvDesignerDocsPath;
 			if (!string.IsNullOrEmpty(previousPath) && Directory.Exists(Path.GetDirectoryName(previousPath)))
 			{
 				directory = Path.GetDirectoryName(previousPath);
@@ -492,7 +492,7 @@ namespace ManagedGui
 				index++;
 			}
 			TextWriter textWriter;
-			if (FileDialogs.FileDialogHelper.ShowSaveFileDialog(filter, title, ref fullPath, Path.GetFileName(fileName), directory))
+			if (LocalUserSettings.GetSaveFileNameFromUser(title, filter, ref fullPath, Path.GetFileName(fileName), directory))
 			{
 				textWriter = null;
 				try

@@ -1194,7 +1194,7 @@ namespace ManagedGui.Views
             string path = string.Empty;
             string filter = Locale.LoadString("ID_CUSTOM_MODULE_FILE_TYPE1");
             string title = Locale.LoadString("ID_CUSTOM_MODULE_TITLE", "ID_LOAD_CUSTOM_BTN");
-            string defaultDir = MTGApp.OpenFileDialog;
+            string defaultDir = LocalUserSettings.PvDesignerDocsPath;
             string fileName = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousCustomModuleFullPath);
 
             if (!string.IsNullOrEmpty(fileName) && Directory.Exists(Path.GetDirectoryName(fileName)))
@@ -1202,7 +1202,7 @@ namespace ManagedGui.Views
                 defaultDir = Path.GetDirectoryName(fileName);
             }
 
-            if (MTGApp.OpenFile(title, filter, ref path, string.Empty, defaultDir))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref path, string.Empty, defaultDir))
             {
                 StreamReader sr = null;
                 try
@@ -1261,7 +1261,7 @@ namespace ManagedGui.Views
             string path = string.Empty;
             string filter = Locale.LoadString("ID_CUSTOM_INVERTER_FILE_TYPE1");
             string title = Locale.LoadString("ID_CUSTOM_INVERTER_TITLE", "ID_LOAD_CUSTOM_BTN");
-            string defaultDir = MTGApp.OpenFileDialog;            
+            string defaultDir = LocalUserSettings.PvDesignerDocsPath;            
             string fileName = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousCustomInverterFullPath);
 
             if (!string.IsNullOrEmpty(fileName) && Directory.Exists(Path.GetDirectoryName(fileName)))
@@ -1269,7 +1269,7 @@ namespace ManagedGui.Views
                 defaultDir = Path.GetDirectoryName(fileName);
             }
 
-            if (MTGApp.OpenFile(title, filter, ref path, string.Empty, defaultDir))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref path, string.Empty, defaultDir))
             {
                 StreamReader sr = null;
                 try
