@@ -191,7 +191,6 @@ namespace ManagedGui
     /// </summary>
     public class MousePowerPosition
     {
-        public Point Position { get; set; }
     }
 
     public partial class App : Application

@@ -1151,7 +1151,7 @@ namespace ManagedGui
 
                 //see if we need to override the session's min max because it didn't have a valid location and it
                 //the meteonorm source
-                if (mSessionProperties.SessionController.MinMaxTemperatureSource == SessionController.TemperatureDataSource.WeatherStation)
+                if (mSessionProperties.SessionController.MinMaxTemperatureSource == MinMaxTemperatureSource.Meteonorm)
                 {
                     if (SessionController.MeteonormIsAvailable())
                     {

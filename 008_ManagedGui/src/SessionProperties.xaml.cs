@@ -1,0 +1,72 @@
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using ManagedCore;
+using ManagedGui.ViewModels;
+using ManagedGui.Views;
+
+namespace ManagedGui
+{
+    /// <summary>
+    /// The session panel: the weather summary of the open session. It makes a SessionController
+    /// for each session that Session.Instance is set to.
+    /// </summary>
+    public partial class SessionProperties
+    {
+        private readonly WeatherSummaryViewModel mWeatherSummaryViewModel = new WeatherSummaryViewModel();
+
+        public SessionProperties()
+        {
+            InitializeComponent();
+            mWeatherSummary.DataContext = mWeatherSummaryViewModel;
+            Session.SessionInstanceChanged += OnSessionInstanceChanged;
+            if (Session.Instance != null)
+                OnSessionInstanceChanged(Session.Instance);
+        }
+
+        public WeatherSummaryViewModel WeatherSummaryViewModel
+        {
+            get { return mWeatherSummaryViewModel; }
+        }
+
+        public SessionController SessionController
+        {
+            get { return mWeatherSummaryViewModel.SessionController; }
+        }
+
+        public bool HasWeather()
+        {
+            return SessionController != null && SessionController.Session.WeatherData != null;
+        }
+
+        /// <summary>
+        /// Runs the wizard that sets up the session (its site and weather).
+        /// </summary>
+        public void RunAutoSessionWizard()
+        {
+            var superWizardViewModel = new SuperWizardViewModel(GuiRootViewModel.Instance.ScenarioManagerController);
+            superWizardViewModel.WeatherSummaryViewModel.SessionController = SessionController;
+            superWizardViewModel.WeatherSummaryViewModel.ActiveStation = mWeatherSummaryViewModel.ActiveStation;
+            var superWizard = new SuperWizardView { DataContext = superWizardViewModel };
+            superWizard.SuperWizard.SuperWizardType = SuperWizard.WizardType.Session;
+            superWizard.ShowDialog();
+        }
+
+        /// <summary>
+        /// Opens the weather source dialog as the weather summary's button does.
+        /// </summary>
+        public void ClickSelectWeatherStationBtn()
+        {
+            mWeatherSummary.selectWeatherStationBtn.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
+        }
+
+        private void OnSessionInstanceChanged(Session newSession)
+        {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.Invoke(() => OnSessionInstanceChanged(newSession));
+                return;
+            }
+            mWeatherSummaryViewModel.SessionController = newSession != null ? new SessionController(newSession) : null;
+        }
+    }
+}
