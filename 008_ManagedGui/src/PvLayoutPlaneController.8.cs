@@ -174,7 +174,7 @@ namespace ManagedGui
             get
             {
                 if (this.s7hGVXdpM6N == null)
-                    this.s7hGVXdpM6N = new RelayCommand<Point>(MoveSkyShade);
+                    this.s7hGVXdpM6N = new RelayCommand<Point>(InvokeMoveSkyShadeCommand);
                 return this.s7hGVXdpM6N;
             }
         }
@@ -271,7 +271,7 @@ namespace ManagedGui
             }
         }
 
-        void MoveSkyShade(Point delta)
+        void InvokeMoveSkyShadeCommand(Point delta)
         {
             // The callback runs after the command applies: it sets the flag, recomputes the
             // bounding rect so the moved shade stays inside it, and notifies
