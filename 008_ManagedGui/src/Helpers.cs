@@ -122,11 +122,32 @@ namespace ManagedGui
     }
 
     /// <summary>
-    /// Holds the folder for log files, set by LocalUserSettings.SetApplicationFileListener.
+    /// The program's debug log: lines appended to PvLog.txt in LogFilesPath (set by
+    /// LocalUserSettings.SetApplicationFileListener); before that they go to the debugger only.
     /// </summary>
     public static class Logger
     {
+        private static readonly object mLock = new object();
+
         public static string LogFilesPath { get; set; }
+
+        public static Version SunEyeAppVersion { get; set; }
+
+        public static void WriteLine(string message)
+        {
+            string line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}", DateTime.Now, SunEyeAppVersion, message);
+            System.Diagnostics.Debug.WriteLine(line);
+            if (string.IsNullOrEmpty(LogFilesPath))
+                return;
+            try
+            {
+                lock (mLock)
+                    File.AppendAllText(Path.Combine(LogFilesPath, "PvLog.txt"), line + Environment.NewLine);
+            }
+            catch (IOException)
+            {
+            }
+        }
     }
 
     /// <summary>
