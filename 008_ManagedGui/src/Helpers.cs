@@ -115,37 +115,8 @@ namespace ManagedGui
         {
             get
             {
-                string dir = Logger.LogFilesPath ?? MgPath.ApplicationDataDir;
+                string dir = LocalUserSettings.DebugLogPath ?? MgPath.ApplicationDataDir;
                 return dir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? dir : dir + Path.DirectorySeparatorChar;
-            }
-        }
-    }
-
-    /// <summary>
-    /// The program's debug log: lines appended to PvLog.txt in LogFilesPath (set by
-    /// LocalUserSettings.SetApplicationFileListener); before that they go to the debugger only.
-    /// </summary>
-    public static class Logger
-    {
-        private static readonly object mLock = new object();
-
-        public static string LogFilesPath { get; set; }
-
-        public static Version SunEyeAppVersion { get; set; }
-
-        public static void WriteLine(string message)
-        {
-            string line = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}", DateTime.Now, SunEyeAppVersion, message);
-            System.Diagnostics.Debug.WriteLine(line);
-            if (string.IsNullOrEmpty(LogFilesPath))
-                return;
-            try
-            {
-                lock (mLock)
-                    File.AppendAllText(Path.Combine(LogFilesPath, "PvLog.txt"), line + Environment.NewLine);
-            }
-            catch (IOException)
-            {
             }
         }
     }

@@ -69,6 +69,19 @@ namespace ManagedGui.ViewModels.Inverters
         }
 
         /// <summary>
+        /// Size on the layout plane in its present orientation (the editor draws the module with it).
+        /// </summary>
+        public double Width
+        {
+            get { return mPvModule.Right - mPvModule.Left; }
+        }
+
+        public double Height
+        {
+            get { return mPvModule.Bottom - mPvModule.Top; }
+        }
+
+        /// <summary>
         /// The transform of the module's 3D model, made on first use.
         /// </summary>
         public ModuleUiTransform UiTransform
@@ -155,6 +168,8 @@ namespace ManagedGui.ViewModels.Inverters
                 OnPropertyChanged("Right");
                 OnPropertyChanged("Top");
                 OnPropertyChanged("Bottom");
+                OnPropertyChanged("Width");
+                OnPropertyChanged("Height");
             }
         }
     }
