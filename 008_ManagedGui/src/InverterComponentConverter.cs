@@ -524,10 +524,10 @@ namespace ManagedGui
         static SkyShadeTemplateConverter()
         {
             // Both templates are loaded once per application domain, from MiscResource.xaml in the
-            // ManagedUI assembly, and shared by all instances. The keys OffTemplate and OnTemplate
+            // ManagedGui assembly, and shared by all instances. The keys OffTemplate and OnTemplate
             // must exist there, or the fields remain null.
             var resourceDictionary =
-                Application.LoadComponent(new Uri("ManagedUI;component/Converters/MiscResource.xaml", UriKind.Relative)) as ResourceDictionary;
+                Application.LoadComponent(new Uri("/ManagedGui;component/Converters/MiscResource.xaml", UriKind.Relative)) as ResourceDictionary;
 
             OffTemplate = resourceDictionary["OffTemplate"] as ControlTemplate;
             OnTemplate = resourceDictionary["OnTemplate"] as ControlTemplate;

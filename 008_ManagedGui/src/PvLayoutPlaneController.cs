@@ -17,7 +17,7 @@ namespace ManagedGui {
     public partial class PvLayoutPlaneController : PropertyChangeNotifier<PvLayoutPlaneController> {
         public static int LAYOUT_PLANE_POSITION_PRECISION = 3;
 
-        const string NoModuleZoneStylesUri = "NO_MODULE_ZONE_STYLES_URI";
+        const string NoModuleZoneStylesUri = "/ManagedGui;component/Resources/NoModuleZoneStyles.xaml";
         const string NoModuleZoneFillBrushKey = "NO_MODULE_ZONE_FILL_BRUSH_KEY";
         const string NoModuleZoneStrokeBrushKey = "NO_MODULE_ZONE_STROKE_BRUSH_KEY";
         const string DefaultNoModuleAreaBrushKey = "DEFAULT_NO_MODULE_AREA_BRUSH_KEY";
