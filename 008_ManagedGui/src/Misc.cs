@@ -32,7 +32,7 @@ namespace ManagedGui
 			{
 				ScenarioController vSC = vSMC.GetScenarioController(s);
 
-				if (vSC.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Completed)
+				if (vSC.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Complete)
 				{
 					// Hidden rather than Collapsed keeps the layout space reserved when the
 					// placeholder disappears.
@@ -74,7 +74,7 @@ namespace ManagedGui
 			{
 				ScenarioController vSC = vSMC.GetScenarioController(s);
 
-				if (vSC.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Completed)
+				if (vSC.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Complete)
 				{
 					return Visibility.Visible;
 				}
@@ -238,9 +238,9 @@ namespace ManagedGui
 
             string status = string.Empty;
 
-			if (eventArgs.SystemStatus == ManagedCore.ScenarioSimulator.SystemStatuses.SystemIsPerformingModeling)
+			if (eventArgs.SystemStatus == ManagedCore.ScenarioSimulator.SystemStatuses.PvSystemOk)
 			{
-                if (eventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Completed)
+                if (eventArgs.AcStatus == ManagedCore.ScenarioSimulator.Status.Complete)
                 {
                     // "N0" formats with group separators and no decimals under the current
                     // culture, e.g. 12345.6 gives "12,346".
@@ -254,7 +254,7 @@ namespace ManagedGui
 			else
 			{
                 // Any other system status leaves the line empty.
-                if (eventArgs.SystemStatus == ManagedCore.ScenarioSimulator.SystemStatuses.SystemNeedsModeling)
+                if (eventArgs.SystemStatus == ManagedCore.ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                 {
                     status = ManagedLocale.Locale.LoadString("FRM_Main_Lbl_NotYetModeled");
                 }

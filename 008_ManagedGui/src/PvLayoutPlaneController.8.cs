@@ -35,7 +35,7 @@ namespace ManagedGui
 
             // While a simulation is running, the old map and legend are dropped and the busy flag
             // is raised; any other status is treated as finished and builds a new map.
-            if (e.InsolationColorMapStatus == ManagedCore.ScenarioSimulator.Status.SimulationInProgress)
+            if (e.InsolationColorMapStatus == ManagedCore.ScenarioSimulator.Status.Processing)
             {
                 InsolationColorMapBrush = null;
                 CurrentlyProcessingInsolationColorMap = true;

@@ -162,8 +162,8 @@ namespace ManagedGui {
 			for (int i = 0; i < mScenarioManagerController.ScenarioControllers.Count; ++i)
 			{
 				var controller = mScenarioManagerController.ScenarioControllers[i];
-				if (controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Success &&
-					controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Nominal)
+				if (controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Complete &&
+					controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemOk)
 				{
 					completeScenarioCount++;
 				}
@@ -179,8 +179,8 @@ namespace ManagedGui {
 			for (int i = 0; i < mScenarioManagerController.ScenarioControllers.Count; ++i)
 			{
 				var controller = mScenarioManagerController.ScenarioControllers[i];
-				if (controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Success &&
-					controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Nominal)
+				if (controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Complete &&
+					controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemOk)
 				{
 					mNumCompleteScenarios++;
 					mMonthPowerChart.Areas[0].Series.Add(new ChartSeries());
@@ -196,7 +196,7 @@ namespace ManagedGui {
 		private void UpdateState( ) {
 			for( int i = 0; i < mScenarioManagerController.ScenarioControllers.Count; ++i ) {
 				ScenarioController controller = mScenarioManagerController.ScenarioControllers[ i ];
-				if( controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.InProgress && controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Nominal ) {
+				if( controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Processing && controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemOk ) {
 					return;
 				}
 			}
@@ -219,7 +219,7 @@ namespace ManagedGui {
 			double sumOfAllSeries = 0;
 			for( int i = 0; i < mScenarioManagerController.ScenarioControllers.Count; ++i ) {
 				ScenarioController controller = mScenarioManagerController.ScenarioControllers[ i ];
-				if( controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Success && controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Nominal ) {
+				if( controller.ScenarioResults.ResultsStateChangeEventArgs.AcStatus == ScenarioSimulator.Status.Complete && controller.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemOk ) {
 					ChartSeries series;
 					try {
 						series = mMonthPowerChart.Areas[0].Series[seriesIndex++];

@@ -897,7 +897,7 @@ namespace ManagedGui
         {
             // The export runs only when the AC results are Good; otherwise it returns without any
             // message.
-            if (ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Good) return;
+            if (ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete) return;
             
             string defaultFileName = Locale.LoadString("No name");
             string extension = Locale.LoadString("excel_csv_extension");

@@ -625,7 +625,7 @@ namespace ManagedGui
                     if (vm.DesignSummaries[i].IsSelected)
                     {
                         var scenarioController = ScenarioControllers[i];
-                        if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success || scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                        if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete || scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                         {
                             valuesInAY.Add(ManagedLocale.Locale.LoadString("2947"));
                             continue;
@@ -674,8 +674,8 @@ namespace ManagedGui
                 if (vm.DesignSummaries[i].IsSelected)
                 {
                     var scenarioController = ScenarioControllers[i];
-                    if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success
-                            ||  scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                    if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete
+                            ||  scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                     {
                         annualValues.Add(ManagedLocale.Locale.LoadString("2947"));
                         continue;
@@ -831,8 +831,8 @@ namespace ManagedGui
                     {
                         var designValuesInAY = new Collection<string>();
                         var designMonthsListData = new Collection<double>();
-                        if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success
-                                || scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                        if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete
+                                || scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                         {
                             designValuesInAY.Add(ManagedLocale.Locale.LoadString("2947"));
                         }
@@ -854,7 +854,7 @@ namespace ManagedGui
                     var designAnnualValues = new Collection<string>();
                     // Only AcStatus is checked here, unlike the monthly cells, which also check
                     // SystemStatus.
-                    if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success)
+                    if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete)
                     {
                         designAnnualValues.Add(ManagedLocale.Locale.LoadString("2950"));
                     }

@@ -184,8 +184,8 @@ namespace ManagedGui.ViewModels.Inverters
                 }
                 // The "in simulation" text is used only when both the AC status and the system
                 // status are Ok. Any other combination uses the "not in simulation" text.
-                if (mPvInverter.AcStatus == Status.Ok &&
-                    mPvInverter.SystemStatus == SystemStatuses.Ok)
+                if (mPvInverter.AcStatus == Status.Complete &&
+                    mPvInverter.SystemStatus == SystemStatuses.PvSystemOk)
                 {
                     return Locale.FormatString(ResourceUids.InverterIndexNameText, Index, mPvInverter.Name, AnnualAcOutput);
                 }
@@ -259,11 +259,11 @@ namespace ManagedGui.ViewModels.Inverters
             {
                 // AC status is checked before system status, so a failed AC status always shows
                 // not-applicable, whatever the system status is.
-                if (mPvInverter.AcStatus != Status.Ok)
+                if (mPvInverter.AcStatus != Status.Complete)
                 {
                     return Locale.LoadString(ResourceUids.NotApplicableTextId);
                 }
-                if (mPvInverter.SystemStatus == SystemStatuses.Ok)
+                if (mPvInverter.SystemStatus == SystemStatuses.PvSystemOk)
                 {
                     // This produces a number with Constants.RoundingIntKW decimal places,
                     // formatted with the current culture's group separators.
