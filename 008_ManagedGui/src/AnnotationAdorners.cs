@@ -46,7 +46,7 @@ namespace ManagedGui
             if (scenarioController.ShowDistances && next != null)
             {
                 var unit = Units.Instance.MetricOrImperialConverter(Units.DistanceMeters);
-                double length = Units.Instance.ConvertFromSystem(UnitType.unitDistance, unit, mViewModel.DistanceToNextVertex);
+                double length = Units.Instance.ConvertFromSystem(UnitType.Distance, unit, mViewModel.DistanceToNextVertex);
                 FormattedText text = Annotation(length.ToString("F2", CultureInfo.CurrentCulture) + " " + unit.Abbreviation);
                 Point middle = new Point((mViewModel.PosRelOrigin.X + next.PosRelOrigin.X) / 2, (mViewModel.PosRelOrigin.Y + next.PosRelOrigin.Y) / 2);
                 drawingContext.PushTransform(new RotateTransform(mViewModel.AngleToRotateDistanceAnnotation, middle.X, middle.Y));
@@ -85,8 +85,8 @@ namespace ManagedGui
             {
                 var unit = Units.Instance.MetricOrImperialConverter(Units.DistanceMeters);
                 text += (text.Length > 0 ? Environment.NewLine : string.Empty)
-                    + Units.Instance.ConvertFromSystem(UnitType.unitDistance, unit, mViewModel.Width).ToString("F2", CultureInfo.CurrentCulture)
-                    + " x " + Units.Instance.ConvertFromSystem(UnitType.unitDistance, unit, mViewModel.Height).ToString("F2", CultureInfo.CurrentCulture)
+                    + Units.Instance.ConvertFromSystem(UnitType.Distance, unit, mViewModel.Width).ToString("F2", CultureInfo.CurrentCulture)
+                    + " x " + Units.Instance.ConvertFromSystem(UnitType.Distance, unit, mViewModel.Height).ToString("F2", CultureInfo.CurrentCulture)
                     + " " + unit.Abbreviation;
             }
             if (text.Length == 0)

@@ -243,9 +243,9 @@ namespace ManagedGui
                 // Any status other than these two opens the imported scenario.
                 switch (lImportStatus)
                 {
-                    case ManagedCore.Session.ImportStatus.BenchMarkVersionNewer:
+                    case ManagedCore.Session.ImportStatus.InvalidVersion:
                         throw new ArgumentException(Locale.LoadString("StrBenchmarkVersionNewer"));
-                    case ManagedCore.Session.ImportStatus.InvalidData:
+                    case ManagedCore.Session.ImportStatus.InvalidFile:
                         throw new ArgumentException(Locale.LoadString("StrInvalidSiteFile"));
                     default:
                         //open scenario window

@@ -774,11 +774,11 @@ namespace ManagedGui
             {
                 Scenario scenario;
                 var status = ((GuiRootViewModel)DataContext).ScenarioManagerController.ScenarioManager.ParentSession.Import(fileName, out scenario);
-                if (status == Session.ImportStatus.ScenarioIsInvalid)
+                if (status == Session.ImportStatus.InvalidFile)
                 {
                     MessageBox.Show(Locale.LoadString("MSG_PVD_cant_import_file"), Locale.LoadString("MSG_PVD_file_import_error_caption"), MessageBox.MessageBoxIcon.Error);
                 }
-                else if(status == Session.ImportStatus.CannotImportScenarioWithXCharactersInName)
+                else if(status == Session.ImportStatus.FilenameError)
                 {
                     MessageBox.Show(Locale.LoadString("MSG_PVD_file_cant_import_require_X_or_less_characters_in_object_name"), Locale.LoadString("MSG_PVD_limited_support_feature"), MessageBox.MessageBoxIcon.Error);
                 }

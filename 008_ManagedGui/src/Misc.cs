@@ -142,14 +142,14 @@ namespace ManagedGui
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
             // A null value throws on the unboxing cast; the binding must always supply the enum.
-            return ((ResultsArea.ChartDataTypeEnum)value == ResultsArea.ChartDataTypeEnum.TotalMonth) ? true : false;
+            return ((ResultsArea.ChartDataTypeEnum)value == ResultsArea.ChartDataTypeEnum.MonthlyTotal) ? true : false;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
             // Unchecking maps to Daily, so this and ChartDisplayToDailyCheckedConverter act as a
             // two-way radio pair over the same property.
-            return (bool)value ? ResultsArea.ChartDataTypeEnum.TotalMonth : ResultsArea.ChartDataTypeEnum.Daily;
+            return (bool)value ? ResultsArea.ChartDataTypeEnum.MonthlyTotal : ResultsArea.ChartDataTypeEnum.Daily;
 		}
 	}
 
@@ -169,7 +169,7 @@ namespace ManagedGui
         {
             // Unchecking maps back to TotalMonth, the counterpart of
             // ChartDisplayToTotalMonthCheckedConverter.
-            return (bool)value ? ResultsArea.ChartDataTypeEnum.Daily : ResultsArea.ChartDataTypeEnum.TotalMonth;
+            return (bool)value ? ResultsArea.ChartDataTypeEnum.Daily : ResultsArea.ChartDataTypeEnum.MonthlyTotal;
         }
     }
 
@@ -182,13 +182,13 @@ namespace ManagedGui
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) 
         {
-            return (ResultsArea.PowerSummaryTypeEnum)value == ResultsArea.PowerSummaryTypeEnum.CompareScenarios ? true : false;
+            return (ResultsArea.PowerSummaryTypeEnum)value == ResultsArea.PowerSummaryTypeEnum.ComparePowerData ? true : false;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // Unchecking selects CombinePowerData, pairing with ChartPowerCombineCheckedConverter.
-            return (bool)value ? ResultsArea.PowerSummaryTypeEnum.CompareScenarios : ResultsArea.PowerSummaryTypeEnum.CombinePowerData;
+            return (bool)value ? ResultsArea.PowerSummaryTypeEnum.ComparePowerData : ResultsArea.PowerSummaryTypeEnum.CombinePowerData;
         }
     }
 
@@ -208,7 +208,7 @@ namespace ManagedGui
             {
                 // Unchecking selects CompareScenarios, pairing with
                 // ChartPowerCompareCheckedConverter.
-                return (bool)value ? ResultsArea.PowerSummaryTypeEnum.CombinePowerData : ResultsArea.PowerSummaryTypeEnum.CompareScenarios;
+                return (bool)value ? ResultsArea.PowerSummaryTypeEnum.CombinePowerData : ResultsArea.PowerSummaryTypeEnum.ComparePowerData;
             }
         }
 
@@ -298,7 +298,7 @@ namespace ManagedGui
                 {
                     switch (d.Error)
                     {
-                        case ManagedCore.ScenarioSimulator.DesignWarning.ControllerOverloading:
+                        case ManagedCore.ScenarioSimulator.DesignWarning.InverterError:
                             {
                                 // Separates entries with a newline without adding a leading one
                                 // before the first.

@@ -68,7 +68,7 @@ namespace ManagedGui
 					}
 					// Lengths in the view model are always millimetres. With English units the
 					// controls show inches, so both the bounds and the values are converted here.
-					if (Units.Instance.UnitSystem == UnitSystem.English)
+					if (Units.Instance.UnitSystem == UnitSystem.Imperial)
 					{
 						// The length and width bounds are 10 to 10000 mm. In inches that is about
 						// 0.3937 to 393.7.
@@ -260,7 +260,7 @@ namespace ManagedGui
 					viewModel.TemperatureCoefOpenCircutVoltage = string.IsNullOrEmpty(mTemperatureCoefOpenCircuitVoltage.Text) ? double.NaN : (double) mTemperatureCoefOpenCircuitVoltage.Value;
 					// Inches typed by the user are converted back to millimetres. For example, 40
 					// in is stored as 1016 mm.
-					if (Units.Instance.UnitSystem == UnitSystem.English)
+					if (Units.Instance.UnitSystem == UnitSystem.Imperial)
 					{
 						// The conversion runs even when Text is blank. Its result is then
 						// discarded in favour of NaN.

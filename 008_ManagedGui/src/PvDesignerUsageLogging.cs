@@ -210,12 +210,12 @@ namespace ManagedGui
 
         private static void LogLicense(string guid, string licenseId, bool isJustActivated)
         {
-            LogData(PvDesignerLogType.After_License_Activation, guid, licenseId, null, isJustActivated);
+            LogData(PvDesignerLogType.RegisterValidLicense, guid, licenseId, null, isJustActivated);
         }
 
         private static void LogTrialStart(string guid)
         {
-            LogData(PvDesignerLogType.Trial_Start, guid, string.Empty, null);
+            LogData(PvDesignerLogType.RegisterTrialLicense, guid, string.Empty, null);
         }
 
         public static void LogDesignSummaryPdfExport(List<Scenario> scenarios, Session session)
@@ -252,7 +252,7 @@ namespace ManagedGui
 
         private static void LogData(string guid, string licenseId, IEnumerable<PvDesignerDesignInfo> designInfo)
         {
-            LogData(PvDesignerLogType.Pdf_Export, guid, licenseId, designInfo.ToList());
+            LogData(PvDesignerLogType.LogDesignSummary, guid, licenseId, designInfo.ToList());
         }
 
         public static void LogDesignCreation(Scenario scenario, Session session)
@@ -302,7 +302,7 @@ namespace ManagedGui
 
         private static void LogData(string guid, string licenseId, PvDesignerDesignInfo designInfo)
         {
-            LogData(PvDesignerLogType.Design_Creation, guid, licenseId, new List<PvDesignerDesignInfo> { designInfo });
+            LogData(PvDesignerLogType.LogDesignCreation, guid, licenseId, new List<PvDesignerDesignInfo> { designInfo });
         }
 
         public static void LogDesignCsvExport(string designName, DateTime creationTime, string guid, ModuleDefinition moduleDefinition, IEnumerable<PvInverterViewModel> pvInverterViewModels, Session session)
@@ -392,7 +392,7 @@ namespace ManagedGui
 
         private static void LogCsvExport(string guid, string licenseId, PvDesignerDesignInfo designInfo)
         {
-            LogData(PvDesignerLogType.Csv_Export, guid, licenseId, new List<PvDesignerDesignInfo> { designInfo });
+            LogData(PvDesignerLogType.LogDesignCsvExport, guid, licenseId, new List<PvDesignerDesignInfo> { designInfo });
         }
 
         private static void CreateNewInstallationGuidFile()

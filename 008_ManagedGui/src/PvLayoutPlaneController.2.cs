@@ -148,7 +148,7 @@ namespace ManagedGui
 
                 selectedModulesOrientation = value;
 
-                if (selectedModulesOrientation != ManagedCore.PvModule.PvModuleOrientation.MIXED)
+                if (selectedModulesOrientation != ManagedCore.PvModule.PvModuleOrientation.Unset)
                 {
                     var pvModules = new List<ManagedCore.PvModule>();
                     foreach (var moduleVm in SelectedModules)
@@ -466,13 +466,13 @@ namespace ManagedGui
                         // instead of being silently ignored.
                         switch (noModuleZone.Type)
                         {
-                            case ManagedCore.NoModuleZoneType.PATH:
+                            case ManagedCore.NoModuleZoneType.Path:
                                 activeNoModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
                                 break;
-                            case ManagedCore.NoModuleZoneType.ELLIPSE:
+                            case ManagedCore.NoModuleZoneType.Ellipse:
                                 activeNoModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
                                 break;
-                            case ManagedCore.NoModuleZoneType.RECTANGLE:
+                            case ManagedCore.NoModuleZoneType.Rectangle:
                                 activeNoModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
                                 break;
                             default:

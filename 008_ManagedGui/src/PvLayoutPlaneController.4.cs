@@ -277,7 +277,7 @@ namespace ManagedGui
             }
             else
             {
-                this.m_selectedModulesOrientation = PvModule.PvModuleOrientation.None;
+                this.m_selectedModulesOrientation = PvModule.PvModuleOrientation.Unset;
             }
             {
                 this.Notify(j9 => j9.SelectedModulesOrientation);

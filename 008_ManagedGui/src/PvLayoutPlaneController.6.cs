@@ -47,7 +47,7 @@ namespace ManagedGui
                 var pt = _mountingModelArea.PvLayoutPlaneEditor.PointToLayoutPlane(e.GetPosition(_mountingModelArea.PvLayoutPlaneEditor));
                 switch (_mountingModelController.ParentScenarioController.NoModuleZoneType)
                 {
-                    case NoModuleZoneType.None:
+                    case NoModuleZoneType.Path:
                         break;
                     case NoModuleZoneType.Ellipse:
                         {
@@ -60,7 +60,7 @@ namespace ManagedGui
                             DoCommand.Invoke(new AddNoModuleZoneCommand(new List<NoModuleZone> { newNoModuleZone }, _mountingModelController.ParentScenarioController.Scenario));
                             break;
                         }
-                    case NoModuleZoneType.Rect:
+                    case NoModuleZoneType.Rectangle:
                         {
                             var w = _mountingModelController.ParentScenarioController.NoModuleZoneWidth;
                             var h = _mountingModelController.ParentScenarioController.NoModuleZoneHeight;

@@ -770,7 +770,7 @@ namespace ManagedGui
                 case NoModuleZoneType.Path:
                     break;
 
-                case NoModuleZoneType.Circle:
+                case NoModuleZoneType.Ellipse:
                     {
                         path = new Path()
                         {

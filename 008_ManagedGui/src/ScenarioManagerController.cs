@@ -526,9 +526,9 @@ namespace ManagedGui
                 ManagedCore.Utility.ConvertLongitudeDirection(((BelroVel.MgSession)ScenarioManager.ParentSession).Longitude), pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2944") + ": " + 
-                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitTemperature, ScenarioManager.ParentSession.MinTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
+                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Temperature, ScenarioManager.ParentSession.MinTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2943") + ": " +
-                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitTemperature, ScenarioManager.ParentSession.MaxTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
+                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Temperature, ScenarioManager.ParentSession.MaxTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
 
             summaryPagePoint += cellPadding * 2;
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2866", "Weather"), pdfFontGridHeaderBoldFont, brush, YLocation, ref summaryPagePoint);
@@ -558,7 +558,7 @@ namespace ManagedGui
                 double distance = ManagedCore.Weather.WeatherDataModels.WeatherManager.CalculateDistance(((BelroVel.MgSession)ScenarioManager.ParentSession).Latitude, ((BelroVel.MgSession)ScenarioManager.ParentSession).Longitude,
                     ScenarioManager.ParentSession.WeatherDataOrDefault.Latitude, ScenarioManager.ParentSession.WeatherDataOrDefault.Longitude);
                 SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2946") + ": " +
-                    ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers), distance).ToString("N0") + " " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers).Abbreviation,
+                    ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers), distance).ToString("N0") + " " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers).Abbreviation,
                     pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             }
 
@@ -889,12 +889,12 @@ namespace ManagedGui
                     // the same height as the image.
                     summaryPagePoint += 5;
                     lineContent = ManagedLocale.Locale.LoadString("2988", "Array Width, West to East") + @": " +
-                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.X).ToString("F2")
+                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.X).ToString("F2")
                         + @" " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters).Abbreviation;
                     SetTextLineAndMoveByXLocation(graphics, lineContent, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
                     
                     lineContent = ManagedLocale.Locale.LoadString("2988", "Array Width, South to North") + @": " +
-                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.Z).ToString("F2")
+                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.Z).ToString("F2")
                         + @" " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters).Abbreviation;
                     SetTextLineAndMoveByXLocation(graphics, lineContent, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
                     

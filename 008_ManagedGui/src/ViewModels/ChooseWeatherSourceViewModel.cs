@@ -232,7 +232,7 @@ namespace ManagedGui.ViewModels
                 Mouse.OverrideCursor = Cursors.Wait;
 
                 WeatherSummaryViewModel.WeatherDataSource = ManagedCore.LanlevioServer.IsAvailiable()
-                    ? WeatherSummaryViewModel.DataSource.Remote
+                    ? WeatherSummaryViewModel.DataSource.Web
                     : WeatherSummaryViewModel.DataSource.DVD;
 
                 // Each pass handles the current source and either breaks out once a manager exists
@@ -240,7 +240,7 @@ namespace ManagedGui.ViewModels
                 // continues, so the loop ends after at most one pass per source.
                 while (true)
                 {
-                    if (WeatherSummaryViewModel.WeatherDataSource == WeatherSummaryViewModel.DataSource.Remote)
+                    if (WeatherSummaryViewModel.WeatherDataSource == WeatherSummaryViewModel.DataSource.Web)
                     {
                         // First attempt to use the weather WEB server
                         WeatherManager.RemoteBaseUri = ManagedCore.LanlevioServer.WeatherDataWEBUri;

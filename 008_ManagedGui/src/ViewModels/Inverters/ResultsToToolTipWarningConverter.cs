@@ -45,7 +45,7 @@ namespace ManagedGui.ViewModels.Inverters
                         toolTip += "SURGE: ";
                         // Temp is converted from degrees Fahrenheit into the user's temperature
                         // unit, and the unit abbreviation is passed as the last argument.
-                        toolTip += Locale.FormatString("Exceeds Absolute Maximum of: {0}{1} °{2}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.DegreesFahrenheit, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
+                        toolTip += Locale.FormatString("Exceeds Absolute Maximum of: {0}{1} °{2}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.Temperature, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
                         hasUnitNames = true;
                         break;
                     case SystemWarning.ERROR_COMPONENT_SURGE:
@@ -54,7 +54,7 @@ namespace ManagedGui.ViewModels.Inverters
                             toolTip += Environment.NewLine;
                         }
                         toolTip += "SURGE: ";
-                        toolTip += Locale.FormatString("Exceeds Maximum of: {0}{1} °{2}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.DegreesFahrenheit, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
+                        toolTip += Locale.FormatString("Exceeds Maximum of: {0}{1} °{2}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.Temperature, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
                         hasUnitNames = true;
                         break;
                     case SystemWarning.WARNING_COMPONENT_VDC_VIOLATION_ALL_POWER_LEVELS:
@@ -63,7 +63,7 @@ namespace ManagedGui.ViewModels.Inverters
                             toolTip += Environment.NewLine;
                         }
                         toolTip += "OPTMIZER_OPERATION: ";
-                        toolTip += Locale.FormatString("Module String Vdc operating range will exceed Optimizer Vdc limits in low temperature limit of: {0} °{1} / {2} °{3}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.DegreesFahrenheit, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
+                        toolTip += Locale.FormatString("Module String Vdc operating range will exceed Optimizer Vdc limits in low temperature limit of: {0} °{1} / {2} °{3}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.Temperature, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
                         hasUnitNames = true;
                         break;
                     case SystemWarning.TEMP_DIFFERENCE_WARNING:
@@ -82,7 +82,7 @@ namespace ManagedGui.ViewModels.Inverters
                             toolTip += Environment.NewLine;
                         }
                         toolTip += "VDC_BALANCE: ";
-                        toolTip += Locale.FormatString("Module String VDC imbalance limits will be exceeded for all power levels in low limit of: {0} °{1} / {2} °{3}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.DegreesFahrenheit, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
+                        toolTip += Locale.FormatString("Module String VDC imbalance limits will be exceeded for all power levels in low limit of: {0} °{1} / {2} °{3}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.Temperature, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
                         hasUnitNames = true;
                         break;
                     // These warnings are recognised but add no text to the tooltip. Any other
