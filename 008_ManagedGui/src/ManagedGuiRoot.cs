@@ -1404,7 +1404,7 @@ namespace ManagedGui
                 // Session.Instance is never left null.
                 var sess = Session.DeserializeSession(filepath, "PerformanceBaseline");
                 Session.Instance = sess ??
-                    new Session("PerformanceBaseline");
+                    new Session("PerformanceBaseline", MgPath.ApplicationDataDir);
             }
         }
 

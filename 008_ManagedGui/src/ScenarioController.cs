@@ -79,7 +79,7 @@ namespace ManagedGui
 
             mScenario.PropertyChanged += Scenario_PropertyChanged;
             mResults = new ScenarioSimulatorController(this);
-            mMountingModelController = new MountingModelController(s.MountingModel, this);
+            mMountingModelController = MountingModelControllerFactory.CreateController(s.MountingModel, this);
 
 			// Unsubscribing before subscribing keeps exactly one handler attached, so one model
 			// change never creates duplicate inverter view models.

@@ -38,7 +38,7 @@ namespace ManagedGui
                 this.simulationResultUpdate = value;
 
                 // Notify anyone interested about the live simulator altering lifetime outputs
-                this.Notify(() => this.ResultsStateChangeEventArgs);
+                this.Notify(x => x.ResultsStateChangeEventArgs);
             }
         }
         public ManagedCore.MonthlyPowerData[] MonthlyTotalPower
@@ -100,7 +100,7 @@ namespace ManagedGui
         public void UnitsChanged()
         {
             // Notify anyone interested that the UI (Graphs specifically) may need updating
-            this.Notify(() => this.ResultsStateChangeEventArgs);
+            this.Notify(x => x.ResultsStateChangeEventArgs);
         }
         #endregion
         #region Private Member fields/properties

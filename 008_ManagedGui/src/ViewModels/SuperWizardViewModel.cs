@@ -87,7 +87,7 @@ namespace ManagedGui.ViewModels
         public SuperWizardViewModel(ScenarioManagerController scenarioMgrController)
         {
             _scenarioMgrController = scenarioMgrController;
-            Scenario = new Scenario(_scenarioMgrController.ScenarioManager);
+            Scenario = new Scenario(_scenarioMgrController.GetNextAutoScenarioName(), ScenarioManager.MountingModelTypes.Shed, _scenarioMgrController.ScenarioManager);
             ScenarioName = _scenarioMgrController.GetNextAutoScenarioName();
 
             _maxNumberOfRows = 1;
