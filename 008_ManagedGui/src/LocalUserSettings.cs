@@ -11,7 +11,7 @@ namespace ManagedGui
     {
         private static readonly OpenFileDialog mOpenFileDialog;
         private static readonly SaveFileDialog mSaveFileDialog;
-        private static BelroVel.ElleRix _osobj;
+        private static BelroVel.FredInterop _osobj;
         private static string mPvDesignerRootPath;
         private static string mPvDesignerDataPath;
         private static string mPvDesignerNextUpDataPath;
@@ -160,7 +160,7 @@ namespace ManagedGui
         /// Write-only; must be set before a dialog is opened without an initial directory on first
         /// use, because EnsureInitialDirectoryIsSet calls into it.
         /// </summary>
-        public static BelroVel.ElleRix OsObject
+        public static BelroVel.FredInterop OsObject
         {
             set { _osobj = value; }
         }

@@ -14,7 +14,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using BelroVel;
-using ManagedGui.Controls;
 using ManagedGui.ViewModels;
 using ManagedGui.Views;
 using ManagedLocale;
@@ -114,7 +113,7 @@ namespace ManagedGui
         ///     Creates a FredInterop to be able to access the PV Designer
         ///     C++ code.
         /// </summary>
-        private ElleRix mFredInterop;
+        private FredInterop mFredInterop;
 
         #endregion
 
@@ -216,7 +215,7 @@ namespace ManagedGui
                 //code.  This object has the same lifetime as the Gui.  Since the design mode
                 //constructor does not occur in this path, the FredInterop will
                 //still be NULL in design mode, so all users should check for nulls.
-                mFredInterop = new ElleRix(MgPath.DesignerDirectory);
+                mFredInterop = new FredInterop(MgPath.DesignerDirectory);
 
                 mRunTagPath = MgPath.DesignerDirectory + "//PVDesignerRun.tag";
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using GuiStartup;
 using ManagedCore;
-using ManagedGui.Controls;
 using ManagedGui.ViewModels;
 using ManagedLocale;
 using NumericUpDown = System.Windows.Forms.NumericUpDown;

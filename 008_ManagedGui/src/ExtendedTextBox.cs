@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-namespace ManagedGui.Controls
+namespace ManagedGui
 {
     /// <summary>
     /// A TextBox whose text is also offered as the dependency property TextDataTemplate, which
