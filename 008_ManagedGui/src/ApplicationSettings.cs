@@ -14,6 +14,18 @@ namespace ManagedGui
     public sealed partial class ApplicationSettings : IDisposable
     {
         /// <summary>
+        /// The settings file: a root element holding one &lt;add name="..." value="..."/&gt; per setting.
+        /// </summary>
+        private const string configtimestamp = "configuration";
+        private const string nodeconfigtimestamp = "/configuration";
+        private const string usercfg = "/configuration/add";
+        private const string add = "add";
+        private const string name = "name";
+        private const string value = "value";
+        private const string version = "1.0";
+        private const string UTF8 = "utf-8";
+
+        /// <summary>
         /// Keys under which preferences are stored; the string is the persisted name, so renaming
         /// one orphans values already saved under the old text.
         /// </summary>

@@ -44,6 +44,33 @@ namespace ManagedGui
         }
 
         /// <summary>
+        /// Names of the properties below, as raised in PropertyChanged.
+        /// </summary>
+        private const string FIELD_EXPORT_PDF_REPORT_PROGRESS = "Progress";
+        private const string FIELD_EXPORT_PDF_REPORT_PATH = "ExportPdfReportPath";
+        private const string FIELD_EXPORT_PDF_REPORT_LOGO_PATH = "ExportPdfReportLogoPath";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_NAME = "CreatorName";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_ADDRESS_1 = "CreatorAdressLineOne";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_ADDRESS_2 = "CreatorAdressLineTwo";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_CITY = "CreatorCity";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_STATE_PROVINCE = "CreatorStateProvince";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_ZIP_CODE = "CreatorZipPostalCode";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_PHONE_NUMBER = "CreatorPhoneNumber";
+        private const string FIELD_EXPORT_PDF_REPORT_CREATOR_COUNTRY = "CreatorCountry";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_NAME = "ClientName";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_ADDRESS_1 = "ClientAdressLineOne";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_ADDRESS_2 = "ClientAdressLineTwo";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_CITY = "ClientCity";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_STATE_PROVINCE = "ClientStateProvince";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_ZIP_CODE = "ClientZipPostalCode";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_PHONE_NUMBER = "ClientPhoneNumber";
+        private const string FIELD_EXPORT_PDF_REPORT_CLIENT_COUNTRY = "ClientCountry";
+        /// <summary>
+        /// The creator name shown in a Telretia build.
+        /// </summary>
+        private const string FIELD_TELRETIA = "Telretia";
+
+        /// <summary>
         /// Raises a change notification on every set, even when the value is unchanged.
         /// </summary>
         public int Progress
