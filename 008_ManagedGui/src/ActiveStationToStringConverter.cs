@@ -21,7 +21,7 @@ namespace ManagedGui
                 return string.Empty;
 
             if (!activeStation.IsValid)
-                return Resources.Resources.WeatherSummary_NoStationSelected;
+                return Locale.LoadString("WeatherSummary_NoStationSelected");
 
             var sessionController = values[1] as SessionController;
 

@@ -324,7 +324,7 @@ namespace ManagedGui
             try
             {
                 // Select the previous manufacturer
-                if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Static)
+                if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Database)
                 {
                     // Select manufacturer
                     ComboBox manufacturersComboBox = this.mEquipmentContentCtrl.GetVisualById<ComboBox>("mManufacturersComboBox");
@@ -438,7 +438,7 @@ namespace ManagedGui
         /// </summary>
         private void LoadEquipmentControlValues()
         {
-            if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Static)
+            if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Database)
             {
                 this.mEquipmentContentCtrl.GetVisualById<RadioButton>("mStaticRadioBtn").IsChecked = true;
             }
@@ -476,7 +476,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(existingEquipment);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 string msg = String.Empty;
                 switch (this.mCurrentDatabase.EquipmentType)
@@ -598,7 +598,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(existingEquipment);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 this.mCurrentDatabase.CustomEquipment = newCustomEquipmentViewModel.Equipment;
             }
@@ -612,7 +612,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(this.mCurrentDatabase.EquipmentType);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 this.mCurrentDatabase.CustomEquipment = newCustomEquipmentViewModel.Equipment;
             }

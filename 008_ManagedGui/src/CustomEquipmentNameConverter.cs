@@ -43,10 +43,10 @@ namespace ManagedGui
                     {
                         switch (te.EquipmentType)
                         {
-                            case Equipment.EquipmentType.Switch:
+                            case Equipment.EquipmentType.Module:
                                 itm.Foreground = Brushes.Red;
                                 return Locale.LoadString("Select a Switch");
-                            case Equipment.EquipmentType.Computer:
+                            case Equipment.EquipmentType.Inverter:
                                 itm.Foreground = Brushes.Red;
                                 return Locale.LoadString("Select a Location");
                             default:

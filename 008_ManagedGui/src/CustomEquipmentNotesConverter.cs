@@ -27,9 +27,9 @@ namespace ManagedGui
                     {
                         switch (te.EquipmentType)
                         {
-                            case Equipment.EquipmentType.Switch:
+                            case Equipment.EquipmentType.Module:
                                 return Locale.LoadString("Select a Switch to the left");
-                            case Equipment.EquipmentType.Computer:
+                            case Equipment.EquipmentType.Inverter:
                                 return Locale.LoadString("Select a Location to the left");
                             default:
                                 // Caught below, so an unhandled kind shows the notes error text.

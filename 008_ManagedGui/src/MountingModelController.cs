@@ -441,20 +441,20 @@ namespace ManagedGui
         {
             if (PropertyChangeNotifier<PvLayoutPlane>.IsProperty(e.PropertyName, x => x.Slope))
             {
-                Notify<MountingModelController>(x => x.SelectedLayoutPlaneSlope);
+                Notify(x => x.SelectedLayoutPlaneSlope);
             }
             else if (PropertyChangeNotifier<PvLayoutPlane>.IsProperty(e.PropertyName, x => x.Azimuth))
             {
-                Notify<MountingModelController>(x => x.ModelAzimuth);
+                Notify(x => x.ModelAzimuth);
             }
             else if (PropertyChangeNotifier<PvLayoutPlane>.IsProperty(e.PropertyName, x => x.Size))
             {
                 // A size change moves the fitted camera distance, so the camera is placed again
                 // before the size properties are announced.
                 lookDirectionFromLatitude();
-                Notify<MountingModelController>(x => x.LayoutPlaneSize);
-                Notify<MountingModelController>(x => x.LayoutPlaneWidth);
-                Notify<MountingModelController>(x => x.LayoutPlaneLength);
+                Notify(x => x.LayoutPlaneSize);
+                Notify(x => x.LayoutPlaneWidth);
+                Notify(x => x.LayoutPlaneLength);
             }
         }
 

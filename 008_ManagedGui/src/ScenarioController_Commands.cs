@@ -811,6 +811,14 @@ namespace ManagedGui
 
 
         /// <summary>
+        /// Nothing to do: the command exists for its CanExecute, which tells whether the selected
+        /// modules are already evenly spaced.
+        /// </summary>
+        private void ExecuteDummySpreadVertically()
+        {
+        }
+
+        /// <summary>
         /// Enabled only for two or more modules of identical oriented size that are already evenly
         /// spaced in Y.
         /// </summary>
@@ -932,6 +940,14 @@ namespace ManagedGui
             }
         }
 
+
+        /// <summary>
+        /// Nothing to do: the command exists for its CanExecute, which tells whether the selected
+        /// modules are already evenly spaced.
+        /// </summary>
+        private void ExecuteDummySpreadHorizontally()
+        {
+        }
 
         /// <summary>
         /// Enabled only for two or more modules of identical oriented size that are already evenly

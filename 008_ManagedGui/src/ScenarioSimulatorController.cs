@@ -95,6 +95,45 @@ namespace ManagedGui
             controller.Scenario.Simulator.ResultsStateChangeEvent += onResultsStateChange;
         }
 
+        /// <summary>
+        /// The simulator's results event: handed to this controller's thread, it stores the new
+        /// results and, when the AC output is complete, totals it per month (and the daily average
+        /// per month) and per year, in kWh.
+        /// </summary>
+        private void onResultsStateChange(ManagedCore.ScenarioSimulator.ResultsStateChangeEventArgs e)
+        {
+            if (!CheckAccess())
+            {
+                Dispatcher.BeginInvoke((Action)(() => onResultsStateChange(e)));
+                return;
+            }
+            if (e.AcStatus == ManagedCore.ScenarioSimulator.Status.Complete && e.HourlyAcOutput != null)
+            {
+                hourlyAcOutput = e.HourlyAcOutput;
+                double hoursPerInterval = hourlyAcOutput.TimeInterval / 60.0;
+                double year = 0.0;
+                for (int m = 0; m < 12; m++)
+                {
+                    SunYear.ISunMonth<float> month = hourlyAcOutput.Months[m];
+                    BelroVel.MgSunMonth<float> sunMonth = month as BelroVel.MgSunMonth<float>;
+                    double total = 0.0;
+                    for (int d = 0; d < month.Days.Length; d++)
+                    {
+                        double day = 0.0;
+                        foreach (float interval in month.Days[d].Intervals)
+                            day += interval * hoursPerInterval;
+                        total += day * (sunMonth != null ? sunMonth.GetTotalDaysInDayInterval(d) : 1);
+                    }
+                    total /= 1000.0;
+                    monthlyTotalPower[m] = new ManagedCore.MonthlyPowerData(total, months[m]);
+                    dailyAvgForMonthPower[m] = new ManagedCore.MonthlyPowerData(total / (sunMonth != null ? sunMonth.ActualDaysInMonth : month.Days.Length), months[m]);
+                    year += total;
+                }
+                annualAcOutput = year;
+            }
+            ResultsStateChangeEventArgs = e;
+        }
+
         #region Implement PvUnitsChanged
         // Whenever units are changed, results notify Item Changed events 
         public void UnitsChanged()

@@ -19,8 +19,6 @@ namespace ManagedGui
             InitializeComponent();
             mWeatherSummary.DataContext = mWeatherSummaryViewModel;
             Session.SessionInstanceChanged += OnSessionInstanceChanged;
-            if (Session.Instance != null)
-                OnSessionInstanceChanged(Session.Instance);
         }
 
         public WeatherSummaryViewModel WeatherSummaryViewModel

@@ -31,7 +31,24 @@ namespace ManagedCore
 			NoMaxPowerSpecified,
 			NoMaxPowerAcSpecified,
 			NoMaxCurrentSpecified,
-			StringsMismatched
+			StringsMismatched,
+			// The warnings the GUI's inverter tooltips and visibility converters name.
+			DC_STRING_MIN_AC_OPERATING_POWER_HIGH_WARNING,
+			ERROR_COMPONENT_ABERRANT_CE_EFFICIENCY,
+			ERROR_COMPONENT_CE_EFFICIENCY_IN_POWERLEVEL,
+			ERROR_COMPONENT_SURGE,
+			ERROR_COMPONENT_VMP_TOO_LARGE,
+			ERROR_G01_VS_G98_INCOMPLETE_InverterVoltageCurve,
+			TEMP_DIFFERENCE_WARNING,
+			TooFewDcConnectionsOnInverter,
+			TooFewStringsOnDcConnection,
+			TooLowModuleCount,
+			TooManyDcConnectionsOnSameInverter,
+			TooManyModulesOnSameString,
+			TooManyStringsOnSameDcConnection,
+			VDC_BALANCE_VIOLATION_ALL_POWER_LEVELS,
+			WARNING_COMPONENT_SURGE,
+			WARNING_COMPONENT_VDC_VIOLATION_ALL_POWER_LEVELS
 		}
 
 		public enum DesignWarning

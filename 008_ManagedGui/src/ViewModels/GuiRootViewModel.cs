@@ -21,8 +21,6 @@ namespace ManagedGui.ViewModels
             mInstance = this;
             mDispatcher = Dispatcher.CurrentDispatcher;
             Session.SessionInstanceChanged += OnSessionInstanceChanged;
-            if (Session.Instance != null)
-                OnSessionInstanceChanged(Session.Instance);
         }
 
         public static GuiRootViewModel Instance

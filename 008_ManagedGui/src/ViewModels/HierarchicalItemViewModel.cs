@@ -82,10 +82,5 @@ namespace ManagedGui.ViewModels
         public virtual void UnregisterNotifications()
         {
         }
-
-        protected void DoCommand(ManagedGui.DoCommand command)
-        {
-            ManagedGui.DoCommand.Invoke(command);
-        }
     }
 }

@@ -677,7 +677,7 @@ namespace ManagedGui.ViewModels
             {
                 case Equipment.EquipmentType.Module:
                     var moduleCustom = new ModuleDefinition();
-                    moduleCustom.Source = Equipment.EquipmentSource.Private;
+                    moduleCustom.Source = Equipment.EquipmentSource.Custom;
                     moduleCustom.Notes = Notes;
                     moduleCustom.EquipmentPath = EquipmentPath;
 
@@ -723,7 +723,7 @@ namespace ManagedGui.ViewModels
                     return moduleCustom;
                 case Equipment.EquipmentType.Inverter:
                     var inverterCustom = new InverterDefinition();
-                    inverterCustom.Source = Equipment.EquipmentSource.Private;
+                    inverterCustom.Source = Equipment.EquipmentSource.Custom;
                     inverterCustom.Notes = Notes;
                     inverterCustom.EquipmentPath = EquipmentPath;
                     var p = inverterCustom as InverterDefinition;

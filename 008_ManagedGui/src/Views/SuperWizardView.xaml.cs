@@ -396,7 +396,7 @@ namespace ManagedGui.Views
                     // For new layouts the plane orientation may be overridden from skylines, and
                     // the inverter list is reset to a single inverter of the chosen type holding
                     // one empty string on its first DC connection.
-                    if (vm.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
+                    if (vm.LayoutModePath != ViewModels.LayoutModePath.Manual)
                     {
                         float oazimuth, oslope;
                         if (vm.Scenario.ParentScenarioManager.ParentSession.InheritAzimuthAndTiltFromSkylines(out oazimuth, out oslope))
@@ -485,7 +485,7 @@ namespace ManagedGui.Views
 
             // Finishing straight from the name and equipment page skips its PageClose, so the same
             // copy of the UI selection into the model is done here.
-            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
@@ -849,7 +849,7 @@ namespace ManagedGui.Views
         {
             // Only in existing-layout mode do later pages follow this page's errors; in auto
             // layout mode the checked handlers decide navigation.
-            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
+            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != ViewModels.LayoutModePath.Manual)
                 return;
 
             // force a validation of later pages - so the UI will correctly reflect the new page state
@@ -1122,7 +1122,7 @@ namespace ManagedGui.Views
         {
             SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
 
-            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
@@ -1179,7 +1179,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 if (MessageBox.Show(Locale.LoadString("ID_SELECT_CUSTOM_EQUIP"), Locale.LoadString("ID_QUERY_MESSAGE_BOX_TITLE"), MessageBox.ButtonStyle.YesNo, MessageBox.MessageBoxIcon.Question) == true)
                 {
@@ -1238,7 +1238,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {                
                 ModuleDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1250,7 +1250,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 ModuleDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1300,7 +1300,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 InverterDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1312,7 +1312,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 InverterDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1329,7 +1329,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 {
                     if (MessageBox.Show(Locale.LoadString("ID_SELECT_CUSTOM_EQUIP"), Locale.LoadString("ID_QUERY_MESSAGE_BOX_TITLE"), MessageBox.ButtonStyle.YesNo, MessageBox.MessageBoxIcon.Question) == true)

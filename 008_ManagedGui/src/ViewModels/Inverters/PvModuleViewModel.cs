@@ -68,6 +68,11 @@ namespace ManagedGui.ViewModels.Inverters
             get { return mPvModule.Bottom; }
         }
 
+        public Size PortraitSize
+        {
+            get { return mPvModule.PortraitSize; }
+        }
+
         /// <summary>
         /// Size on the layout plane in its present orientation (the editor draws the module with it).
         /// </summary>

@@ -77,7 +77,7 @@ namespace ManagedGui.ViewModels.Inverters
                 // The value is not stored here. The command changes the model, which raises
                 // PropertyChanged("IsConnected") and reaches the UI through
                 // mPvString_PropertyChanged, which also keeps the change undoable.
-                DoCommand(new PvStringIsConnectedCommand(value, mPvString, ParentScenarioController.Scenario));
+                DoCommand.Invoke(new PvStringIsConnectedCommand(value, mPvString, ParentScenarioController.Scenario));
             }
         }
 
@@ -89,7 +89,7 @@ namespace ManagedGui.ViewModels.Inverters
                 // Goes through an undoable command like IsConnected. mPvString_PropertyChanged
                 // never forwards UsesSolarMagic, so the UI only sees a change if something else
                 // raises it.
-                DoCommand(new PvStringUseSolarMagicCommand(value, mPvString, ParentScenarioController.Scenario));
+                DoCommand.Invoke(new PvStringUseSolarMagicCommand(value, mPvString, ParentScenarioController.Scenario));
             }
         }
 
