@@ -179,10 +179,18 @@ namespace ManagedGui
     }
 
     /// <summary>
-    /// Where the mouse was last seen over the layout plane.
+    /// A mouse position over the layout editor: where it is on the editor (GUI units) and on the
+    /// layout plane.
     /// </summary>
     public class MousePowerPosition
     {
+        public Point PointOnGui;
+        public Point PointOnLayoutPlane;
+
+        public MousePowerPosition Clone()
+        {
+            return new MousePowerPosition { PointOnGui = PointOnGui, PointOnLayoutPlane = PointOnLayoutPlane };
+        }
     }
 
     public partial class App : Application

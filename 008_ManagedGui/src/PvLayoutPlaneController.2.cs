@@ -82,11 +82,11 @@ namespace ManagedGui
                 // If no shade is selected, the getter falls back to the origin.
                 if (SelectedSkyShade == null)
                 {
-                    if (selectedSkyShade == null)
+                    if (selectedSkylineShadingController == null)
                     {
                         return new System.Windows.Point(0.0,0.0);
                     }
-                    return selectedSkyShade.Location;
+                    return selectedSkylineShadingController.Location;
                 }
                 return SelectedSkyShade.Location;
 
@@ -151,7 +151,7 @@ namespace ManagedGui
                 if (selectedModulesOrientation != ManagedCore.PvModule.PvModuleOrientation.Unset)
                 {
                     var pvModules = new List<ManagedCore.PvModule>();
-                    foreach (var moduleVm in SelectedModules)
+                    foreach (var moduleVm in selectedPvModuleViewModels)
                     {
                         pvModules.Add(moduleVm.PvModule);
                         // These modules are queued so that their visuals refresh on the next
@@ -172,24 +172,24 @@ namespace ManagedGui
 
         public PvSkylineShadingController SelectedSkyShade
         {
-            get => selectedSkyShade;
+            get => selectedSkylineShadingController;
             internal set
             {
-                var prevSkyShade = selectedSkyShade;
+                var prevSkyShade = selectedSkylineShadingController;
                 // prevSkyShade is captured before the equality check, but it is not used
                 // afterwards.
-                if (this.selectedSkyShade == value) return;
+                if (this.selectedSkylineShadingController == value) return;
 
-                if (this.selectedSkyShade != null && skyShadingToUiMap.ContainsKey(this.selectedSkyShade))
+                if (this.selectedSkylineShadingController != null && skyLineShadingAndControlsDictionary.ContainsKey(this.selectedSkylineShadingController))
                 {
-                    var prevVisualElement = skyShadingToUiMap[this.selectedSkyShade];
+                    var prevVisualElement = skyLineShadingAndControlsDictionary[this.selectedSkylineShadingController];
                     this.MountingModelGuiArea.PvLayoutPlaneEditor.RestorePvModuleZOrder(prevVisualElement);
-                    this.selectedSkyShade.IsSelected = false;
+                    this.selectedSkylineShadingController.IsSelected = false;
                 }
 
                 if (value == null)
                 {
-                    selectedSkyShade = null;
+                    selectedSkylineShadingController = null;
                 }
                 else
                 {
@@ -197,9 +197,9 @@ namespace ManagedGui
                     // The passed controller may be a different instance for the same shading. In
                     // that case the key already in the map is used, so the UI lookup below finds
                     // its element.
-                    if (!skyShadingToUiMap.ContainsKey(selectSkyshade))
+                    if (!skyLineShadingAndControlsDictionary.ContainsKey(selectSkyshade))
                     {
-                        foreach (var key in skyShadingToUiMap.Keys)
+                        foreach (var key in skyLineShadingAndControlsDictionary.Keys)
                         {
                             if (key.PvSkylineShading == selectSkyshade.PvSkylineShading)
                             {
@@ -214,13 +214,13 @@ namespace ManagedGui
                     ClearSelectedModules(true);
                     ClearSelectedRoofVertices();
                     ClearSelectedNoModuleZones();
-                    selectedSkyShade = selectSkyshade;
-                    this.selectedSkyShade.IsSelected = true;
+                    selectedSkylineShadingController = selectSkyshade;
+                    this.selectedSkylineShadingController.IsSelected = true;
                     // A shade with no UI element is still selected; only bringing it to the top of
                     // the z-order is skipped.
                     try
                     {
-                        var selectedSkyShadeVisualElement = this.skyShadingToUiMap[selectSkyshade];
+                        var selectedSkyShadeVisualElement = this.skyLineShadingAndControlsDictionary[selectSkyshade];
                         this.MountingModelGuiArea.PvLayoutPlaneEditor.BringToTopOfZOrder(selectedSkyShadeVisualElement);
 
                     }
@@ -240,26 +240,26 @@ namespace ManagedGui
 
         private PvModuleViewModel ActivePvModuleMouseOver
         {
-            get { return m_activeModuleMouseOver; }
+            get { return controllerUnderMouse; }
             set
             {
-                if (m_activeModuleMouseOver == value)
+                if (controllerUnderMouse == value)
                 {
                     return;
                 }
 
                 // Both the old and the new hover module are queued, so that the old one loses its
                 // highlight and the new one gains it.
-                if (m_activeModuleMouseOver != null)
+                if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(m_activeModuleMouseOver);
+                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(controllerUnderMouse);
                 }
 
-                m_activeModuleMouseOver = value;
+                controllerUnderMouse = value;
 
-                if (m_activeModuleMouseOver != null)
+                if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(m_activeModuleMouseOver);
+                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(controllerUnderMouse);
                 }
 
                 UpdateModuleTextures();
@@ -270,7 +270,7 @@ namespace ManagedGui
         {
             get
             {
-                return this.mountingModelGUIarea;
+                return this.solarFactsViewBeingHostedInLayoutPlane;
             }
         }
 
@@ -278,8 +278,8 @@ namespace ManagedGui
         {
             // The first active zone becomes active. With none, the default path view model is
             // used, so the property is never set to null by this handler.
-            ActiveNoModuleZoneViewModel = ActiveNoModuleZoneViewModels.Count > 0
-                ? ActiveNoModuleZoneViewModels[0]
+            ActiveNoModuleZoneViewModel = noModuleZoneViewModels.Count > 0
+                ? noModuleZoneViewModels[0]
                 : noModuleZoneViewModelDefaultPath;
         }
 
@@ -467,13 +467,13 @@ namespace ManagedGui
                         switch (noModuleZone.Type)
                         {
                             case ManagedCore.NoModuleZoneType.Path:
-                                activeNoModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
                                 break;
                             case ManagedCore.NoModuleZoneType.Ellipse:
-                                activeNoModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
                                 break;
                             case ManagedCore.NoModuleZoneType.Rectangle:
-                                activeNoModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
                                 break;
                             default:
                                 throw new ArgumentOutOfRangeException();
@@ -484,10 +484,10 @@ namespace ManagedGui
                     foreach (ManagedCore.NoModuleZone noModuleZone in e.OldItems)
                     {
                         // Removal matches view models by the zone they wrap and is collected
-                        // first, because removing while enumerating activeNoModuleZoneViewModels
+                        // first, because removing while enumerating noModuleZoneViewModels
                         // would throw.
                         var toRemove = new List<NoModuleZoneViewModel>();
-                        foreach (var noModuleZoneViewModel in activeNoModuleZoneViewModels)
+                        foreach (var noModuleZoneViewModel in noModuleZoneViewModels)
                         {
                             if (noModuleZoneViewModel.NoModuleZone == noModuleZone)
                             {
@@ -496,7 +496,7 @@ namespace ManagedGui
                         }
                         foreach (var toBeRemoved in toRemove)
                         {
-                            activeNoModuleZoneViewModels.Remove(toBeRemoved); 
+                            noModuleZoneViewModels.Remove(toBeRemoved); 
                         }
                     }
                     break;
@@ -807,7 +807,7 @@ namespace ManagedGui
 
         private void UpdateRoofVertexEditor()
         {
-            foreach (var roofVertex in SelectedRoofVertices)
+            foreach (var roofVertex in selectedRoofVertexViewModels)
             {
                 // After selected vertices move, the path zone each one belongs to is hit tested
                 // again.

@@ -103,34 +103,34 @@ namespace ManagedGui
                     if (DraggedPvModuleModel != null) { DraggedPvModuleModel.Dispose(); }
                     
                     // The same view model may sit in the dictionary keys, the selection collection
-                    // and pvModuleControllersInPlane at once. It then receives Dispose more than
+                    // and ModuleGeometryCache at once. It then receives Dispose more than
                     // once, so PvModuleViewModel.Dispose has to tolerate repeated calls.
-                    foreach (PvModuleViewModel pvModuleController in PvModuleControllersInPlaneToPvModuleUiControlDictionary.Keys)
+                    foreach (PvModuleViewModel pvModuleController in pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                     {
                         pvModuleController.Dispose();
                     }
 
-                    PvModuleControllersInPlaneToPvModuleUiControlDictionary.Clear();
+                    pvModuleControllersAndPowerPositionControlsDictionary.Clear();
 
-                    foreach (PvSkylineShadingController pvSkylineShadingController in PvSkylineShadingControllerToPathTemplatePairDictionary.Keys)
+                    foreach (PvSkylineShadingController pvSkylineShadingController in skyLineShadingAndControlsDictionary.Keys)
                     {
                         pvSkylineShadingController.Dispose();
                     }
 
-                    PvSkylineShadingControllerToPathTemplatePairDictionary.Clear();
+                    skyLineShadingAndControlsDictionary.Clear();
 
-                    foreach (PvModuleViewModel pmvc in SelectedPvModuleViewModelCollection)
+                    foreach (PvModuleViewModel pmvc in selectedPvModuleViewModels)
                     {
                         pmvc.Dispose();
                     }
-                    SelectedPvModuleViewModelCollection.Clear();
+                    selectedPvModuleViewModels.Clear();
 
-                    foreach (PvModuleViewModel pmvc in pvModuleControllersInPlane)
+                    foreach (PvModuleViewModel pmvc in ModuleGeometryCache)
                     {
                         pmvc.Dispose();
                     }
 
-                    pvModuleControllersInPlane.Clear();
+                    ModuleGeometryCache.Clear();
 
                     if (ModulePlacementPreview != null) ModulePlacementPreview.Dispose();
                 }
@@ -193,7 +193,7 @@ namespace ManagedGui
                     zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1801864177 ^ 1079280244 ^ -724749127) ||
                 e.PropertyName == zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~844154299 ^ -844156762))
             {
-                if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel))
+                if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(sender as PvModuleViewModel))
                 {
                     DispatcherTimer dispatcherTimerUpdateDesigner = new DispatcherTimer(DispatcherPriority.ContextIdle)
                     { Interval = TimeSpan.FromSeconds(0.02) };
@@ -201,10 +201,10 @@ namespace ManagedGui
                     {
                         // Checks again inside the tick because the module may have been removed
                         // from the plane between scheduling and firing.
-                        if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel)
+                        if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(sender as PvModuleViewModel)
                         )
                         {
-                            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[
+                            ContentControl pvModuleUiControl = pvModuleControllersAndPowerPositionControlsDictionary[
                                 sender as PvModuleViewModel];
 
                             // Hidden module controls are not refreshed; the timer still stops
@@ -315,7 +315,7 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Registers the module in both the control dictionary and pvModuleControllersInPlane.
+        /// Registers the module in both the control dictionary and ModuleGeometryCache.
         /// Dictionary.Add throws if the same view model is added twice. TotalNumModules is raised
         /// only after all registration succeeds.
         /// </summary>
@@ -324,9 +324,9 @@ namespace ManagedGui
             pvmController.PropertyChanged += PvModuleViewModel_OnPropertyChanged;
             ContentControl pvModuleUiControl = MountingModelGuiArea.PvLayoutPlaneEditor.AddPvModule(pvmController);
 
-            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Add(pvmController, pvModuleUiControl);
+            pvModuleControllersAndPowerPositionControlsDictionary.Add(pvmController, pvModuleUiControl);
 
-            pvModuleControllersInPlane.Add(pvmController);
+            ModuleGeometryCache.Add(pvmController);
 
             pvModuleUiControl.MouseLeftButtonDown += OnModulePreviewMouseLeftButtonDown;
             pvModuleUiControl.MouseLeftButtonUp += OnModulePreviewMouseLeftButtonUp;
@@ -367,7 +367,7 @@ namespace ManagedGui
             {
                 Path noModuleZonePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddNoModuleZone(vm);
 
-                NoModuleZoneViewModelToPathTemplateDictionary.Add(vm, noModuleZonePath);
+                noModuleZoneViewModelsGeometryDictionary.Add(vm, noModuleZonePath);
 
                 noModuleZonePath.MouseLeftButtonDown += OnNoModuleZonePreviewMouseLeftButtonDown;
                 noModuleZonePath.MouseLeftButtonUp += OnNoModuleZonePreviewMouseLeftButtonUp;
@@ -415,8 +415,8 @@ namespace ManagedGui
         public void RemoveModuleFromUi(PvModuleViewModel pvmController)
         {
             pvmController.PropertyChanged -= PvModuleViewModel_OnPropertyChanged;
-            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[pvmController];
-            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Remove(pvmController);
+            ContentControl pvModuleUiControl = pvModuleControllersAndPowerPositionControlsDictionary[pvmController];
+            pvModuleControllersAndPowerPositionControlsDictionary.Remove(pvmController);
             MountingModelGuiArea.PvLayoutPlaneEditor.RemovePvModule(pvModuleUiControl);
             pvModuleUiControl.MouseLeftButtonDown -= OnModulePreviewMouseLeftButtonDown;
             pvModuleUiControl.MouseLeftButtonUp -= OnModulePreviewMouseLeftButtonUp;
@@ -427,8 +427,8 @@ namespace ManagedGui
             // pointing at the removed module.
             if (SelectedPvModuleModel == pvmController) SelectedPvModuleModel = null;
 
-            pvModuleControllersInPlane.Remove(pvmController);
-            SelectedPvModuleViewModelCollection.Remove(pvmController);
+            ModuleGeometryCache.Remove(pvmController);
+            selectedPvModuleViewModels.Remove(pvmController);
             RefreshModuleSelectionBoundingRect();
             RefreshAllItemsBoundingRect();
             ReleasePvModuleResources(pvmController);
@@ -442,12 +442,12 @@ namespace ManagedGui
         public void RemoveNoModuleZoneFromUi(NoModuleZoneViewModel vm)
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.RemoveNoModuleZone(
-                NoModuleZoneViewModelToPathTemplateDictionary[vm]);
-            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonDown -=
+                noModuleZoneViewModelsGeometryDictionary[vm]);
+            noModuleZoneViewModelsGeometryDictionary[vm].MouseLeftButtonDown -=
                 OnNoModuleZonePreviewMouseLeftButtonDown;
-            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonUp -=
+            noModuleZoneViewModelsGeometryDictionary[vm].MouseLeftButtonUp -=
                 OnNoModuleZonePreviewMouseLeftButtonUp;
-            NoModuleZoneViewModelToPathTemplateDictionary.Remove(vm);
+            noModuleZoneViewModelsGeometryDictionary.Remove(vm);
             RefreshNoModuleZoneSelectedBoundingRect();
             RefreshAllItemsBoundingRect();
             UnsubscribeToOnPvZonePropertyChange(vm);
@@ -475,55 +475,55 @@ namespace ManagedGui
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
             Mouse.Capture(originalSource);
             e.Handled = true;
-            LeftMouseButtonDown = true;
+            surfaceWallControllerIsCurrentlyFired = true;
 
-            SelectionDraggingStarted = false;
+            surfaceWallControllerLatch = false;
 
             // Stores the press point in both GUI and layout-plane coordinates. Shift range
             // selection and the Ctrl handling on release both read them.
-            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
-            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+            lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane =
                 MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                    LeftMouseButtonDownPoint.PointOnGui);
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
-            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            keyboardModifierKeys = Keyboard.Modifiers;
             //Control key is active.
-            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                SelectedPvNoModuleZoneViewModel = pvNmzvm;
+                startingNoModuleZoneViewModel = pvNmzvm;
                 // With Ctrl, selection is not changed on press. The toggle is resolved on release,
                 // once it is known whether a drag started.
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 return;
             }
 
             //Normal case, mouse clicked on selected zone.
-            if (pvNmzvm != null && SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+            if (pvNmzvm != null && selectedNoModuleZoneViewModels.Contains(pvNmzvm))
             {
-                HoveredPvNoModuleZoneViewModel = pvNmzvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                noModuleZoneUnderMouse = pvNmzvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
-            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
-                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            else if (lastMousePowerPosition1 != null &&
+                     ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift))
             {
                 // Shift+click spans a rectangle from the previous anchor to this press and selects
                 // by it. The new press then becomes the anchor for the next Shift+click.
-                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
-                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+                Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
                 SelectBeamRectFrameBedModules(selectedRect);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
             {
                 SelectNoModuleZone(pvNmzvm, false);
 
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
 
             // Records the selection bounds at press time so that after a drag the moved distance
             // can be compared against them.
-            OldNoModuleZoneSelectionBoundingRect = NoModuleZoneSelectionBoundingRect;
+            zoomToStartViewBounds = NoModuleZoneSelectionBoundingRect;
         }
 
         /// <summary>
@@ -542,24 +542,24 @@ namespace ManagedGui
 
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
             e.Handled = true;
-            LeftMouseButtonDown = false;
+            surfaceWallControllerIsCurrentlyFired = false;
             Mouse.Capture(null);
 
             //Normal case
-            if (HoveredPvNoModuleZoneViewModel != null)
+            if (noModuleZoneUnderMouse != null)
             {
-                LeftMouseButtonDownPointEqualsUpPoint =
-                    SelectedPvNoModuleZoneViewModelCollection.Contains(HoveredPvNoModuleZoneViewModel)
-                        ? LeftMouseButtonDownPoint.Clone()
+                lastMousePowerPosition1 =
+                    selectedNoModuleZoneViewModels.Contains(noModuleZoneUnderMouse)
+                        ? lastMousePowerPositionDelektedFromControllerClass.Clone()
                         : null;
-                SelectNoModuleZone(pvNmzvm, SelectionDraggingStarted);
-                HoveredPvNoModuleZoneViewModel = null;
+                SelectNoModuleZone(pvNmzvm, surfaceWallControllerLatch);
+                noModuleZoneUnderMouse = null;
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            else if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                if (SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+                if (selectedNoModuleZoneViewModels.Contains(pvNmzvm))
                 {
-                    if (!SelectionDraggingStarted)
+                    if (!surfaceWallControllerLatch)
                     {
                         UnSelectNoModuleZone(pvNmzvm);
                     }
@@ -567,44 +567,44 @@ namespace ManagedGui
                 else
                 {
                     SelectNoModuleZone(pvNmzvm, true);
-                    // Assumes the press handler set LeftMouseButtonDownPointEqualsUpPoint. The
+                    // Assumes the press handler set lastMousePowerPosition1. The
                     // Ctrl branch on press always clones it, so it is not null here.
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    lastMousePowerPosition1.PointOnGui = e.GetPosition(
                         MountingModelGuiArea.PvLayoutPlaneEditor);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    lastMousePowerPosition1.PointOnLayoutPlane =
                         MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                            lastMousePowerPosition1.PointOnGui);
                 }
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            else if ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift)
             {
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                lastMousePowerPosition1.PointOnGui = e.GetPosition(
                     MountingModelGuiArea.PvLayoutPlaneEditor);
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                lastMousePowerPosition1.PointOnLayoutPlane =
                     MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                        lastMousePowerPosition1.PointOnGui);
             }
 
             // Modifiers are cleared before the drag is applied, so DoPvZoneClickDrag never sees
             // the Ctrl or Shift state from this click.
-            CurrentKeyboardModifiers = ModifierKeys.None;
-            if (SelectionDraggingStarted)
+            keyboardModifierKeys = ModifierKeys.None;
+            if (surfaceWallControllerLatch)
             {
                 DoPvZoneClickDrag();
             }
 
             // Any pending click-drag operation ends with the button release, whether or not a drag
             // was applied.
-            if (ClickDragOperation != null)
+            if (testSuspender != null)
             {
-                ClickDragOperation.Dispose();
-                ClickDragOperation = null;
+                testSuspender.Dispose();
+                testSuspender = null;
             }
         }
 
         /// <summary>
         /// Roof-vertex version of the zone button-up logic. It uses the roof-vertex flags and
-        /// selection collections but shares the press anchors and ClickDragOperation with the zone
+        /// selection collections but shares the press anchors and testSuspender with the zone
         /// handlers.
         /// </summary>
         private void OnRoofVertexPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -614,24 +614,24 @@ namespace ManagedGui
 
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
             e.Handled = true;
-            RoofVertexLeftMouseButtonDown = false;
+            surfaceWallPairIsCurrentlyFired = false;
             Mouse.Capture(null);
 
             //Normal case
-            if (HoveredPvRoofVertexViewModel != null)
+            if (roofVertexUnderMouse != null)
             {
-                LeftMouseButtonDownPointEqualsUpPoint =
-                    SelectedPvRoofVertexViewModelCollection.Contains(HoveredPvRoofVertexViewModel)
-                        ? LeftMouseButtonDownPoint.Clone()
+                lastMousePowerPosition1 =
+                    selectedRoofVertexViewModels.Contains(roofVertexUnderMouse)
+                        ? lastMousePowerPositionDelektedFromControllerClass.Clone()
                         : null;
-                SelectRoofVertex(rvvm, RoofVertexSelectionDraggingStarted);
-                HoveredPvRoofVertexViewModel = null;
+                SelectRoofVertex(rvvm, testIcaEnergy);
+                roofVertexUnderMouse = null;
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            else if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                if (SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+                if (selectedRoofVertexViewModels.Contains(rvvm))
                 {
-                    if (!RoofVertexSelectionDraggingStarted)
+                    if (!testIcaEnergy)
                     {
                         UnSelectRoofVertex(rvvm);
                     }
@@ -639,32 +639,32 @@ namespace ManagedGui
                 else
                 {
                     SelectRoofVertex(rvvm, true);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    lastMousePowerPosition1.PointOnGui = e.GetPosition(
                         MountingModelGuiArea.PvLayoutPlaneEditor);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    lastMousePowerPosition1.PointOnLayoutPlane =
                         MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                            lastMousePowerPosition1.PointOnGui);
                 }
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            else if ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift)
             {
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                lastMousePowerPosition1.PointOnGui = e.GetPosition(
                     MountingModelGuiArea.PvLayoutPlaneEditor);
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                lastMousePowerPosition1.PointOnLayoutPlane =
                     MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                        lastMousePowerPosition1.PointOnGui);
             }
 
-            CurrentKeyboardModifiers = ModifierKeys.None;
-            if (RoofVertexSelectionDraggingStarted)
+            keyboardModifierKeys = ModifierKeys.None;
+            if (testIcaEnergy)
             {
                 DoRoofVertexClickDrag();
             }
 
-            if (ClickDragOperation != null)
+            if (testSuspender != null)
             {
-                ClickDragOperation.Dispose();
-                ClickDragOperation = null;
+                testSuspender.Dispose();
+                testSuspender = null;
             }
         }
 
@@ -681,46 +681,46 @@ namespace ManagedGui
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
             Mouse.Capture(originalSource);
             e.Handled = true;
-            RoofVertexLeftMouseButtonDown = true;
+            surfaceWallPairIsCurrentlyFired = true;
 
-            RoofVertexSelectionDraggingStarted = false;
+            testIcaEnergy = false;
 
-            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
-            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+            lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane =
                 MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                    LeftMouseButtonDownPoint.PointOnGui);
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
-            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            keyboardModifierKeys = Keyboard.Modifiers;
             //Control key is active.
-            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                SelectedPvRoofVertexViewModel = rvvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                startingRoofVertexViewModel = rvvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 return;
             }
 
             //Normal case, mouse clicked on selected roof vertex.
-            if (rvvm != null && SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+            if (rvvm != null && selectedRoofVertexViewModels.Contains(rvvm))
             {
-                HoveredPvRoofVertexViewModel = rvvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                roofVertexUnderMouse = rvvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
-            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
-                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            else if (lastMousePowerPosition1 != null &&
+                     ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift))
             {
-                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
-                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+                Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
                 SelectBeamRectRoofVertices(selectedRect);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
             {
                 SelectRoofVertex(rvvm, false);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
 
-            OldRoofVertexSelectionBoundingRect = RoofVertexSelectionBoundingRect;
+            zoomToTargetViewBounds = RoofVertexSelectionBoundingRect;
         }
 
         /// <summary>
@@ -732,16 +732,16 @@ namespace ManagedGui
         public void UpdateRoofVerticesUiInEditor()
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofVertexContents();
-            CompositeGeometry.Segments.Clear();
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            skyLinePathFigure.Segments.Clear();
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
-                ContentControl rvContentCtrl = RoofVerticesDictionary[pv];
+                ContentControl rvContentCtrl = roofVertexViewModelsAndControlsDictionary[pv];
                 pv.RoofVertex.ViewModel = null;
                 rvContentCtrl.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
                 rvContentCtrl.MouseLeftButtonUp -= OnRoofVertexPreviewMouseLeftButtonUp;
             }
-            RoofVerticesDictionary.Clear();
-            RoofVerticesSet.Clear();
+            roofVertexViewModelsAndControlsDictionary.Clear();
+            roofVertexViewModelsCache.Clear();
             RefreshRoofVertexSelectionBoundingRect();
             RefreshAllItemsBoundingRect();
             // Resets the vertex bounds to an empty Rect so each re-added vertex can widen them
@@ -758,10 +758,10 @@ namespace ManagedGui
             UpdateRoofEdgeUiInEditor();
 
             // The selection is dropped because the selected view models were replaced by new ones.
-            SelectedPvRoofVertexViewModelCollection.Clear();
+            selectedRoofVertexViewModels.Clear();
             RecalculateHitTestCompositeGeometry();
 
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
                 // Annotations are updated last, after the edges and setbacks they depend on exist.
                 pv.UpdateAnnotations();
@@ -770,7 +770,7 @@ namespace ManagedGui
 
         public void GenerateAllMarginSetbackGeometries()
         {
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
                 pv.GenerateMarginSetbackGeometry();
             }
@@ -779,36 +779,36 @@ namespace ManagedGui
         public void UpdateRoofEdgeUiInEditor()
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofEdgeContents();
-            foreach (RoofEdgeViewModel pv in RoofEdgesDictionary.Keys)
+            foreach (RoofEdgeViewModel pv in roofEdgeViewModelsAndVisualLinesDictionary.Keys)
             {
-                Line RoofEdgeUiShape = RoofEdgesDictionary[pv];
+                Line RoofEdgeUiShape = roofEdgeViewModelsAndVisualLinesDictionary[pv];
                 RoofEdgeUiShape.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
             }
-            RoofEdgesDictionary.Clear();
+            roofEdgeViewModelsAndVisualLinesDictionary.Clear();
 
             // Walks i from 1 to Count so each pass joins vertex i-1 to vertex i, and the last pass
             // (i == Count) joins the final vertex back to vertex 0 to close the outline. With 4
             // vertices this gives edges 0-1, 1-2, 2-3 and 3-0. With 0 vertices the loop only sees
             // i == 0 and adds no edge; with 1 vertex it adds one edge from that vertex to itself.
-            for (Int32 i = 0; i <= RoofVerticesSet.Count; i++)
+            for (Int32 i = 0; i <= roofVertexViewModelsCache.Count; i++)
             {
                 if (i == 0) continue;
-                if (i == RoofVerticesSet.Count)
+                if (i == roofVertexViewModelsCache.Count)
                 {
                     // This closing edge is drawn and clickable but is not added to
-                    // RoofEdgesDictionary. The next rebuild therefore does not unhook its
+                    // roofEdgeViewModelsAndVisualLinesDictionary. The next rebuild therefore does not unhook its
                     // MouseLeftButtonDown handler.
-                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[0]);
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(roofVertexViewModelsCache[i - 1], roofVertexViewModelsCache[0]);
                     Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
                     roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
                 }
                 else
                 {
-                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[i]);
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(roofVertexViewModelsCache[i - 1], roofVertexViewModelsCache[i]);
                     Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
                     roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
                     // Only edges stored here are unhooked and cleared when the edges are rebuilt.
-                    RoofEdgesDictionary.Add(roof_edge, roofEdgePath);
+                    roofEdgeViewModelsAndVisualLinesDictionary.Add(roof_edge, roofEdgePath);
                 }
             }
         }

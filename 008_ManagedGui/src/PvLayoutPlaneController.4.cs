@@ -32,11 +32,11 @@ namespace ManagedGui
         public void UpdatePvModuleUiInEditor()
         {
             {
-                this.pvLayoutPlaneView.PvLayoutPlaneEditor.ClearPvModuleContents();
+                this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.ClearPvModuleContents();
 
-                foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+                foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                 {
-                    ContentControl pvmcui = this.pvModuleUiLookup[pvmc];
+                    ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary[pvmc];
                     pvmcui.MouseLeftButtonDown -= PvModuleController_MouseLeftButtonDown;
                     pvmcui.MouseLeftButtonUp -= PvModuleController_MouseLeftButtonUp;
                     pvmcui.MouseEnter -= PvModuleController_MouseEntered;
@@ -44,15 +44,15 @@ namespace ManagedGui
                     pvmcui.MouseLeave -= PvModuleController_MouseLeave;
                     // The hovered module must be forgotten, or UpdateModuleTextures would keep
                     // highlighting a module that is no longer shown.
-                    if (this.oldMousePvmc == pvmc)
+                    if (this.controllerUnderMouse == pvmc)
                     {
-                        this.oldMousePvmc = null;
+                        this.controllerUnderMouse = null;
                     }
                 }
 
                 this.TotalNumModules = 0;
-                this.pvModuleUiLookup.Clear();
-                this.selectedPvModuleControllers.Clear();
+                this.pvModuleControllersAndPowerPositionControlsDictionary.Clear();
+                this.selectedPvModuleViewModels.Clear();
                 this.modulesWithOutdatedTexture.Clear();
                 this.RefreshModuleSelectionBoundingRect();
                 this.RefreshAllItemsBoundingRect();
@@ -61,9 +61,9 @@ namespace ManagedGui
                 // Modules are matched by their PvModule rather than by view model, because the
                 // view models may be new instances for the same modules.
                 List<PvModuleViewModel> previouslySelectedPvModules = new List<PvModuleViewModel>();
-                foreach (PvModuleViewModel pvmc in this.parentController.ParentScenarioController.PvModuleViewModels)
+                foreach (PvModuleViewModel pvmc in this.parentMountingModelController_.ParentScenarioController.PvModuleViewModels)
                 {
-                    foreach (PvModuleViewModel selectedPvmc in this.selectedPvModuleControllers)
+                    foreach (PvModuleViewModel selectedPvmc in this.selectedPvModuleViewModels)
                     {
                         if (selectedPvmc.PvModule == pvmc.PvModule)
                         {
@@ -72,7 +72,7 @@ namespace ManagedGui
                     }
                     this.AddPvModuleModelToUi(pvmc);
                 }
-                this.selectedPvModuleControllers.Clear(); // Since this is the only place that's guaranteed to catch all re-generation but only happens once, clear it
+                this.selectedPvModuleViewModels.Clear(); // Since this is the only place that's guaranteed to catch all re-generation but only happens once, clear it
                 foreach (PvModuleViewModel pvmc in previouslySelectedPvModules)
                 {
                     // Reselecting through SelectModule restores the z-order, height and texture
@@ -102,18 +102,18 @@ namespace ManagedGui
             }
 
             // Selecting the same module twice is a no-op, so the list never holds duplicates.
-            if (this.selectedPvModuleControllers.Contains(pvmc))
+            if (this.selectedPvModuleViewModels.Contains(pvmc))
             {
                 return;
             }
 
-            this.selectedPvModuleControllers.Add(pvmc);
+            this.selectedPvModuleViewModels.Add(pvmc);
             this.modulesWithOutdatedTexture.Add(pvmc);
             this.UpdateModuleTextures();
 
             // Bring selected items to front, visually
-            ContentControl pvmcui = this.pvModuleUiLookup.GetValueOfKey(pvmc);
-            this.pvLayoutPlaneView.PvLayoutPlaneEditor.BringToTopOfZOrder(pvmcui);
+            ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary.GetValueOfKey(pvmc);
+            this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.BringToTopOfZOrder(pvmcui);
             pvmc.UiTransform.RaiseUpHeight();
             this.RefreshModuleSelectionBoundingRect();
             this.RefreshLayoutPlaneItemsSelectedStatus();
@@ -165,7 +165,7 @@ namespace ManagedGui
 
         public void HighlightModulesInString(PvString pvs)
         {
-            foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+            foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 if (pvmc.PvModule.PvString == pvs)
                 {
@@ -176,7 +176,7 @@ namespace ManagedGui
 
         public void ClearHighlightModules(PvString pvs)
         {
-            foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+            foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 if (pvmc.PvModule.PvString == pvs)
                 {
@@ -193,7 +193,7 @@ namespace ManagedGui
             this.ClearSelectedModules(false);
             this.ClearSelectedRoofVertices();
             this.ClearSelectedNoModuleZones();
-            foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+            foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 if (pvmc.PvModule.PvString == pvs)
                 {
@@ -210,7 +210,7 @@ namespace ManagedGui
             this.ClearSelectedModules(false);
             this.ClearSelectedRoofVertices();
             this.ClearSelectedNoModuleZones();
-            foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+            foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 foreach (PvString pvs in pvStrings)
                 {
@@ -235,7 +235,7 @@ namespace ManagedGui
                 return;
             }
             Point pt = e.GetPosition(sender as PvLayoutPlaneEditor);
-            Point dropLoc = this.pvLayoutPlaneView.PvLayoutPlaneEditor.PointToLayoutPlane(pt);
+            Point dropLoc = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(pt);
 
             AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs args = new AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs();
             args.SkyShadeName = skyShadeName;
@@ -264,7 +264,7 @@ namespace ManagedGui
         void RefreshLayoutPlaneItemsSelectedStatus()
         {
             List<PvModule.PvModuleOrientation> selectedOrientations = new List<PvModule.PvModuleOrientation>();
-            foreach (PvModuleViewModel pvmc in this.selectedPvModuleControllers)
+            foreach (PvModuleViewModel pvmc in this.selectedPvModuleViewModels)
             {
                 if (!selectedOrientations.Contains(pvmc.PvModule.Orientation))
                 {
@@ -309,15 +309,15 @@ namespace ManagedGui
         /// </summary>
         public void RefreshModuleSelectionBoundingRect()
         {
-            if (this.selectedPvModuleControllers.Count == 0)
+            if (this.selectedPvModuleViewModels.Count == 0)
             {
                 this.SetModuleSelectionBoundingRect(new Rect());
                 return;
             }
             Rect tempRect = new Rect();
-            for (int i = 0; i < this.selectedPvModuleControllers.Count; ++i)
+            for (int i = 0; i < this.selectedPvModuleViewModels.Count; ++i)
             {
-                PvModuleViewModel pvmc = this.selectedPvModuleControllers[i];
+                PvModuleViewModel pvmc = this.selectedPvModuleViewModels[i];
                 Rect moduleRect = pvmc.PvModule.GetBoundingRect();
                 if (i == 0)
                 {
@@ -391,13 +391,13 @@ namespace ManagedGui
         {
             List<PvModule> pvmList = new List<PvModule>();
             List<Point> pvmLocations = new List<Point>();
-            foreach (PvModuleViewModel pvmc in this.selectedPvModuleControllers)
+            foreach (PvModuleViewModel pvmc in this.selectedPvModuleViewModels)
             {
                 Point3D pos = pvmc.UiTransform.PosRelativeToOrigin;
                 pvmList.Add(pvmc.PvModule);
                 pvmLocations.Add(new Point(pos.X, pos.Z));
             }
-            DoCommand.Invoke(new MovePvModulesCommand(pvmList, pvmLocations, this.parentController.ParentScenarioController.Scenario, MovePvModulesCommand.MovePvModuleCommandType.Move));
+            DoCommand.Invoke(new MovePvModulesCommand(pvmList, pvmLocations, this.parentMountingModelController_.ParentScenarioController.Scenario, MovePvModulesCommand.MovePvModuleCommandType.Move));
         }
 
         /// <summary>
@@ -459,7 +459,7 @@ namespace ManagedGui
                 vList.Add(vvm.RoofVertex);
                 vLocations.Add(new Point(pos.X, pos.Y));
             }
-            DoCommand.Invoke(new MoveRoofVerticesCommand(vList, vLocations, this.parentController.ParentScenarioController.Scenario));
+            DoCommand.Invoke(new MoveRoofVerticesCommand(vList, vLocations, this.parentMountingModelController_.ParentScenarioController.Scenario));
         }
 
         void MoveNoModuleZones()
@@ -476,7 +476,7 @@ namespace ManagedGui
                 // from its committed position afterwards and the shift is not applied twice.
                 m.ShiftAmount = new Point(0.0f, 0.0f);
             }
-            DoCommand.Invoke(new MoveNoModuleZoneCommand(vList, vLocations, this.parentController.ParentScenarioController.Scenario));
+            DoCommand.Invoke(new MoveNoModuleZoneCommand(vList, vLocations, this.parentMountingModelController_.ParentScenarioController.Scenario));
 
 
         }
@@ -495,13 +495,13 @@ namespace ManagedGui
                 SnapVertical = -1;
                 SnapHorizontal = -1;
 
-                PvModuleViewModel activePvmc = this.activePvModule;
+                PvModuleViewModel activePvmc = this.controllerUnderMouse;
                 double left = activePvmc.Left + x;
                 double right = activePvmc.Right + x;
                 double top = activePvmc.Top + z;
                 double bottom = activePvmc.Bottom + z;
 
-                List<PvModuleViewModel> otherPvModules = this.PvModuleControllersInPlane.Except(this.selectedPvModuleControllers).ToList();
+                List<PvModuleViewModel> otherPvModules = this.PvModuleControllersInPlane.Except(this.selectedPvModuleViewModels).ToList();
 
                 double xtemp = x, ztemp = z;
                 if (otherPvModules.Any())
@@ -674,13 +674,13 @@ namespace ManagedGui
                 {
                     SnapHorizontal = -1;
                 }
-                this.pvLayoutPlaneView.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
+                this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
             }
             // The clamp runs after snapping and shrinks the offset to the tightest bound over all
             // selected modules, so the group moves as one and keeps its spacing. For example, on a
             // plane 10 wide, a module 1 wide centred at 9.2 allows x to be at most 10 - 0.5 - 9.2
             // = 0.3. A snap that would push a module off the plane is cut back here.
-            foreach (PvModuleViewModel vm in selectedPvModuleControllers)
+            foreach (PvModuleViewModel vm in selectedPvModuleViewModels)
             {
                 PvModule pvm = vm.PvModule;
                 PvLayoutPlane plane = pvm.PvLayoutPlane;
@@ -696,7 +696,7 @@ namespace ManagedGui
             // Only the UI transform is moved here. The model keeps its old CenterPosition until
             // MoveModules issues the undoable command, so repeated drag updates stay relative to
             // the position before the drag started.
-            foreach (PvModuleViewModel vm in selectedPvModuleControllers)
+            foreach (PvModuleViewModel vm in selectedPvModuleViewModels)
             {
                 
                 PvModule pvm = vm.PvModule;
@@ -709,7 +709,7 @@ namespace ManagedGui
         /// </summary>
         void SelectModulesInside(Rect selectionArea)
         {
-            foreach (PvModuleViewModel vm in this.pvModuleUiLookup.Keys)
+            foreach (PvModuleViewModel vm in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 Rect moduleRect = vm.PvModule.GetBoundingRect();
                 if (moduleRect.IntersectsWith(selectionArea))
@@ -721,7 +721,7 @@ namespace ManagedGui
 
         void SelectRoofVerticesInside(Rect selectionArea)
         {
-            foreach (RoofVertexViewModel vm in this.roofVertexViewModels)
+            foreach (RoofVertexViewModel vm in this.roofVertexViewModelsCache)
             {
                 if (selectionArea.Contains(vm.Vertex))
                 {
@@ -748,14 +748,14 @@ namespace ManagedGui
         /// </summary>
         void DeselectModule(PvModuleViewModel pvmc)
         {
-            bool wasSelected = this.selectedPvModuleControllers.Remove(pvmc);
+            bool wasSelected = this.selectedPvModuleViewModels.Remove(pvmc);
 
             if (wasSelected)
             {
                 this.modulesWithOutdatedTexture.Add(pvmc);
                 this.UpdateModuleTextures();
-                ContentControl pvmcui = this.pvModuleUiLookup.GetValueOfKey(pvmc);
-                this.pvLayoutPlaneView.PvLayoutPlaneEditor.RestorePvModuleZOrder(pvmcui);
+                ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary.GetValueOfKey(pvmc);
+                this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RestorePvModuleZOrder(pvmcui);
                 pvmc.UiTransform.PushDownHeight();
             }
         }
@@ -778,14 +778,14 @@ namespace ManagedGui
         /// </summary>
         public void ClearSelectedModules(bool update)
         {
-            foreach (PvModuleViewModel pvmc in this.selectedPvModuleControllers)
+            foreach (PvModuleViewModel pvmc in this.selectedPvModuleViewModels)
             {
                 this.modulesWithOutdatedTexture.Add(pvmc);
                 pvmc.UiTransform.PushDownHeight();
-                ContentControl pvmcui = this.pvModuleUiLookup.GetValueOfKey(pvmc);
-                this.pvLayoutPlaneView.PvLayoutPlaneEditor.RestorePvModuleZOrder(pvmcui);
+                ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary.GetValueOfKey(pvmc);
+                this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RestorePvModuleZOrder(pvmcui);
             }
-            this.selectedPvModuleControllers.Clear();
+            this.selectedPvModuleViewModels.Clear();
             if (update)
             {
                 this.UpdateModuleTextures();
@@ -827,13 +827,13 @@ namespace ManagedGui
         public void UpdateModuleTextures(bool refreshAll)
         {
             // With no module UIs there is nothing to paint, and the queue is left as it is.
-            if (this.pvModuleUiLookup.Count == 0)
+            if (this.pvModuleControllersAndPowerPositionControlsDictionary.Count == 0)
             {
                 return;
             }
             if (refreshAll)
             {
-                foreach (PvModuleViewModel pvmc in this.pvModuleUiLookup.Keys)
+                foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                 {
                     if (!this.modulesWithOutdatedTexture.Contains(pvmc))
                     {
@@ -846,13 +846,13 @@ namespace ManagedGui
                 // The background brush is chosen by VisualState flags, so moduleBackgroundBrushes
                 // must contain an entry for every combination produced here.
                 VisualState visualState = VisualState.Default;
-                if (pvmc == this.oldMousePvmc)
+                if (pvmc == this.controllerUnderMouse)
                 {
                     visualState |= VisualState.Highlighted;
                 }
 
-                pvmc.IsModuleSelected = selectedPvModuleControllers.Contains(pvmc);
-                ContentControl pvmcui = this.pvModuleUiLookup[pvmc];
+                pvmc.IsModuleSelected = selectedPvModuleViewModels.Contains(pvmc);
+                ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary[pvmc];
                 pvmcui.Background = this.moduleBackgroundBrushes[visualState];
             }
             this.modulesWithOutdatedTexture.Clear();
@@ -865,22 +865,22 @@ namespace ManagedGui
         /// </summary>
         void MoveSkyShade(Point pos)
         {
-            Point oldSkyShadingLoc = this.skyshadingMoveLastPos;
-            this.skyshadingMoveLastPos = pos;
+            Point oldSkyShadingLoc = this.mouseDownPosition;
+            this.mouseDownPosition = pos;
 
-            Double diffx = skyshadingMoveLastPos.X - oldSkyShadingLoc.X;
-            Double diffz = skyshadingMoveLastPos.Y - oldSkyShadingLoc.Y;
+            Double diffx = mouseDownPosition.X - oldSkyShadingLoc.X;
+            Double diffz = mouseDownPosition.Y - oldSkyShadingLoc.Y;
 
-            this.skylineMove = true;
+            this.smallShotAvailable = true;
 
-            PvLayoutPlane pvLayout = this.selectedSkyShade.PvSkylineShading.PvLayoutPlane;
+            PvLayoutPlane pvLayout = this.selectedSkylineShadingController.PvSkylineShading.PvLayoutPlane;
 
             diffx = Math.Max(-oldSkyShadingLoc.X, diffx);
             diffx = Math.Min(pvLayout.Size.X - oldSkyShadingLoc.X, diffx);
             diffz = Math.Max(-oldSkyShadingLoc.Y, diffz);
             diffz = Math.Min(pvLayout.Size.Z - oldSkyShadingLoc.Y, diffz);
 
-            this.selectedSkyShade.UiTransform.
+            this.selectedSkylineShadingController.UiTransform.
                                   TranslateXZRelativeToOrigin(oldSkyShadingLoc.X + diffx,
                                                                oldSkyShadingLoc.Y + diffz);
 
@@ -894,13 +894,13 @@ namespace ManagedGui
         /// </summary>
         void ApplySavedSkyShadeSelectedLoc()
         {
-            if (this.selectedSkyShade == null)
+            if (this.selectedSkylineShadingController == null)
             {
                 this.MoveSkyShade(new Point(0, 0));
                 return;
             }
 
-            this.MoveSkyShade(this.selectedSkyShade.UiTransform.Shading3dModel.AssociatedPvShading.Location);
+            this.MoveSkyShade(this.selectedSkylineShadingController.UiTransform.Shading3dModel.AssociatedPvShading.Location);
         }
     }
 }

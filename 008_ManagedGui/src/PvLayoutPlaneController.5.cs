@@ -27,17 +27,17 @@ namespace ManagedGui
         private void ResetSkyShades() {
             // The selection is remembered by its model object because every controller is rebuilt
             // below, so the old controller instance cannot be matched afterwards.
-            PvSkylineShading selectedSkyShade = null;
+            PvSkylineShading selectedSkylineShadingController = null;
             if (this.SelectedSkyShade != null)
-                selectedSkyShade = this.SelectedSkyShade.PvSkylineShading;
+                selectedSkylineShadingController = this.SelectedSkyShade.PvSkylineShading;
 
             // Editor contents and the controller-to-control map are cleared together so no stale
             // control stays mapped to a rebuilt controller.
-            t9oGV4IQlcN.PvLayoutPlaneEditor.ClearSkyShadeContents();
-            nthGVGpFK6L.Clear();
-            foreach (PvSkylineShading i in R8dGVIVjQgF.PvSkylineShadings) {
+            solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.ClearSkyShadeContents();
+            skyLineShadingAndControlsDictionary.Clear();
+            foreach (PvSkylineShading i in pvLayoutPlane.PvSkylineShadings) {
                 PvSkylineShadingController psc = AddSkyshadeToUi(i);
-                if (i == selectedSkyShade)
+                if (i == selectedSkylineShadingController)
                     SelectedSkyShade = psc;
             } // foreach
         }
@@ -47,7 +47,7 @@ namespace ManagedGui
         /// figure's start point is not itself a segment and would not follow the vertex on its own.
         /// </summary>
         private void OnFirstSegmentChanged(object sender, EventArgs e) {
-            this.R3TGCRTZLiK.Figures[0].StartPoint = (sender as LineSegment).Point;
+            this.skyLineGeometry.Figures[0].StartPoint = (sender as LineSegment).Point;
         }
 
         private void AddRoofVertexToUi(RoofVertex vertex, int index) {
@@ -56,14 +56,14 @@ namespace ManagedGui
             // later edits keep the start point in step.
             if (index == 0) {
                 newSegment.Changed += OnFirstSegmentChanged;
-                R3TGCRTZLiK.Figures[0].StartPoint = vertex.Vertex;
+                skyLineGeometry.Figures[0].StartPoint = vertex.Vertex;
             }
-            hvJGCtvvjFI.Segments.Add(newSegment);
+            skyLinePathFigure.Segments.Add(newSegment);
             RoofVertexViewModel rvm = new RoofVertexViewModel(vertex, newSegment, index, this);
             rvm.PropertyChanged += OnRfcItemsPropChanged;
-            ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddRoofVertex(rvm, this);
-            rkQGV6BOGhf.Add(rvm, c);
-            XwVGVwWXKim.Add(rvm);
+            ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddRoofVertex(rvm, this);
+            roofVertexViewModelsAndControlsDictionary.Add(rvm, c);
+            roofVertexViewModelsCache.Add(rvm);
             c.MouseLeftButtonDown += OnItemLeftButtonDown;
             c.MouseLeftButtonUp += OnItemLeftButtonUp;
             AddToLocationBoundRect(rvm.Vertex);
@@ -84,7 +84,7 @@ namespace ManagedGui
         /// also checked.
         /// </summary>
         private void InsertRoofVertexToUi(RoofVertex vertex) {
-            List<RoofVertexViewModel> llist = this.XwVGVwWXKim;
+            List<RoofVertexViewModel> llist = this.roofVertexViewModelsCache;
             RoofVertexViewModel lastVertex = llist[llist.Count - 1];
             for (int i = 0; i <= llist.Count; i++) {
                 RoofVertexViewModel thisVertex;
@@ -97,23 +97,23 @@ namespace ManagedGui
                     // A match at i == 0 means the gap sits before the first segment. That is only
                     // valid when the new vertex is either the model's first vertex or its last; as
                     // the last it is appended at Segments.Count instead of at 0.
-                    if (i == 0 && vertex != R8dGVIVjQgF.RoofVertices[0]) {
-                        if (vertex == R8dGVIVjQgF.RoofVertices[R8dGVIVjQgF.RoofVertices.Count - 1])
-                            newIdx = hvJGCtvvjFI.Segments.Count;
+                    if (i == 0 && vertex != pvLayoutPlane.RoofVertices[0]) {
+                        if (vertex == pvLayoutPlane.RoofVertices[pvLayoutPlane.RoofVertices.Count - 1])
+                            newIdx = skyLinePathFigure.Segments.Count;
                         else {
                             Logger.WriteLine("Logic error: No segment before index zero, but not index zero vertex!!");
                             throw new ApplicationException("Logic error: No segment before index zero, but not index zero vertex!!");
                         }
                     }
-                    hvJGCtvvjFI.Segments.Insert(newIdx, newSegment);
+                    skyLinePathFigure.Segments.Insert(newIdx, newSegment);
                     // The view model gets i, not newIdx, but UpdateVertexNumbers below renumbers
                     // every vertex, so the passed index does not last.
                     RoofVertexViewModel tmp = new RoofVertexViewModel(vertex, newSegment, i, this);
                     tmp.PropertyChanged += OnRfcItemsPropChanged;
-                    XwVGVwWXKim.Insert(newIdx, tmp);
+                    roofVertexViewModelsCache.Insert(newIdx, tmp);
 
-                    ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddRoofVertex(tmp, this);
-                    rkQGV6BOGhf.Add(tmp, c);
+                    ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddRoofVertex(tmp, this);
+                    roofVertexViewModelsAndControlsDictionary.Add(tmp, c);
                     c.MouseLeftButtonDown += OnItemLeftButtonDown;
                     c.MouseLeftButtonUp += OnItemLeftButtonUp;
                     AddToLocationBoundRect(tmp.Vertex);
@@ -138,23 +138,23 @@ namespace ManagedGui
         /// Triggered when a vertex is deleted.
         /// </summary>
         private void OnRoofVertexDeleted(RoofVertex vertex) {
-            // Matches are gathered first and removed afterwards, because removing from XwVGVwWXKim
+            // Matches are gathered first and removed afterwards, because removing from roofVertexViewModelsCache
             // while enumerating it would throw.
             List<RoofVertexViewModel> rm = new List<RoofVertexViewModel>(1);
-            foreach (RoofVertexViewModel i in XwVGVwWXKim)
+            foreach (RoofVertexViewModel i in roofVertexViewModelsCache)
                 if (i.RoofVertex == vertex)
                     rm.Add(i);
 
             foreach (RoofVertexViewModel rvm in rm) {
-                ContentControl c = rkQGV6BOGhf[rvm];
+                ContentControl c = roofVertexViewModelsAndControlsDictionary[rvm];
                 // The model's back link is cleared so the removed view model is no longer reached
                 // through the vertex.
                 rvm.RoofVertex.ViewModel = null;
-                t9oGV4IQlcN.PvLayoutPlaneEditor.RemoveRoofVertex(c);
-                XwVGVwWXKim.Remove(rvm);
-                rkQGV6BOGhf.Remove(rvm);
-                fD2GVDZyOop.Remove(rvm); // this won't do anything if not present
-                hvJGCtvvjFI.Segments.Remove(rvm.LineSegment);
+                solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RemoveRoofVertex(c);
+                roofVertexViewModelsCache.Remove(rvm);
+                roofVertexViewModelsAndControlsDictionary.Remove(rvm);
+                selectedRoofVertexViewModels.Remove(rvm); // this won't do anything if not present
+                skyLinePathFigure.Segments.Remove(rvm.LineSegment);
                 rvm.PropertyChanged -= OnRfcItemsPropChanged;
                 (rvm.RoofVertex.PreviousVertex.ViewModel as RoofVertexViewModel).UpdateAnnotations();
             }
@@ -164,7 +164,7 @@ namespace ManagedGui
         }
 
         private void UpdateVertexNumbers() {
-            List<RoofVertexViewModel> rvmcll = XwVGVwWXKim;
+            List<RoofVertexViewModel> rvmcll = roofVertexViewModelsCache;
             for (int i = 0; i < rvmcll.Count; i++) {
                 RoofVertexViewModel rvm = rvmcll[i];
                 try {
@@ -175,16 +175,16 @@ namespace ManagedGui
                 } catch { /* do nothing */ }
                 if (i == 0) {
                     rvm.LineSegment.Changed += OnFirstSegmentChanged;
-                    R3TGCRTZLiK.Figures[0].StartPoint = rvm.Vertex;
+                    skyLineGeometry.Figures[0].StartPoint = rvm.Vertex;
                 }
                 rvm.VertexNumber = i;
             }
         }
 
         private void ResetNoModuleZones() {
-            t9oGV4IQlcN.PvLayoutPlaneEditor.ClearNoModuleZoneContents();
-            iaFGCzHoc3x.Clear();
-            foreach (NoModuleZoneViewModel i in WlbGVUpq9Yi)
+            solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.ClearNoModuleZoneContents();
+            noModuleZoneViewModelsGeometryDictionary.Clear();
+            foreach (NoModuleZoneViewModel i in noModuleZoneViewModels)
                 AddNoModuleZoneToUi(i);
         }
 
@@ -198,8 +198,8 @@ namespace ManagedGui
 
         private PvSkylineShadingController AddSkyshadeToUi(PvSkylineShading shading) {
             PvSkylineShadingController psc = new PvSkylineShadingController(shading);
-            ContentControl c = t9oGV4IQlcN.PvLayoutPlaneEditor.AddSkylineShade(psc);
-            nthGVGpFK6L.Add(psc, c);
+            ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddSkylineShade(psc);
+            skyLineShadingAndControlsDictionary.Add(psc, c);
             c.MouseLeftButtonDown += OnSkyShadeLeftButtonDown;
             c.MouseLeftButtonUp += OnSkyShadeLeftButtonUp;
             AddToLocationBoundRect(psc.Location);
@@ -217,14 +217,14 @@ namespace ManagedGui
                 this.SelectedSkyShade = null;
 
             List<PvSkylineShadingController> rm = new List<PvSkylineShadingController>(1);
-            foreach (PvSkylineShadingController i in nthGVGpFK6L.Keys)
+            foreach (PvSkylineShadingController i in skyLineShadingAndControlsDictionary.Keys)
                 if (i.PvSkylineShading == shading)
                     rm.Add(i);
 
             foreach (PvSkylineShadingController i in rm) {
-                ContentControl c = nthGVGpFK6L[i];
-                t9oGV4IQlcN.PvLayoutPlaneEditor.RemoveSkyShade(c);
-                nthGVGpFK6L.Remove(i);
+                ContentControl c = skyLineShadingAndControlsDictionary[i];
+                solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RemoveSkyShade(c);
+                skyLineShadingAndControlsDictionary.Remove(i);
             } // foreach PvSkylineShading
             RefreshAllItemsBoundingRect();
         }
@@ -236,108 +236,108 @@ namespace ManagedGui
         /// transform moves here; the model changes when the drag ends.
         /// </summary>
         private void DragSkyShade(ref double dx, ref double dy) {
-            RUcGVxIu8yK = true;
-            PvLayoutPlane ml = KDxGVmRy2WY.PvSkylineShading.PvLayoutPlane;
-            dx = Math.Max(-KDxGVmRy2WY.PvSkylineShading.Location.X, dx);
-            dx = Math.Min(ml.Size.X - KDxGVmRy2WY.PvSkylineShading.Location.X, dx);
-            dy = Math.Max(-KDxGVmRy2WY.PvSkylineShading.Location.Y, dy);
-            dy = Math.Min(ml.Size.Z - KDxGVmRy2WY.PvSkylineShading.Location.Y, dy);
-            KDxGVmRy2WY.UiTransform.TranslateXZRelativeToOrigin(KDxGVmRy2WY.PvSkylineShading.Location.X + dx, KDxGVmRy2WY.PvSkylineShading.Location.Y + dy);
+            smallShotAvailable = true;
+            PvLayoutPlane ml = selectedSkylineShadingController.PvSkylineShading.PvLayoutPlane;
+            dx = Math.Max(-selectedSkylineShadingController.PvSkylineShading.Location.X, dx);
+            dx = Math.Min(ml.Size.X - selectedSkylineShadingController.PvSkylineShading.Location.X, dx);
+            dy = Math.Max(-selectedSkylineShadingController.PvSkylineShading.Location.Y, dy);
+            dy = Math.Min(ml.Size.Z - selectedSkylineShadingController.PvSkylineShading.Location.Y, dy);
+            selectedSkylineShadingController.UiTransform.TranslateXZRelativeToOrigin(selectedSkylineShadingController.PvSkylineShading.Location.X + dx, selectedSkylineShadingController.PvSkylineShading.Location.Y + dy);
         }
 
         private void EndDragSkyShade() {
-            Point3D l = KDxGVmRy2WY.UiTransform.PosRelativeToOrigin;
+            Point3D l = selectedSkylineShadingController.UiTransform.PosRelativeToOrigin;
             // The move goes through a command so the drag can be undone, taking X and Z of the 3D
             // position as the plane's 2D point.
             MoveSkyShadeCommand.Execute(new Point(l.X, l.Z));
         }
 
         private void OnModuleLeftButtonDown(object source, MouseButtonEventArgs e) {
-            t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = false;
+            solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = false;
             ContentControl c = (ContentControl)source;
             // The mouse is captured so the button-up event reaches this module even if the pointer
             // has left it.
             Mouse.Capture(c);
 
             e.Handled = true;
-            pF6GVcj672K = true;
-            Rj3GVjH32Qx = false;
+            isMouseDown = true;
+            isDragging = false;
 
-            yvrGCx6jYPj.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
-            yvrGCx6jYPj.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(yvrGCx6jYPj.ubCGDli2UO4);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
-            s8CGVgpKeRH = Keyboard.Modifiers;
+            keyboardModifierKeys = Keyboard.Modifiers;
             PvModuleViewModel sender = AssociateLocationOfSender(c);
-            D9LGVWILL62 = sender;
+            moduleUnderMouse = sender;
             // With Control held, the selection toggle is put off until button up so that a drag
             // can still happen in between.
-            if ((s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control) {
-                oQJGVKtie46 = sender;
-                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+            if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control) {
+                startingController = sender;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 return;
-            } else if (sender != null && K6eGVVV9eKK.Contains(sender)) {
-                gk6GV0ANg8C = sender;
-                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
-            } else if (xYnGVMxKIMG != null && (s8CGVgpKeRH & ModifierKeys.Shift) == ModifierKeys.Shift) {
+            } else if (sender != null && selectedPvModuleViewModels.Contains(sender)) {
+                previousController = sender;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
+            } else if (lastMousePowerPosition1 != null && (keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift) {
                 // Shift selects every module inside the rectangle spanned by the previous anchor
                 // and this point.
-                Rect rfm = new Rect(xYnGVMxKIMG.gaJGDDhkhjg, yvrGCx6jYPj.gaJGDDhkhjg);
+                Rect rfm = new Rect(lastMousePowerPosition1.PointOnLayoutPlane, lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
                 SelectContainedModules(rfm);
-                xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             } else { // simple click on this!
                     SelectModule(sender, false);
-                    xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+                    lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             // The selection bounds at the start of the gesture are stored for later use during the
             // drag.
-            WbnGVn8SJ7h = ModuleSelectionBoundingRect;
+            dragStartBounds = ModuleSelectionBoundingRect;
         }
 
         private void OnModuleLeftButtonUp(object source, MouseButtonEventArgs e) {
-            t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = true;
+            solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = true;
             e.Handled = true;
-            pF6GVcj672K = false;
+            isMouseDown = false;
             Mouse.Capture(null);
 
             SnapHorizontal = -1;
             SnapVertical = -1;
-            t9oGV4IQlcN.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
+            solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
 
             ContentControl c = (ContentControl)source;
             PvModuleViewModel sender = AssociateLocationOfSender(c);
 
-            if (gk6GV0ANg8C != null) {
+            if (previousController != null) {
                 // The anchor is kept only if the pressed module is still selected after a drag.
-                if (K6eGVVV9eKK.Contains(gk6GV0ANg8C))
-                    xYnGVMxKIMG = yvrGCx6jYPj.PffGDVHPMZb();
+                if (selectedPvModuleViewModels.Contains(previousController))
+                    lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 else
-                    xYnGVMxKIMG = null;
-                SelectModule(sender, Rj3GVjH32Qx);
-                gk6GV0ANg8C = null;
-            } else if ((s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control) {
-                if (K6eGVVV9eKK.Contains(sender)) {
+                    lastMousePowerPosition1 = null;
+                SelectModule(sender, isDragging);
+                previousController = null;
+            } else if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control) {
+                if (selectedPvModuleViewModels.Contains(sender)) {
                     // A Control-click toggles the module off only if no drag took place.
-                    if (!Rj3GVjH32Qx)
+                    if (!isDragging)
                         DeselectModule(sender);
                 }
                 else {
                     SelectModule(sender, true);
-                    xYnGVMxKIMG.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
-                    xYnGVMxKIMG.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(xYnGVMxKIMG.ubCGDli2UO4);
+                    lastMousePowerPosition1.PointOnGui = e.GetPosition(solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                    lastMousePowerPosition1.PointOnLayoutPlane = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(lastMousePowerPosition1.PointOnGui);
                 }
-            } else if ((s8CGVgpKeRH & ModifierKeys.Shift) == ModifierKeys.Shift) {
-                xYnGVMxKIMG.ubCGDli2UO4 = e.GetPosition(t9oGV4IQlcN.PvLayoutPlaneEditor);
-                xYnGVMxKIMG.gaJGDDhkhjg = t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(xYnGVMxKIMG.ubCGDli2UO4);
+            } else if ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift) {
+                lastMousePowerPosition1.PointOnGui = e.GetPosition(solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                lastMousePowerPosition1.PointOnLayoutPlane = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(lastMousePowerPosition1.PointOnGui);
             }
 
-            s8CGVgpKeRH = ModifierKeys.None;
+            keyboardModifierKeys = ModifierKeys.None;
 
             // A drag during the gesture is committed as one move only on button up.
-            if (Rj3GVjH32Qx)
+            if (isDragging)
                 BeginMoveModules();
-            if (this.fPHGVFdEPMB != null) {
-                fPHGVFdEPMB.Dispose();
-                fPHGVFdEPMB = null;
+            if (this.testSuspender != null) {
+                testSuspender.Dispose();
+                testSuspender = null;
             }
         }
 
@@ -368,10 +368,10 @@ namespace ManagedGui
 
             Mouse.Capture(le);
             AdornerLayer l = AdornerLayer.GetAdornerLayer(le);
-            if (ugmGVOAmrf2 != null)
-                l.Remove(ugmGVOAmrf2);
-            ugmGVOAmrf2 = new MakeSelectionAdorner(le, e.GetPosition(le));
-            l.Add(ugmGVOAmrf2);
+            if (makeSelectionAdorner != null)
+                l.Remove(makeSelectionAdorner);
+            makeSelectionAdorner = new MakeSelectionAdorner(le, e.GetPosition(le));
+            l.Add(makeSelectionAdorner);
         }
 
         /// <summary>
@@ -382,8 +382,8 @@ namespace ManagedGui
         private void CheckModulesInsideLayoutPlane() {
             Rect box = new Rect();
 
-            for (int ii = 0; ii < rOuGVfAW6eE.ParentScenarioController.Scenario.PvInverters.Count; ii++) {
-                List<PvModule> mods = rOuGVfAW6eE.ParentScenarioController.Scenario.PvInverters[ii].GetPvModules();
+            for (int ii = 0; ii < parentMountingModelController_.ParentScenarioController.Scenario.PvInverters.Count; ii++) {
+                List<PvModule> mods = parentMountingModelController_.ParentScenarioController.Scenario.PvInverters[ii].GetPvModules();
 
                 for (int jj = 0; jj < mods.Count; jj++) {
                     Rect mod = mods[jj].GetBoundingRect();
@@ -398,7 +398,7 @@ namespace ManagedGui
                 }
             }
 
-            if (box.X < 0 || box.Y < 0 || box.X + box.Width > rOuGVfAW6eE.ParentScenarioController.MountingModelController.LayoutPlaneLength.X || box.Y + box.Height > rOuGVfAW6eE.ParentScenarioController.MountingModelController.LayoutPlaneLength.Z) {
+            if (box.X < 0 || box.Y < 0 || box.X + box.Width > parentMountingModelController_.ParentScenarioController.MountingModelController.LayoutPlaneLength.X || box.Y + box.Height > parentMountingModelController_.ParentScenarioController.MountingModelController.LayoutPlaneLength.Z) {
 
                 MessageBox.Show(Locale.LoadString("PvLayoutPlaneController_PerformMove_Outside"), Locale.LoadString("PvLayoutPlaneController_PerformMove_Outside_Title"), MessageBox.MessageBoxIcon.Error);
                 DoCommand.UndoLastCommand();

@@ -25,8 +25,8 @@ namespace ManagedGui
             // was in progress.
             SnapHorizontal = -1;
             SnapVertical = -1;
-            if (_makeSelectionAdorner == null) return;
-            _makeSelectionAdorner.PreviewModules.Clear();
+            if (makeSelectionAdorner == null) return;
+            makeSelectionAdorner.PreviewModules.Clear();
 
             var editor = (PvLayoutPlaneEditor)s;
             editor.RefreshSnapGuideAdnorners();
@@ -35,7 +35,7 @@ namespace ManagedGui
             Mouse.Capture(null);
 
             var layer = AdornerLayer.GetAdornerLayer(editor);
-            layer.Remove(_makeSelectionAdorner);
+            layer.Remove(makeSelectionAdorner);
 
             // A moved-then-released gesture in zone mode drops an exclusion zone centred on the
             // release point, and the module and selection logic below never runs.
@@ -44,32 +44,32 @@ namespace ManagedGui
                 e.Handled = true;
                 // The release point is converted from editor pixels into layout plane units, the
                 // space the zone geometry and the zone sizes use.
-                var pt = _mountingModelArea.PvLayoutPlaneEditor.PointToLayoutPlane(e.GetPosition(_mountingModelArea.PvLayoutPlaneEditor));
-                switch (_mountingModelController.ParentScenarioController.NoModuleZoneType)
+                var pt = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(e.GetPosition(solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor));
+                switch (parentMountingModelController_.ParentScenarioController.NoModuleZoneType)
                 {
                     case NoModuleZoneType.Path:
                         break;
                     case NoModuleZoneType.Ellipse:
                         {
-                            var w = _mountingModelController.ParentScenarioController.NoModuleZoneWidth;
-                            var h = _mountingModelController.ParentScenarioController.NoModuleZoneHeight;
+                            var w = parentMountingModelController_.ParentScenarioController.NoModuleZoneWidth;
+                            var h = parentMountingModelController_.ParentScenarioController.NoModuleZoneHeight;
                             // EllipseGeometry takes radii, so the configured width and height are
                             // halved; a 2 x 1 zone gives radii 1 and 0.5 around the point.
                             var geometry = new EllipseGeometry(pt, w / 2, h / 2);
                             var newNoModuleZone = new EllipseNoModuleZone(geometry);
-                            DoCommand.Invoke(new AddNoModuleZoneCommand(new List<NoModuleZone> { newNoModuleZone }, _mountingModelController.ParentScenarioController.Scenario));
+                            DoCommand.Invoke(new AddNoModuleZoneCommand(new List<NoModuleZone> { newNoModuleZone }, parentMountingModelController_.ParentScenarioController.Scenario));
                             break;
                         }
                     case NoModuleZoneType.Rectangle:
                         {
-                            var w = _mountingModelController.ParentScenarioController.NoModuleZoneWidth;
-                            var h = _mountingModelController.ParentScenarioController.NoModuleZoneHeight;
+                            var w = parentMountingModelController_.ParentScenarioController.NoModuleZoneWidth;
+                            var h = parentMountingModelController_.ParentScenarioController.NoModuleZoneHeight;
                             // The rectangle is offset by half its size so its centre, not its
                             // corner, sits at the release point; a 2 x 1 zone at (5, 5) spans (4,
                             // 4.5) to (6, 5.5).
                             var geometry = new RectangleGeometry(new Rect(new Point(pt.X - w / 2, pt.Y - h / 2), new Size(w, h)));
                             var newNoModuleZone = new RectangleNoModuleZone(geometry);
-                            DoCommand.Invoke(new AddNoModuleZoneCommand(new List<NoModuleZone> { newNoModuleZone }, _mountingModelController.ParentScenarioController.Scenario));
+                            DoCommand.Invoke(new AddNoModuleZoneCommand(new List<NoModuleZone> { newNoModuleZone }, parentMountingModelController_.ParentScenarioController.Scenario));
                             break;
                         }
                     default:
@@ -84,26 +84,26 @@ namespace ManagedGui
             }
 
             // Clip the visible part of the drag selection to be only in the layout area.
-            var bounds = new Rect(editor.PointToLayoutPlane(_makeSelectionAdorner.StartPt), editor.PointToLayoutPlane(_makeSelectionAdorner.EndPt));
-            var modulearea = new Rect(0, 0, _mountingModelController.LayoutPlaneSize.X, _mountingModelController.LayoutPlaneSize.Z);
+            var bounds = new Rect(editor.PointToLayoutPlane(makeSelectionAdorner.StartPt), editor.PointToLayoutPlane(makeSelectionAdorner.EndPt));
+            var modulearea = new Rect(0, 0, parentMountingModelController_.LayoutPlaneSize.X, parentMountingModelController_.LayoutPlaneSize.Z);
             // Intersect leaves the rect empty when the drag lies wholly outside the plane, which
             // sends the release to the selection branch.
             bounds.Intersect(modulearea);
 
             if (_editorMouseDown && !bounds.IsEmpty)
             {
-                var module = _mountingModelController.ParentScenarioController.Module;
+                var module = parentMountingModelController_.ParentScenarioController.Module;
                 // Width and height swap with orientation: portrait uses ModuleWidth across and
                 // ModuleLength down, landscape the reverse.
-                var modulesize = _mountingModelController.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait ?
+                var modulesize = parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait ?
                     new Size(module.ModuleWidth, module.ModuleLength) : new Size(module.ModuleLength, module.ModuleWidth);
 
-                var viewmodel = _mountingModelController.ParentScenarioController.SelectedTreeNode as PvStringViewModel;
+                var viewmodel = parentMountingModelController_.ParentScenarioController.SelectedTreeNode as PvStringViewModel;
                 // Modules are only placed for a selected string node; with any other tree node the
                 // release does nothing and the adorner is left set.
                 if (viewmodel == null) return;
                 var pvstring = viewmodel.PvString;
-                var scenario = _mountingModelController.ParentScenarioController.Scenario;
+                var scenario = parentMountingModelController_.ParentScenarioController.Scenario;
 
                 // A box no more than 0.4 units larger than one module in each direction counts as
                 // a click and places a single module at its centre.
@@ -113,7 +113,7 @@ namespace ManagedGui
 
                     var newmodpt = new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
                     double left, top, right, bottom;
-                    if (_mountingModelController.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
+                    if (parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
                     {
                         left = newmodpt.X - module.ModuleWidth / 2;
                         top = newmodpt.Y - module.ModuleLength / 2;
@@ -143,7 +143,7 @@ namespace ManagedGui
                                 // Any overlap with an exclusion zone, even touching inside the
                                 // 0.0001 tolerance, rejects the module; the loop stops at the
                                 // first hit.
-                                foreach (var nmz in _noModuleZones.Where(nmz => nmz is GeometryNoModuleZoneViewModel))
+                                foreach (var nmz in noModuleZoneViewModels.Where(nmz => nmz is GeometryNoModuleZoneViewModel))
                                 {
                                     switch ((nmz as GeometryNoModuleZoneViewModel)?.Geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
                                     {
@@ -166,7 +166,7 @@ namespace ManagedGui
                                 {
                                     // Roof edge setbacks are checked only after the exclusion
                                     // zones pass, with the same overlap rule.
-                                    foreach (RoofVertexViewModel roofVertexViewModel in _roofVertices)
+                                    foreach (RoofVertexViewModel roofVertexViewModel in roofVertexViewModelsCache)
                                     {
                                         CombinedGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
                                         switch (geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
@@ -195,7 +195,7 @@ namespace ManagedGui
                                 // is dropped silently, with no command issued and OnModulesAdded
                                 // not called.
                                 if (isNoModuleZone) break;
-                                var pvmodulenew = new PvModule(scenario, pvstring, scenario.ModuleDefinition, newmodpt, _mountingModelController.ParentScenarioController.PvModuleOrientation, _mountingModelController.SelectedLayoutPlane);
+                                var pvmodulenew = new PvModule(scenario, pvstring, scenario.ModuleDefinition, newmodpt, parentMountingModelController_.ParentScenarioController.PvModuleOrientation, parentMountingModelController_.SelectedLayoutPlane);
                                 DoCommand.Invoke(new AddPvModuleToModelCommand(new List<PvModule> { pvmodulenew }, scenario));
                                 OnModulesAdded();
                                 break;
@@ -215,15 +215,15 @@ namespace ManagedGui
 
                     // Counts columns and rows by whole module pitch (size plus spacing),
                     // truncated; a 10 wide box with 1.6 wide modules and 0.4 spacing fits 5.
-                    var fit = (int)(width / (modulesize.Width + _mountingModelController.ParentScenarioController.HorizontalSpacing));
-                    var ch = (int)(height / (modulesize.Height + _mountingModelController.ParentScenarioController.VerticalSpacing));
+                    var fit = (int)(width / (modulesize.Width + parentMountingModelController_.ParentScenarioController.HorizontalSpacing));
+                    var ch = (int)(height / (modulesize.Height + parentMountingModelController_.ParentScenarioController.VerticalSpacing));
 
                     // At least one row and column are tried, so a box thinner than one module in
                     // one direction still places a line of modules.
                     ch = Math.Max(1, ch);
                     fit = Math.Max(1, fit);
-                    var deltasize = new Size(modulesize.Width + _mountingModelController.ParentScenarioController.HorizontalSpacing,
-                        modulesize.Height + _mountingModelController.ParentScenarioController.VerticalSpacing);
+                    var deltasize = new Size(modulesize.Width + parentMountingModelController_.ParentScenarioController.HorizontalSpacing,
+                        modulesize.Height + parentMountingModelController_.ParentScenarioController.VerticalSpacing);
                     var pvmodulenews = new List<PvModule>();
                     for (int i = 0; i < fit; i++)
                     {
@@ -235,7 +235,7 @@ namespace ManagedGui
                             var newmodpt = new Point(bounds.X + i * deltasize.Width + 0.5 * modulesize.Width,
                                 bounds.Y + j * deltasize.Height + 0.5 * modulesize.Height);
                             double left, top, right, bottom;
-                            if (_mountingModelController.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
+                            if (parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
                             {
                                 left = newmodpt.X - module.ModuleWidth / 2;
                                 top = newmodpt.Y - module.ModuleLength / 2;
@@ -261,7 +261,7 @@ namespace ManagedGui
                                     // Each cell is checked on its own; blocked cells are skipped
                                     // and the rest of the grid is still added.
                                     var isNoModuleZone = false;
-                                    foreach (var nmz in _noModuleZones.Where(nmz => nmz is GeometryNoModuleZoneViewModel))
+                                    foreach (var nmz in noModuleZoneViewModels.Where(nmz => nmz is GeometryNoModuleZoneViewModel))
                                     {
                                         switch ((nmz as GeometryNoModuleZoneViewModel)?.Geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
                                         {
@@ -282,7 +282,7 @@ namespace ManagedGui
 
                                     if (!isNoModuleZone)
                                     {
-                                        foreach (RoofVertexViewModel roofVertexViewModel in _roofVertices)
+                                        foreach (RoofVertexViewModel roofVertexViewModel in roofVertexViewModelsCache)
                                         {
                                             CombinedGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
                                             switch (geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
@@ -308,7 +308,7 @@ namespace ManagedGui
 
                                     if (!isNoModuleZone)
                                     {
-                                        var pvmodulenew = new PvModule(scenario, pvstring, scenario.ModuleDefinition, newmodpt, _mountingModelController.ParentScenarioController.PvModuleOrientation, _mountingModelController.SelectedLayoutPlane);
+                                        var pvmodulenew = new PvModule(scenario, pvstring, scenario.ModuleDefinition, newmodpt, parentMountingModelController_.ParentScenarioController.PvModuleOrientation, parentMountingModelController_.SelectedLayoutPlane);
                                         pvmodulenews.Add(pvmodulenew);
                                     }
 
@@ -334,7 +334,7 @@ namespace ManagedGui
             else
             {
                 // We're just selecting things in the drag box.
-                foreach (var model in _moduleViewModelToContentControlMapping.Keys)
+                foreach (var model in pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                 {
                     if (bounds.IntersectsWith(model.PvModule.GetBoundingRect()))
                     {
@@ -345,7 +345,7 @@ namespace ManagedGui
 
             // Clearing the adorner marks the gesture finished, so another release without a new
             // press returns at the null check.
-            _makeSelectionAdorner = null;
+            makeSelectionAdorner = null;
         }
     }
 }

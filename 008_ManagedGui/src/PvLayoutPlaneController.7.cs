@@ -32,151 +32,151 @@ namespace ManagedGui
         /// </summary>
         private void LayoutPlaneEditor_PreviewMouseMove(Object a, MouseEventArgs b)
         {
-            if (this.rVOGV7u2saR)
+            if (this.surfaceWallControllerIsCurrentlyFired)
             {
-                if (this.SW1GVCcqvuG.Count == 0)
+                if (this.selectedNoModuleZoneViewModels.Count == 0)
                 {
                     return;
                 }
-                if ((this.s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control && this.dFXGV36RxL2 != null)
+                if ((this.keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control && this.startingNoModuleZoneViewModel != null)
                 {
-                    this.SelectNoModuleZone(this.dFXGV36RxL2, true);
+                    this.SelectNoModuleZone(this.startingNoModuleZoneViewModel, true);
                 }
-                Point mousePosition = b.GetPosition(this.t9oGV4IQlcN.PvLayoutPlaneEditor);
-                Point planePosition = this.t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
+                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 // PointToLayoutPlane yields (-1, -1) for a position it cannot map, so the move is
                 // ignored rather than dragging items to that point.
                 if (planePosition != new Point(-1, -1))
                 {
-                    double distanceX = Math.Abs(mousePosition.X - this.yvrGCx6jYPj.ubCGDli2UO4.X);
-                    double distanceY = Math.Abs(mousePosition.Y - this.yvrGCx6jYPj.ubCGDli2UO4.Y);
+                    double distanceX = Math.Abs(mousePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.X);
+                    double distanceY = Math.Abs(mousePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.Y);
                     // Tiny jitter is ignored: the drag only starts once the mouse has moved at
                     // least one editor unit on either axis from where it went down. After that the
                     // flag keeps updates flowing even when the pointer comes back within that
                     // distance.
-                    if (this.HZfGVB1Tqhg || distanceX >= 1 || distanceY >= 1)
+                    if (this.surfaceWallControllerLatch || distanceX >= 1 || distanceY >= 1)
                     {
                         // The simulator is suspended once, on the first real movement, so repeated
                         // moves during one drag reuse the same suspender. Creating a new one per
                         // move would stack suspensions that the mouse-up disposes only once.
-                        if (this.fPHGVFdEPMB == null)
+                        if (this.testSuspender == null)
                         {
-                            this.fPHGVFdEPMB = new ManagedCore.ScenarioSimulator.Suspender(this.rOuGVfAW6eE.ParentScenarioController.Scenario.Simulator);
+                            this.testSuspender = new ManagedCore.ScenarioSimulator.Suspender(this.parentMountingModelController_.ParentScenarioController.Scenario.Simulator);
                         }
                         // The offset is measured in plane coordinates from the plane point
                         // captured at mouse-down, not from the last move, so every update places
                         // the items relative to their start rectangle and errors do not
                         // accumulate.
-                        double deltaX = planePosition.X - this.yvrGCx6jYPj.gaJGDDhkhjg.X;
-                        double deltaY = planePosition.Y - this.yvrGCx6jYPj.gaJGDDhkhjg.Y;
+                        double deltaX = planePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.X;
+                        double deltaY = planePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.Y;
                         // The offset is passed by reference so this call can shrink it before the
                         // new rectangle is built, keeping the dragged zones within whatever limits
                         // it applies.
-                        this.TChGwkyBb5X(ref deltaX, ref deltaY);
+                        this.StickNoModuleZone(ref deltaX, ref deltaY);
                         // The new bounds come from the rectangle stored when the drag began plus
                         // the limited offset; the size is kept, so a drag only translates.
-                        Rect zoneRectangle = new Rect(new Point(this.PQHGVyWXyhh.Left + deltaX, this.PQHGVyWXyhh.Top + deltaY), this.PQHGVyWXyhh.Size);
-                        this.hvRGwRBMj88(zoneRectangle);
+                        Rect zoneRectangle = new Rect(new Point(this.zoomToStartViewBounds.Left + deltaX, this.zoomToStartViewBounds.Top + deltaY), this.zoomToStartViewBounds.Size);
+                        this.SetNoModuleZoneSelectionBoundingRect(zoneRectangle);
                     }
 
                 }
                 return;
             }
-            if (this.FMuGVNMnTKP)
+            if (this.surfaceWallPairIsCurrentlyFired)
             {
-                if (this.fD2GVDZyOop.Count == 0)
+                if (this.selectedRoofVertexViewModels.Count == 0)
                 {
                     return;
                 }
-                if ((this.s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control && this.V2AGViggX4O != null)
+                if ((this.keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control && this.startingRoofVertexViewModel != null)
                 {
-                    this.SelectRoofVertex(this.V2AGViggX4O, true);
+                    this.SelectRoofVertex(this.startingRoofVertexViewModel, true);
                 }
-                Point mousePosition = b.GetPosition(this.t9oGV4IQlcN.PvLayoutPlaneEditor);
-                Point planePosition = this.t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
+                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
-                    double distanceX = Math.Abs(mousePosition.X - this.yvrGCx6jYPj.ubCGDli2UO4.X);
-                    double distanceY = Math.Abs(mousePosition.Y - this.yvrGCx6jYPj.ubCGDli2UO4.Y);
-                    if (this.rg4GVHsFCEc || distanceX >= 1 || distanceY >= 1)
+                    double distanceX = Math.Abs(mousePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.X);
+                    double distanceY = Math.Abs(mousePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.Y);
+                    if (this.testIcaEnergy || distanceX >= 1 || distanceY >= 1)
                     {
-                        if (this.fPHGVFdEPMB == null)
+                        if (this.testSuspender == null)
                         {
-                            this.fPHGVFdEPMB = new ManagedCore.ScenarioSimulator.Suspender(this.rOuGVfAW6eE.ParentScenarioController.Scenario.Simulator);
+                            this.testSuspender = new ManagedCore.ScenarioSimulator.Suspender(this.parentMountingModelController_.ParentScenarioController.Scenario.Simulator);
                         }
-                        double deltaX = planePosition.X - this.yvrGCx6jYPj.gaJGDDhkhjg.X;
-                        double deltaY = planePosition.Y - this.yvrGCx6jYPj.gaJGDDhkhjg.Y;
+                        double deltaX = planePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.X;
+                        double deltaY = planePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.Y;
                         // Same pattern as the zone drag, with the vertex-specific limit applied to
                         // the offset first.
-                        this.ptrGwsDL5PX(ref deltaX, ref deltaY);
-                        Rect vertexRectangle = new Rect(new Point(this.Wu4GVekQkfS.Left + deltaX, this.Wu4GVekQkfS.Top + deltaY),
-                            this.Wu4GVekQkfS.Size);
-                        this.nVBGwxiNPux(vertexRectangle);
+                        this.StickRoofVertices(ref deltaX, ref deltaY);
+                        Rect vertexRectangle = new Rect(new Point(this.zoomToTargetViewBounds.Left + deltaX, this.zoomToTargetViewBounds.Top + deltaY),
+                            this.zoomToTargetViewBounds.Size);
+                        this.SetRoofVertexSelectionBoundingRect(vertexRectangle);
                     }
                 }
                 return;
             }
-            if (this.pF6GVcj672K)
+            if (this.isMouseDown)
             {
-                if (this.K6eGVVV9eKK.Count == 0)
+                if (this.selectedPvModuleViewModels.Count == 0)
                 {
                     return;
                 }
-                if ((this.s8CGVgpKeRH & ModifierKeys.Control) == ModifierKeys.Control && this.oQJGVKtie46 != null)
+                if ((this.keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control && this.startingController != null)
                 {
-                    this.SelectModule(this.oQJGVKtie46, true);
+                    this.SelectModule(this.startingController, true);
                 }
-                Point mousePosition = b.GetPosition(this.t9oGV4IQlcN.PvLayoutPlaneEditor);
-                Point planePosition = this.t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
+                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
-                    double distanceX = Math.Abs(mousePosition.X - this.yvrGCx6jYPj.ubCGDli2UO4.X);
-                    double distanceY = Math.Abs(mousePosition.Y - this.yvrGCx6jYPj.ubCGDli2UO4.Y);
-                    if (this.Rj3GVjH32Qx || distanceX >= 1 || distanceY >= 1)
+                    double distanceX = Math.Abs(mousePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.X);
+                    double distanceY = Math.Abs(mousePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.Y);
+                    if (this.isDragging || distanceX >= 1 || distanceY >= 1)
                     {
-                        if (this.fPHGVFdEPMB == null)
+                        if (this.testSuspender == null)
                         {
-                            this.fPHGVFdEPMB = new ManagedCore.ScenarioSimulator.Suspender(this.rOuGVfAW6eE.ParentScenarioController.Scenario.Simulator);
+                            this.testSuspender = new ManagedCore.ScenarioSimulator.Suspender(this.parentMountingModelController_.ParentScenarioController.Scenario.Simulator);
                         }
-                        double deltaX = planePosition.X - this.yvrGCx6jYPj.gaJGDDhkhjg.X;
-                        double deltaY = planePosition.Y - this.yvrGCx6jYPj.gaJGDDhkhjg.Y;
+                        double deltaX = planePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.X;
+                        double deltaY = planePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.Y;
                         // For modules the offset limit also takes the snap setting, so the final
                         // offset may be rounded as well as clamped.
-                        this.shrGCQUwJEa(ref deltaX, ref deltaY, this.SnapEnabled);
-                        Rect moduleRectangle = new Rect(new Point(this.WbnGVn8SJ7h.Left + deltaX, this.WbnGVn8SJ7h.Top + deltaY),
-                            this.WbnGVn8SJ7h.Size);
-                        this.Y8sGwT0Hpdd(moduleRectangle);
+                        this.SnapSelection(ref deltaX, ref deltaY, this.SnapEnabled);
+                        Rect moduleRectangle = new Rect(new Point(this.dragStartBounds.Left + deltaX, this.dragStartBounds.Top + deltaY),
+                            this.dragStartBounds.Size);
+                        this.SetModuleSelectionBoundingRect(moduleRectangle);
                     }
                 }
                 return;
             }
-            if (this.rbsGV8hCkgL)
+            if (this.doingRealignBackgroundImage)
             {
-                Point mousePosition = b.GetPosition(this.t9oGV4IQlcN.PvLayoutPlaneEditor);
-                Point planePosition = this.t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
+                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
-                    double distanceX = Math.Abs(mousePosition.X - this.yvrGCx6jYPj.ubCGDli2UO4.X);
-                    double distanceY = Math.Abs(mousePosition.Y - this.yvrGCx6jYPj.ubCGDli2UO4.Y);
-                    if (this.RUcGVxIu8yK || distanceX >= 1 || distanceY >= 1)
+                    double distanceX = Math.Abs(mousePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.X);
+                    double distanceY = Math.Abs(mousePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui.Y);
+                    if (this.smallShotAvailable || distanceX >= 1 || distanceY >= 1)
                     {
-                        if (this.fPHGVFdEPMB == null)
+                        if (this.testSuspender == null)
                         {
-                            this.fPHGVFdEPMB = new ManagedCore.ScenarioSimulator.Suspender(this.rOuGVfAW6eE.ParentScenarioController.Scenario.Simulator);
+                            this.testSuspender = new ManagedCore.ScenarioSimulator.Suspender(this.parentMountingModelController_.ParentScenarioController.Scenario.Simulator);
                         }
-                        double deltaX = planePosition.X - this.yvrGCx6jYPj.gaJGDDhkhjg.X;
-                        double deltaY = planePosition.Y - this.yvrGCx6jYPj.gaJGDDhkhjg.Y;
+                        double deltaX = planePosition.X - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.X;
+                        double deltaY = planePosition.Y - this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane.Y;
                         // The obstacle limits the offset against its start location, so the stored
                         // start point must be the one captured at mouse-down.
-                        this.SelectedSkyShade.LimitDeltaValues(ref deltaX, ref deltaY, this.P2gGVTyFXZY);
-                        this.SkyShadeSelectedLocation = new Point(this.P2gGVTyFXZY.X + deltaX, this.P2gGVTyFXZY.Y + deltaY);
+                        this.SelectedSkyShade.LimitDeltaValues(ref deltaX, ref deltaY, this.mouseDownPosition);
+                        this.SkyShadeSelectedLocation = new Point(this.mouseDownPosition.X + deltaX, this.mouseDownPosition.Y + deltaY);
                     }
                 }
                 return;
             }
             // Reached only when no item drag is active; without a pending selection there is
             // nothing to preview.
-            if (this.ugmGVOAmrf2 == null)
+            if (this.makeSelectionAdorner == null)
             {
                 return;
             }
@@ -184,21 +184,21 @@ namespace ManagedGui
                 PvLayoutPlaneEditor editor = (PvLayoutPlaneEditor)a;
                 // The preview is rebuilt from scratch on each move, so rectangles from earlier
                 // positions never linger.
-                this.ugmGVOAmrf2.PreviewModules.Clear();
+                this.makeSelectionAdorner.PreviewModules.Clear();
                 Rect selectionRectangle = new Rect(
-                    editor.PointToLayoutPlane(this.ugmGVOAmrf2.StartPt),
+                    editor.PointToLayoutPlane(this.makeSelectionAdorner.StartPt),
                     editor.PointToLayoutPlane(b.GetPosition(editor)));
                 // The plane's X and Z extents form the 2D plane rectangle, so the selection is
                 // clipped to it. A selection entirely outside becomes empty and skips the fitting
                 // below.
-                Rect planeRectangle = new Rect(0, 0, this.rOuGVfAW6eE.LayoutPlaneSize.X, this.rOuGVfAW6eE.LayoutPlaneSize.Z);
+                Rect planeRectangle = new Rect(0, 0, this.parentMountingModelController_.LayoutPlaneSize.X, this.parentMountingModelController_.LayoutPlaneSize.Z);
                 selectionRectangle.Intersect(planeRectangle);
-                if (this.LJ5GVJFgsxR && !selectionRectangle.IsEmpty)
+                if (this.addModuleToolBtnActive && !selectionRectangle.IsEmpty)
                 {
-                    ModuleDefinition module = this.rOuGVfAW6eE.ParentScenarioController.Module;
+                    ModuleDefinition module = this.parentMountingModelController_.ParentScenarioController.Module;
                     // Portrait stands the module up: width across, length down. Landscape swaps
                     // the two, so every later size and bound follows the orientation.
-                    Size moduleSize = this.rOuGVfAW6eE.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait
+                    Size moduleSize = this.parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait
                         ? new Size(module.ModuleWidth, module.ModuleLength)
                         : new Size(module.ModuleLength, module.ModuleWidth);
                     // A selection no more than 0.4 larger than one module in both directions is
@@ -211,7 +211,7 @@ namespace ManagedGui
                         double top;
                         double right;
                         double bottom;
-                        if (this.rOuGVfAW6eE.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
+                        if (this.parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
                         {
                             left = center.X - module.ModuleWidth / 2d;
                             top = center.Y - module.ModuleLength / 2d;
@@ -244,7 +244,7 @@ namespace ManagedGui
                                 // Any overlap with a geometry-based no-module zone, including
                                 // being inside it or enclosing it, blocks the module. Zones of
                                 // other kinds are not tested here.
-                                foreach (NoModuleZoneViewModel zone in this.WlbGVUpq9Yi)
+                                foreach (NoModuleZoneViewModel zone in this.noModuleZoneViewModels)
                                 {
                                     if (zone is GeometryNoModuleZoneViewModel)
                                     {
@@ -274,7 +274,7 @@ namespace ManagedGui
                                     // Setback areas around each roof vertex are tested only when
                                     // no zone blocked already, and any overlap blocks just like a
                                     // zone. A value outside the listed cases throws.
-                                    foreach (RoofVertexViewModel vertex in this.XwVGVwWXKim)
+                                    foreach (RoofVertexViewModel vertex in this.roofVertexViewModelsCache)
                                     {
                                         IntersectionDetail vertexDetail = vertex.MarginSetbackGeometry.FillContainsWithDetail(moduleGeometry, 0.0001, ToleranceType.Absolute);
                                         switch (vertexDetail)
@@ -308,11 +308,11 @@ namespace ManagedGui
                                 Rect previewRectangle = new Rect(
                                     editor.PointFromLayoutPlane(new Point(left, top)),
                                     editor.PointFromLayoutPlane(new Point(right, bottom)));
-                                this.ugmGVOAmrf2.PreviewModules.Add(previewRectangle);
-                                this.ugmGVOAmrf2.MaxColsPssible = this.ugmGVOAmrf2.MaxRowsPossible = 1;
+                                this.makeSelectionAdorner.PreviewModules.Add(previewRectangle);
+                                this.makeSelectionAdorner.MaxColsPssible = this.makeSelectionAdorner.MaxRowsPossible = 1;
                                 // Module power is stored in watts peak; dividing by 1000 gives
                                 // kWp, e.g. 400 Wp gives 0.4.
-                                this.ugmGVOAmrf2.Kwp = module.ModulePowerWattPeak / 1000d;
+                                this.makeSelectionAdorner.Kwp = module.ModulePowerWattPeak / 1000d;
                                 break;
                             default: throw new ArgumentOutOfRangeException();
                         }
@@ -324,21 +324,21 @@ namespace ManagedGui
                         // Each cell is one module plus the configured spacing, and the count is
                         // truncated. For example, a width of 5.0 with 1.0 wide modules and 0.2
                         // spacing gives 4 columns, 4.8 used.
-                        int columns = (int)(selectionWidth / (moduleSize.Width + this.rOuGVfAW6eE.ParentScenarioController.HorizontalSpacing));
-                        int rows = (int)(selectionHeight / (moduleSize.Height + this.rOuGVfAW6eE.ParentScenarioController.VerticalSpacing));
+                        int columns = (int)(selectionWidth / (moduleSize.Width + this.parentMountingModelController_.ParentScenarioController.HorizontalSpacing));
+                        int rows = (int)(selectionHeight / (moduleSize.Height + this.parentMountingModelController_.ParentScenarioController.VerticalSpacing));
                         // At least one row and one column are always tried, even when the
                         // selection is smaller than a cell on that axis, so a thin drag can still
                         // preview a single line.
                         rows = Math.Max(1, rows);
                         columns = Math.Max(1, columns);
-                        Size cellSize = new Size(moduleSize.Width + this.rOuGVfAW6eE.ParentScenarioController.HorizontalSpacing,
-                            moduleSize.Height + this.rOuGVfAW6eE.ParentScenarioController.VerticalSpacing);
+                        Size cellSize = new Size(moduleSize.Width + this.parentMountingModelController_.ParentScenarioController.HorizontalSpacing,
+                            moduleSize.Height + this.parentMountingModelController_.ParentScenarioController.VerticalSpacing);
                         // Max rows and columns report the grid that fits by size, before any
                         // module is removed by the plane outline, zones or setbacks, so they can
                         // exceed the modules actually previewed.
-                        this.ugmGVOAmrf2.MaxColsPssible = columns;
-                        this.ugmGVOAmrf2.MaxRowsPossible = rows;
-                        this.ugmGVOAmrf2.Kwp = module.ModulePowerWattPeak / 1000d;
+                        this.makeSelectionAdorner.MaxColsPssible = columns;
+                        this.makeSelectionAdorner.MaxRowsPossible = rows;
+                        this.makeSelectionAdorner.Kwp = module.ModulePowerWattPeak / 1000d;
                         for (int column = 0; column < columns; column++)
                         {
                             for (int row = 0; row < rows; row++)
@@ -352,7 +352,7 @@ namespace ManagedGui
                                 double top;
                                 double right;
                                 double bottom;
-                                if (this.rOuGVfAW6eE.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
+                                if (this.parentMountingModelController_.ParentScenarioController.PvModuleOrientation == PvModule.PvModuleOrientation.Portrait)
                                 {
                                     left = center.X - module.ModuleWidth / 2d;
                                     top = center.Y - module.ModuleLength / 2d;
@@ -384,7 +384,7 @@ namespace ManagedGui
                                         // are skipped on their own and the rest of the grid still
                                         // fills.
                                         bool blocked = false;
-                                        foreach (NoModuleZoneViewModel zone in this.WlbGVUpq9Yi)
+                                        foreach (NoModuleZoneViewModel zone in this.noModuleZoneViewModels)
                                         {
                                             if (zone is GeometryNoModuleZoneViewModel)
                                             {
@@ -411,7 +411,7 @@ namespace ManagedGui
                                         }
                                         if (!blocked)
                                         {
-                                            foreach (RoofVertexViewModel vertex in this.XwVGVwWXKim)
+                                            foreach (RoofVertexViewModel vertex in this.roofVertexViewModelsCache)
                                             {
                                                 IntersectionDetail vertexDetail = vertex.MarginSetbackGeometry.FillContainsWithDetail(moduleGeometry, 0.0001, ToleranceType.Absolute);
                                                 switch (vertexDetail)
@@ -440,7 +440,7 @@ namespace ManagedGui
                                         Rect previewRectangle = new Rect(
                                             editor.PointFromLayoutPlane(new Point(left, top)),
                                             editor.PointFromLayoutPlane(new Point(right, bottom)));
-                                        this.ugmGVOAmrf2.PreviewModules.Add(previewRectangle);
+                                        this.makeSelectionAdorner.PreviewModules.Add(previewRectangle);
                                         break;
                                     default: throw new ArgumentOutOfRangeException();
                                 }
@@ -450,7 +450,7 @@ namespace ManagedGui
                 }
                 // The end point is kept in editor coordinates, matching the start point, and is
                 // updated even when the selection was empty or nothing fit.
-                this.ugmGVOAmrf2.EndPt = b.GetPosition(editor);
+                this.makeSelectionAdorner.EndPt = b.GetPosition(editor);
             }
         }
 
@@ -471,35 +471,35 @@ namespace ManagedGui
         private void PreviewTextBlock_PreviewMouseDown(Object a, MouseButtonEventArgs b)
         {
             // The chip position is hidden during the drag and shown again on mouse-up.
-            this.t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = false;
+            this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = false;
             ContentControl control = (ContentControl)a;
             Mouse.Capture(control);
             b.Handled = true;
-            this.rbsGV8hCkgL = true;
+            this.doingRealignBackgroundImage = true;
             // Both the editor point and its plane point are stored. The move handler uses the
             // first for the jitter check and the second for the offset.
-            this.yvrGCx6jYPj.ubCGDli2UO4 = b.GetPosition(this.t9oGV4IQlcN.PvLayoutPlaneEditor);
-            this.yvrGCx6jYPj.gaJGDDhkhjg = this.t9oGV4IQlcN.PvLayoutPlaneEditor.PointToLayoutPlane(this.yvrGCx6jYPj.ubCGDli2UO4);
+            this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+            this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
             // The obstacle is found by its label control, so the label must be registered before
             // it can be dragged.
-            this.SelectedSkyShade = this.nthGVGpFK6L.GetKeyOfValue(control);
+            this.SelectedSkyShade = this.skyLineShadingAndControlsDictionary.GetKeyOfValue(control);
             // The current location is saved as the drag origin. Offsets are added to it, never to
             // the live location.
-            this.P2gGVTyFXZY = this.SkyShadeSelectedLocation;
+            this.mouseDownPosition = this.SkyShadeSelectedLocation;
         }
 
         private void PreviewTextBlock_PreviewMouseUp(Object a, MouseButtonEventArgs b)
         {
-            this.t9oGV4IQlcN.PvLayoutPlaneEditor.DrawChipPosition = true;
+            this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = true;
             b.Handled = true;
-            this.rbsGV8hCkgL = false;
+            this.doingRealignBackgroundImage = false;
             // Capture is released and the suspender disposed, so simulation resumes once after the
             // drag. It is cleared so the next drag creates a fresh one.
             Mouse.Capture(null);
-            if (this.fPHGVFdEPMB != null)
+            if (this.testSuspender != null)
             {
-                this.fPHGVFdEPMB.Dispose();
-                this.fPHGVFdEPMB = null;
+                this.testSuspender.Dispose();
+                this.testSuspender = null;
             }
         }
 

@@ -25,7 +25,7 @@ namespace ManagedGui
         {
             // When the plane does not process an insolation map, the brush, busy flag and legend
             // are cleared so no stale map or spinner stays on screen.
-            if (!this.R8dGVIVjQgF.ProcessInsolMap)
+            if (!this.pvLayoutPlane.ProcessInsolMap)
             {
                 InsolationColorMapBrush = null;
                 CurrentlyProcessingInsolationColorMap = false;
@@ -47,7 +47,7 @@ namespace ManagedGui
                 CurrentlyProcessingInsolationColorMap = false;
 
                 // Indexing throws KeyNotFoundException if the results hold no map for this plane.
-                ManagedCore.PvLayoutPlane.InsolMapBmpInfo insolBmp = e.LayoutPlaneInsolMap[this.R8dGVIVjQgF];
+                ManagedCore.PvLayoutPlane.InsolMapBmpInfo insolBmp = e.LayoutPlaneInsolMap[this.pvLayoutPlane];
 
                 ImageBrush newInsolBrush = new ImageBrush();
                 // Wraps the raw pixel buffer at 96 dpi; mRawStride must be at least width times
@@ -60,7 +60,7 @@ namespace ManagedGui
                 //// Generate the color legend
                 Dictionary<float, Color> tmpColorLegend = new Dictionary<float, Color>();
                 float tsrfStart, tsrfEnd;
-                this.R8dGVIVjQgF.ComputeMinMaxTsrf(insolBmp, out tsrfStart, out tsrfEnd);
+                this.pvLayoutPlane.ComputeMinMaxTsrf(insolBmp, out tsrfStart, out tsrfEnd);
 
                 double minColorInsol_Wh_m2, maxColorInsol_Wh_m2;
                 // A flat TSRF range gives 0 for both colour bounds, so every legend entry gets the
@@ -87,7 +87,7 @@ namespace ManagedGui
                 for (float x = tsrfEnd; x >= tsrfStart; x -= 5)
                 {
                     float insol_Wh_m2 = x / 100.0f * insolBmp.mTotalUnshadedInsol;
-                    this.R8dGVIVjQgF.InsolToHsl(insol_Wh_m2, minColorInsol_Wh_m2, maxColorInsol_Wh_m2, ref hue, ref saturation, ref lightness);
+                    this.pvLayoutPlane.InsolToHsl(insol_Wh_m2, minColorInsol_Wh_m2, maxColorInsol_Wh_m2, ref hue, ref saturation, ref lightness);
 
                     Utility.HslToRgb(hue, saturation, lightness, ref r, ref g, ref b);
 
@@ -101,10 +101,10 @@ namespace ManagedGui
         private ManagedGui.ViewModels.Inverters.PvModuleViewModel PvModuleFromElement(ContentControl element)
         {
             // Returns null when the control does not belong to any module view model.
-            if (!qRKGVQwC7Wm.ContainsValue(element))
+            if (!pvModuleControllersAndPowerPositionControlsDictionary.ContainsValue(element))
                 return null;
             else
-                return qRKGVQwC7Wm.GetKeyOfValue(element);
+                return pvModuleControllersAndPowerPositionControlsDictionary.GetKeyOfValue(element);
         }
 
         private void UpdateBoundingRect(Rect rect)
@@ -140,7 +140,7 @@ namespace ManagedGui
             Rect boundingRect = default(Rect);
             // The first module seeds the rect; every later item is unioned into it.
             int i = 0;
-            foreach (ManagedGui.ViewModels.Inverters.PvModuleViewModel pvModuleVM in qRKGVQwC7Wm.Keys)
+            foreach (ManagedGui.ViewModels.Inverters.PvModuleViewModel pvModuleVM in pvModuleControllersAndPowerPositionControlsDictionary.Keys)
             {
                 if (i == 0)
                     boundingRect = pvModuleVM.PvModule.GetBoundingRect();
@@ -149,12 +149,12 @@ namespace ManagedGui
                 ++i;
             }
 
-            foreach (ManagedCore.PvSkylineShading sky in rOuGVfAW6eE.SelectedLayoutPlane.PvSkylineShadings)
+            foreach (ManagedCore.PvSkylineShading sky in parentMountingModelController_.SelectedLayoutPlane.PvSkylineShadings)
             {
                 boundingRect.Union(sky.Location);
             }
 
-            foreach (NoModuleZoneViewModel noModuleZoneVM in WlbGVUpq9Yi)
+            foreach (NoModuleZoneViewModel noModuleZoneVM in noModuleZoneViewModels)
             {
                 boundingRect.Union(noModuleZoneVM.NoModuleZone.GetBoundingRect());
             }
@@ -173,9 +173,9 @@ namespace ManagedGui
         {
             get
             {
-                if (this.s7hGVXdpM6N == null)
-                    this.s7hGVXdpM6N = new RelayCommand<Point>(InvokeMoveSkyShadeCommand);
-                return this.s7hGVXdpM6N;
+                if (this.zoomToCommand == null)
+                    this.zoomToCommand = new RelayCommand<Point>(InvokeMoveSkyShadeCommand);
+                return this.zoomToCommand;
             }
         }
 
@@ -183,9 +183,9 @@ namespace ManagedGui
         {
             get
             {
-                if (this.f0RGVqPnkno == null)
-                    this.f0RGVqPnkno = new RelayCommand(DeleteSkyShade);
-                return this.f0RGVqPnkno;
+                if (this.delectPlaneSelectionCommand == null)
+                    this.delectPlaneSelectionCommand = new RelayCommand(DeleteSkyShade);
+                return this.delectPlaneSelectionCommand;
             }
         }
 
@@ -193,9 +193,9 @@ namespace ManagedGui
         {
             get
             {
-                if (this.ljQGVSrqiQM == null)
-                    this.ljQGVSrqiQM = new RelayCommand<AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs>(AddSkyShade);
-                return this.ljQGVSrqiQM;
+                if (this.addSkyShadeCommand == null)
+                    this.addSkyShadeCommand = new RelayCommand<AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs>(AddSkyShade);
+                return this.addSkyShadeCommand;
             }
         }
 
@@ -203,7 +203,7 @@ namespace ManagedGui
         {
             get
             {
-                return XwVGVwWXKim.Count;
+                return roofVertexViewModelsCache.Count;
             }
         }
 
@@ -214,29 +214,29 @@ namespace ManagedGui
         public void DeleteSelectedItems()
         {
             #region NoModuleZone ViewModels
-            if (SW1GVCcqvuG.Count > 0)
+            if (selectedNoModuleZoneViewModels.Count > 0)
             {
                 // The model objects are copied into a new list so the command does not depend on
                 // the selection collection changing afterwards.
-                List<ManagedCore.NoModuleZone> noModuleZonePopList = SW1GVCcqvuG.Select(a => a.NoModuleZone).ToList();
-                DoCommand.Invoke(new DeleteNoModuleZoneCommand(noModuleZonePopList, rOuGVfAW6eE.ParentScenarioController.Scenario));
+                List<ManagedCore.NoModuleZone> noModuleZonePopList = selectedNoModuleZoneViewModels.Select(a => a.NoModuleZone).ToList();
+                DoCommand.Invoke(new DeleteNoModuleZoneCommand(noModuleZonePopList, parentMountingModelController_.ParentScenarioController.Scenario));
                 return;
             }
             #endregion
 
             #region PvModuleViewModels
-            if (K6eGVVV9eKK.Count > 0)
+            if (selectedPvModuleViewModels.Count > 0)
             {
-                List<ManagedCore.PvModule> popModuleList = K6eGVVV9eKK.Select(a => a.PvModule).ToList();
-                DoCommand.Invoke(new DeletePvModulesCommand(popModuleList, rOuGVfAW6eE.ParentScenarioController.Scenario));
+                List<ManagedCore.PvModule> popModuleList = selectedPvModuleViewModels.Select(a => a.PvModule).ToList();
+                DoCommand.Invoke(new DeletePvModulesCommand(popModuleList, parentMountingModelController_.ParentScenarioController.Scenario));
                 return;
             }
             #endregion
             #region RoofVertexViewModels
-            if (fD2GVDZyOop.Count > 0)
+            if (selectedRoofVertexViewModels.Count > 0)
             {
-                List<ManagedCore.RoofVertex> popVertices = fD2GVDZyOop.Select(a => a.RoofVertex).ToList();
-                DoCommand.Invoke(new DeleteRoofVerticesCommand(popVertices, this.R8dGVIVjQgF, rOuGVfAW6eE.ParentScenarioController.Scenario));
+                List<ManagedCore.RoofVertex> popVertices = selectedRoofVertexViewModels.Select(a => a.RoofVertex).ToList();
+                DoCommand.Invoke(new DeleteRoofVerticesCommand(popVertices, this.pvLayoutPlane, parentMountingModelController_.ParentScenarioController.Scenario));
                 return;
             }
             #endregion
@@ -278,8 +278,8 @@ namespace ManagedGui
             // SkyShadeSelectedLocation.
             DoCommand.Invoke(new MoveSkyShadeCommand(this,
                 this.SelectedSkyShade, delta,
-                rOuGVfAW6eE.ParentScenarioController.Scenario,delegate(){
-                    RUcGVxIu8yK = true;
+                parentMountingModelController_.ParentScenarioController.Scenario,delegate(){
+                    smallShotAvailable = true;
                     this.RefreshAllItemsBoundingRect();
                     Notify(_ => _.SkyShadeSelectedLocation);
                 }));
@@ -287,14 +287,14 @@ namespace ManagedGui
 
         void DeleteSkyShade()
         {
-            DoCommand.Invoke(new DeleteSkyShadeDoCommand(KDxGVmRy2WY.PvSkylineShading, 
-                this.R8dGVIVjQgF, rOuGVfAW6eE.ParentScenarioController.Scenario));
+            DoCommand.Invoke(new DeleteSkyShadeDoCommand(selectedSkylineShadingController.PvSkylineShading, 
+                this.pvLayoutPlane, parentMountingModelController_.ParentScenarioController.Scenario));
         }
 
         void AddSkyShade(AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs skyshadeArgs)
         {
             DoCommand.Invoke(new AddNewSkyShadeDoCommand(skyshadeArgs, 
-                rOuGVfAW6eE.ParentScenarioController.Scenario));
+                parentMountingModelController_.ParentScenarioController.Scenario));
         }
 
         #endregion
