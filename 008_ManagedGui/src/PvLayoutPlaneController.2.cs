@@ -139,16 +139,16 @@ namespace ManagedGui
 
         public ManagedCore.PvModule.PvModuleOrientation SelectedModulesOrientation
         {
-            get => selectedModulesOrientation;
+            get => moduleOrientation;
             set
             {
                 // MIXED is a display state for a selection with different orientations. Assigning
                 // it only raises a notification and issues no command.
-                if (value == selectedModulesOrientation) return;
+                if (value == moduleOrientation) return;
 
-                selectedModulesOrientation = value;
+                moduleOrientation = value;
 
-                if (selectedModulesOrientation != ManagedCore.PvModule.PvModuleOrientation.Unset)
+                if (moduleOrientation != ManagedCore.PvModule.PvModuleOrientation.Unset)
                 {
                     var pvModules = new List<ManagedCore.PvModule>();
                     foreach (var moduleVm in selectedPvModuleViewModels)
@@ -156,9 +156,9 @@ namespace ManagedGui
                         pvModules.Add(moduleVm.PvModule);
                         // These modules are queued so that their visuals refresh on the next
                         // bounding-rect refresh after their size changes.
-                        ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(moduleVm);
+                        modulesWithOutdatedTexture.Add(moduleVm);
                     }
-                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, selectedModulesOrientation, MountingModelGuiArea.ParentScenarioController.Scenario));
+                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, moduleOrientation, MountingModelGuiArea.ParentScenarioController.Scenario));
 
                     RefreshPvModulePreviews();
                     RefreshModuleSelectionBoundingRect();
@@ -252,14 +252,14 @@ namespace ManagedGui
                 // highlight and the new one gains it.
                 if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(controllerUnderMouse);
+                    modulesWithOutdatedTexture.Add(controllerUnderMouse);
                 }
 
                 controllerUnderMouse = value;
 
                 if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(controllerUnderMouse);
+                    modulesWithOutdatedTexture.Add(controllerUnderMouse);
                 }
 
                 UpdateModuleTextures();
@@ -278,9 +278,9 @@ namespace ManagedGui
         {
             // The first active zone becomes active. With none, the default path view model is
             // used, so the property is never set to null by this handler.
-            ActiveNoModuleZoneViewModel = noModuleZoneViewModels.Count > 0
-                ? noModuleZoneViewModels[0]
-                : noModuleZoneViewModelDefaultPath;
+            ActiveNoModuleZoneViewModel = selectedNoModuleZoneViewModels.Count > 0
+                ? selectedNoModuleZoneViewModels[0]
+                : noZone;
         }
 
         #endregion
@@ -301,7 +301,7 @@ namespace ManagedGui
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm;
                         AddRoofVertexAndEdgeUiToRoofEditorCanvas(roofVertexVm);
-                        roofVertexVm.PropertyChanged += RoofVertex_PropertyChanged;
+                        roofVertexVm.PropertyChanged += OnRfcItemsPropChanged;
                     }
 
                     UpdateRoofEdgeUiInEditor();
@@ -379,7 +379,7 @@ namespace ManagedGui
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm.NextVertex;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm.PreviousVertex;
                         RemoveRoofVertexAndEdgeUiFromRoofEditorCanvas(roofVertexVm);
-                        roofVertexVm.PropertyChanged -= RoofVertex_PropertyChanged;
+                        roofVertexVm.PropertyChanged -= OnRfcItemsPropChanged;
                     }
 
                     UpdateRoofEdgeUiInEditor();
@@ -429,7 +429,7 @@ namespace ManagedGui
 
         public List<RoofVertexViewModel> GetRoofVertexViewModels()
         {
-            return roofVertexViewModelToRoofEdgeViewModelMap.Keys.ToList();
+            return roofVertexViewModelsAndControlsDictionary.Keys.ToList();
         }
 
         #endregion
@@ -552,10 +552,10 @@ namespace ManagedGui
                     return;
                 }
 
-                noModuleZoneMainCanvasGeometry = noModuleZoneViewModel.Geometry;
-                pvModulesOverlappingModule.Clear();
+                byLineGeometry = noModuleZoneViewModel.Geometry;
+                previousSelectionForCache.Clear();
 
-                // pvModulesOverlappingModule is reused as the output of
+                // previousSelectionForCache is reused as the output of
                 // ZoneContainsModuleHitTestResult, so it is cleared before the test. The zone
                 // geometry is also stored in a field for that callback to read.
                 VisualTreeHelper.HitTest(
@@ -566,7 +566,7 @@ namespace ManagedGui
 
                 // Links are added only when absent, so running this again for the same zone
                 // creates no duplicates.
-                foreach (var pvModuleViewModel in pvModulesOverlappingModule)
+                foreach (var pvModuleViewModel in previousSelectionForCache)
                 {
                     pvModuleViewModel.IsModuleOverlapped = true;
                     if (!noModuleZoneViewModel.OverlappedModules.Contains(pvModuleViewModel))
@@ -583,7 +583,7 @@ namespace ManagedGui
                 {
                     // Modules that were linked to this zone but are no longer hit are unlinked on
                     // both sides, then re-evaluated, because their flag may now need to drop.
-                    var modulesToRemoveFromOverlapping = noModuleZoneViewModel.OverlappedModules.Except(pvModulesOverlappingModule).ToList();
+                    var modulesToRemoveFromOverlapping = noModuleZoneViewModel.OverlappedModules.Except(previousSelectionForCache).ToList();
                     foreach (var pvModuleViewModel in modulesToRemoveFromOverlapping)
                     {
                         noModuleZoneViewModel.OverlappedModules.Remove(pvModuleViewModel);
@@ -706,8 +706,8 @@ namespace ManagedGui
                 // the HitTest, so they must be cleared first or results from an earlier test would
                 // leak in. A recursive call further down reuses and clears them, which is why
                 // removals are worked out from copies taken with ToList.
-                pvModulesOverlappingModule.Clear();
-                moduleOverlappedNoModuleZones.Clear();
+                previousSelectionForCache.Clear();
+                noModuleZoneViewModelsCache.Clear();
 
                 VisualTreeHelper.HitTest(
                     MountingModelArea.Instance.PvLayoutPlaneEditor.mLayoutPlaneCanvas,
@@ -718,9 +718,9 @@ namespace ManagedGui
                 // The hit test finds the current module too, because its rect intersects itself.
                 // If it is missing, the module's visual is not on the canvas, so the method stops
                 // before touching any overlap links.
-                if (pvModulesOverlappingModule.Contains(currentModule))
+                if (previousSelectionForCache.Contains(currentModule))
                 {
-                    pvModulesOverlappingModule.Remove(currentModule);
+                    previousSelectionForCache.Remove(currentModule);
                 }
                 else
                 {
@@ -730,7 +730,7 @@ namespace ManagedGui
                 // IsModuleOverlapped is only ever set to true here. Clearing a flag set earlier
                 // depends only on the containment result above, so a module no longer touching
                 // anything becomes clear only if it lies fully inside the plane.
-                foreach (var otherModule in pvModulesOverlappingModule)
+                foreach (var otherModule in previousSelectionForCache)
                 {
                     currentModule.IsModuleOverlapped = true;
 
@@ -747,7 +747,7 @@ namespace ManagedGui
                     }
                 }
 
-                foreach (var noModuleZone in moduleOverlappedNoModuleZones)
+                foreach (var noModuleZone in noModuleZoneViewModelsCache)
                 {
                     currentModule.IsModuleOverlapped = true;
 
@@ -766,7 +766,7 @@ namespace ManagedGui
                     // Links that the hit test no longer reports are removed on both sides, which
                     // keeps the relation symmetric: a zone lists the module exactly when the
                     // module lists the zone.
-                    var noModuleZonesToRemoveFromOverlapping = currentModule.OverlappedNoModuleZones.Except(moduleOverlappedNoModuleZones).ToList();
+                    var noModuleZonesToRemoveFromOverlapping = currentModule.OverlappedNoModuleZones.Except(noModuleZoneViewModelsCache).ToList();
 
                     if (noModuleZonesToRemoveFromOverlapping.Any())
                     {
@@ -781,7 +781,7 @@ namespace ManagedGui
                     // and only then is each former neighbour re-evaluated. Its own recursive call
                     // then sees the current module already unlinked, so the mutual removal cannot
                     // bounce back and forth.
-                    var modulesToRemoveFromOverlapping = currentModule.OverlappedModules.Except(pvModulesOverlappingModule).ToList();
+                    var modulesToRemoveFromOverlapping = currentModule.OverlappedModules.Except(previousSelectionForCache).ToList();
                     if (modulesToRemoveFromOverlapping.Any())
                     {
                         foreach (var pvModuleToRemoveFromOverlapping in modulesToRemoveFromOverlapping)
@@ -843,7 +843,7 @@ namespace ManagedGui
                     if (Utility.Truncate(intersectionRect.Width, LAYOUT_PLANE_POSITION_PRECISION) > 0 &&
                         Utility.Truncate(intersectionRect.Height, LAYOUT_PLANE_POSITION_PRECISION) > 0)
                     {
-                        pvModulesOverlappingModule.Add(pvModule);
+                        previousSelectionForCache.Add(pvModule);
                     }
                 }
                 // ContinueSkipChildren keeps the hit test from descending into the module's
@@ -867,7 +867,7 @@ namespace ManagedGui
                         case IntersectionDetail.FullyInside:
                         case IntersectionDetail.FullyContains:
                         case IntersectionDetail.Intersects:
-                            moduleOverlappedNoModuleZones.Add(noModuleZone);
+                            noModuleZoneViewModelsCache.Add(noModuleZone);
                             return HitTestFilterBehavior.ContinueSkipChildren;
 
                         case IntersectionDetail.NotCalculated:

@@ -92,12 +92,12 @@ namespace ManagedGui
                 if (disposing)
                 {
                     ReleaseGuiViewArea();
-                    ParentPvLayout = null;
+                    parentMountingModelController_ = null;
                     // PvLayoutPlane is disposed without a null check, so it must still be set when
                     // Dispose runs.
-                    PvLayoutPlane.Dispose();
-                    PvLayoutPlane = null;
-                    MountingModelGuiArea = null;
+                    pvLayoutPlane.Dispose();
+                    pvLayoutPlane = null;
+                    solarFactsViewBeingHostedInLayoutPlane = null;
                     if (SelectedPvModuleModel != null) { SelectedPvModuleModel.Dispose(); }
                     if (HoveredPvModuleModel != null) { HoveredPvModuleModel.Dispose(); }
                     if (DraggedPvModuleModel != null) { DraggedPvModuleModel.Dispose(); }
@@ -277,10 +277,10 @@ namespace ManagedGui
         public void SyncToGuiViewArea(MountingModelArea mountingModelGuiArea)
         {
             bool firstTime = MountingModelGuiArea == null;
-            MountingModelGuiArea = mountingModelGuiArea;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown += OnPvLayoutPlaneEditorMouseDown;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp += OnPvLayoutPlaneEditorMouseUp;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove += OnPvLayoutPlaneEditorMouseMove;
+            solarFactsViewBeingHostedInLayoutPlane = mountingModelGuiArea;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown += OnEditorLeftButtonDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp += PvLayoutPlaneEditorOnMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove += LayoutPlaneEditor_PreviewMouseMove;
             MountingModelGuiArea.PvLayoutPlaneEditor.Drop += OnPvLayoutPlaneEditorDrop;
 
             if (firstTime)
@@ -288,10 +288,10 @@ namespace ManagedGui
                 // On the first sync the overall bounding rect starts as an empty Rect, and items
                 // are added to it afterwards.
                 AllItemsBoundingRect = new Rect();
-                ParentPvLayout.ParentScenarioController.PropertyChanged +=
-                    ParentPvLayoutControllerOnPropertyChanged;
-                PvLayoutPlane.PvSkyShadeAdded += PvLayoutPlaneController_PvSkyShadeAdded;
-                PvLayoutPlane.PvSkyShadeDeleted += PvLayoutPlaneController_PvSkyShadeDeleted;
+                parentMountingModelController_.ParentScenarioController.PropertyChanged +=
+                    OnPlanePropertyChangedUpdateModules;
+                pvLayoutPlane.PvSkyShadeAdded += OnSkyShadeAdded;
+                pvLayoutPlane.PvSkyShadeDeleted += OnSkyShadeRemoved;
             }
 
             DrawAllPvModules();
@@ -308,9 +308,9 @@ namespace ManagedGui
             {
                 return;
             }
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown -= OnPvLayoutPlaneEditorMouseDown;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp -= OnPvLayoutPlaneEditorMouseUp;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove -= OnPvLayoutPlaneEditorMouseMove;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown -= OnEditorLeftButtonDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp -= PvLayoutPlaneEditorOnMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove -= LayoutPlaneEditor_PreviewMouseMove;
             MountingModelGuiArea.PvLayoutPlaneEditor.Drop -= OnPvLayoutPlaneEditorDrop;
         }
 
@@ -328,10 +328,10 @@ namespace ManagedGui
 
             ModuleGeometryCache.Add(pvmController);
 
-            pvModuleUiControl.MouseLeftButtonDown += OnModulePreviewMouseLeftButtonDown;
-            pvModuleUiControl.MouseLeftButtonUp += OnModulePreviewMouseLeftButtonUp;
-            pvModuleUiControl.MouseEnter += OnModulePreviewMouseEnter;
-            pvModuleUiControl.MouseLeave += OnModulePreviewMouseLeave;
+            pvModuleUiControl.MouseLeftButtonDown += OnModuleLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp += OnModuleLeftButtonUp;
+            pvModuleUiControl.MouseEnter += OnModuleMouseEnter;
+            pvModuleUiControl.MouseLeave += OnModuleMouseLeave;
 
             // Widens the area bounds right away from the module's current rect, then again on the
             // idle tick once sky shading has been refreshed.
@@ -418,10 +418,10 @@ namespace ManagedGui
             ContentControl pvModuleUiControl = pvModuleControllersAndPowerPositionControlsDictionary[pvmController];
             pvModuleControllersAndPowerPositionControlsDictionary.Remove(pvmController);
             MountingModelGuiArea.PvLayoutPlaneEditor.RemovePvModule(pvModuleUiControl);
-            pvModuleUiControl.MouseLeftButtonDown -= OnModulePreviewMouseLeftButtonDown;
-            pvModuleUiControl.MouseLeftButtonUp -= OnModulePreviewMouseLeftButtonUp;
-            pvModuleUiControl.MouseEnter -= OnModulePreviewMouseEnter;
-            pvModuleUiControl.MouseLeave -= OnModulePreviewMouseLeave;
+            pvModuleUiControl.MouseLeftButtonDown -= OnModuleLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp -= OnModuleLeftButtonUp;
+            pvModuleUiControl.MouseEnter -= OnModuleMouseEnter;
+            pvModuleUiControl.MouseLeave -= OnModuleMouseLeave;
 
             // Clears the single selection before the collections are changed, so nothing is left
             // pointing at the removed module.
@@ -747,9 +747,9 @@ namespace ManagedGui
             // Resets the vertex bounds to an empty Rect so each re-added vertex can widen them
             // from scratch.
             SetRoofVerticesBoundingRect(new Rect());
-            for (Int32 i = 0; i < PvLayoutPlane.RoofVertices.Count; i++)
+            for (Int32 i = 0; i < pvLayoutPlane.RoofVertices.Count; i++)
             {
-                RoofVertex roof_vertex = PvLayoutPlane.RoofVertices[i];
+                RoofVertex roof_vertex = pvLayoutPlane.RoofVertices[i];
                 UpdateRoofVertexUiInEditor(roof_vertex, i);
             }
 
@@ -830,8 +830,8 @@ namespace ManagedGui
 
             DoCommand.Invoke(new AddRoofVertexCommand(
                 new RoofVertex(mouseDownPosition) { PreviousVertex = rev.VertexOne.RoofVertex, NextVertex = rev.VertexTwo.RoofVertex },
-                PvLayoutPlane,
-                ParentPvLayout.ParentScenarioController.Scenario));
+                pvLayoutPlane,
+                parentMountingModelController_.ParentScenarioController.Scenario));
 
             // Toggles the button instead of switching it off, so a second edge click under the
             // same tool state flips it back.

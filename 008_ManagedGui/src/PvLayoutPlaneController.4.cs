@@ -37,11 +37,11 @@ namespace ManagedGui
                 foreach (PvModuleViewModel pvmc in this.pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                 {
                     ContentControl pvmcui = this.pvModuleControllersAndPowerPositionControlsDictionary[pvmc];
-                    pvmcui.MouseLeftButtonDown -= PvModuleController_MouseLeftButtonDown;
-                    pvmcui.MouseLeftButtonUp -= PvModuleController_MouseLeftButtonUp;
-                    pvmcui.MouseEnter -= PvModuleController_MouseEntered;
+                    pvmcui.MouseLeftButtonDown -= OnModuleLeftButtonDown;
+                    pvmcui.MouseLeftButtonUp -= OnModuleLeftButtonUp;
+                    pvmcui.MouseEnter -= OnModuleMouseEnter;
 
-                    pvmcui.MouseLeave -= PvModuleController_MouseLeave;
+                    pvmcui.MouseLeave -= OnModuleMouseLeave;
                     // The hovered module must be forgotten, or UpdateModuleTextures would keep
                     // highlighting a module that is no longer shown.
                     if (this.controllerUnderMouse == pvmc)
@@ -273,11 +273,11 @@ namespace ManagedGui
             }
             if (selectedOrientations.Count == 1)
             {
-                this.m_selectedModulesOrientation = selectedOrientations[0];
+                this.moduleOrientation = selectedOrientations[0];
             }
             else
             {
-                this.m_selectedModulesOrientation = PvModule.PvModuleOrientation.Unset;
+                this.moduleOrientation = PvModule.PvModuleOrientation.Unset;
             }
             {
                 this.Notify(j9 => j9.SelectedModulesOrientation);

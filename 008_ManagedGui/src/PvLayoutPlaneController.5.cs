@@ -64,8 +64,8 @@ namespace ManagedGui
             ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddRoofVertex(rvm, this);
             roofVertexViewModelsAndControlsDictionary.Add(rvm, c);
             roofVertexViewModelsCache.Add(rvm);
-            c.MouseLeftButtonDown += OnItemLeftButtonDown;
-            c.MouseLeftButtonUp += OnItemLeftButtonUp;
+            c.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
+            c.MouseLeftButtonUp += OnRoofVertexPreviewMouseLeftButtonUp;
             AddToLocationBoundRect(rvm.Vertex);
         }
 
@@ -114,8 +114,8 @@ namespace ManagedGui
 
                     ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddRoofVertex(tmp, this);
                     roofVertexViewModelsAndControlsDictionary.Add(tmp, c);
-                    c.MouseLeftButtonDown += OnItemLeftButtonDown;
-                    c.MouseLeftButtonUp += OnItemLeftButtonUp;
+                    c.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
+                    c.MouseLeftButtonUp += OnRoofVertexPreviewMouseLeftButtonUp;
                     AddToLocationBoundRect(tmp.Vertex);
 
                     // Renumbering also moves the start-point subscription to whichever segment is
@@ -200,8 +200,8 @@ namespace ManagedGui
             PvSkylineShadingController psc = new PvSkylineShadingController(shading);
             ContentControl c = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.AddSkylineShade(psc);
             skyLineShadingAndControlsDictionary.Add(psc, c);
-            c.MouseLeftButtonDown += OnSkyShadeLeftButtonDown;
-            c.MouseLeftButtonUp += OnSkyShadeLeftButtonUp;
+            c.MouseLeftButtonDown += PreviewTextBlock_PreviewMouseDown;
+            c.MouseLeftButtonUp += PreviewTextBlock_PreviewMouseUp;
             AddToLocationBoundRect(psc.Location);
             return psc;
         }

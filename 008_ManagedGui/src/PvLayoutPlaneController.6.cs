@@ -39,7 +39,7 @@ namespace ManagedGui
 
             // A moved-then-released gesture in zone mode drops an exclusion zone centred on the
             // release point, and the module and selection logic below never runs.
-            if (_editorMouseMove)
+            if (addNoModuleZoneToolBtnActive)
             {
                 e.Handled = true;
                 // The release point is converted from editor pixels into layout plane units, the
@@ -90,7 +90,7 @@ namespace ManagedGui
             // sends the release to the selection branch.
             bounds.Intersect(modulearea);
 
-            if (_editorMouseDown && !bounds.IsEmpty)
+            if (addModuleToolBtnActive && !bounds.IsEmpty)
             {
                 var module = parentMountingModelController_.ParentScenarioController.Module;
                 // Width and height swap with orientation: portrait uses ModuleWidth across and

@@ -197,11 +197,11 @@ namespace ManagedGui {
             parentMountingModelController_ = parentMountingModelController;
             // These subscriptions are never removed here, so the parent objects keep this
             // controller reachable for as long as they live.
-            parentMountingModelController_.ParentScenarioController.PropertyChanged += parentModel_PropertyChanged;
-            parentMountingModelController_.SelectedLayoutPlane.PropertyChanged += SelectedLayoutPlaneChanged;
+            parentMountingModelController_.ParentScenarioController.PropertyChanged += ScenarioControllerOther_PropertyChanged;
+            parentMountingModelController_.SelectedLayoutPlane.PropertyChanged += ScenarioController_PropertyChanged;
 
             parentMountingModelController_.ParentScenarioController.Scenario.Simulator.ResultsStateChangeEvent +=
-                OnResultsStateChangeEvent;
+                ScenarioSimulator_ResultsStateChange;
 
             foreach (var a in plane.NoModuleZones) {
                 // Each zone type maps to its own view model class; an unknown type throws and
@@ -231,9 +231,9 @@ namespace ManagedGui {
             ActiveNoModuleZoneViewModel = selectedNoModuleZoneViewModels.Count > 0 ? selectedNoModuleZoneViewModels[0] : noZone;
             // Change handlers are attached only after the initial view models are built, so the
             // loading above raises no change handling of its own.
-            selectedNoModuleZoneViewModels.CollectionChanged += NoModuleZones_CollectionChanged;
-            pvLayoutPlane.NoModuleZones.CollectionChanged += PvLayoutPlaneNoModuleZonesOnCollectionChanged;
-            noModuleZoneViewModels.CollectionChanged += noModuleZoneViewModels_CollectionChanged;
+            selectedNoModuleZoneViewModels.CollectionChanged += ActiveNoModuleZoneViewModel_OnCollectionChanged;
+            pvLayoutPlane.NoModuleZones.CollectionChanged += NoModuleZones_OnCollectionChanged;
+            noModuleZoneViewModels.CollectionChanged += ActiveNoModuleZoneViewModels_CollectionChanged;
 
             skyLinePathFigure = new PathFigure();
             // Closing the figure makes the outline end back at its first vertex, forming the
@@ -241,10 +241,10 @@ namespace ManagedGui {
             skyLinePathFigure.IsClosed = true;
 
             skyLineGeometry.Figures.Add(skyLinePathFigure);
-            pvLayoutPlane.RoofVertices.CollectionChanged += RoofVertices_CollectionChanged;
+            pvLayoutPlane.RoofVertices.CollectionChanged += RoofVertices_OnCollectionChanged;
             // Vertices present at construction are hooked here; vertices added later are left to
             // the collection change handler.
-            foreach (var rv in pvLayoutPlane.RoofVertices) rv.PropertyChanged += RoofVertexOnPropertyChanged;
+            foreach (var rv in pvLayoutPlane.RoofVertices) rv.PropertyChanged += OnRfcItemsPropChanged;
         }
 
 
