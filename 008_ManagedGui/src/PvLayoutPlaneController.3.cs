@@ -294,8 +294,8 @@ namespace ManagedGui
                 pvLayoutPlane.PvSkyShadeDeleted += OnSkyShadeRemoved;
             }
 
-            DrawAllPvModules();
-            ReGenerateAllPvSkyShading();
+            UpdatePvModuleUiInEditor();
+            ResetSkyShades();
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace ManagedGui
 
             // Widens the area bounds right away from the module's current rect, then again on the
             // idle tick once sky shading has been refreshed.
-            AlterAreaBoundingRect(pvmController.PvModule.GetBoundingRect());
+            UpdateBoundingRect(pvmController.PvModule.GetBoundingRect());
 
             DispatcherTimer dispatcherTimerUpdateDesigner =
                 new DispatcherTimer(DispatcherPriority.ContextIdle) { Interval = TimeSpan.FromSeconds(0.02) };
@@ -347,7 +347,7 @@ namespace ManagedGui
                 // PvModuleViewModelRectsDict by the time the tick fires.
                 if (PvModuleViewModelRectsDict.ContainsKey(refreshedPvm))
                 {
-                    AlterAreaBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
+                    UpdateBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
                 }
 
                 dispatcherTimerUpdateDesigner.Stop();
@@ -371,7 +371,7 @@ namespace ManagedGui
 
                 noModuleZonePath.MouseLeftButtonDown += OnNoModuleZonePreviewMouseLeftButtonDown;
                 noModuleZonePath.MouseLeftButtonUp += OnNoModuleZonePreviewMouseLeftButtonUp;
-                AlterAreaBoundingRect(vm.NoModuleZone.GetBoundingRect());
+                UpdateBoundingRect(vm.NoModuleZone.GetBoundingRect());
 
                 vm.PropertyChanged += NoModuleZoneViewModelPropertyChanged;
                 SubscribeToOnPvZonePropertyChange(vm);
@@ -511,7 +511,7 @@ namespace ManagedGui
                 Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
                     lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
-                SelectBeamRectFrameBedModules(selectedRect);
+                SelectModulesInside(selectedRect);
                 lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
@@ -561,7 +561,7 @@ namespace ManagedGui
                 {
                     if (!surfaceWallControllerLatch)
                     {
-                        UnSelectNoModuleZone(pvNmzvm);
+                        DeselectNoModuleZone(pvNmzvm);
                     }
                 }
                 else
@@ -585,12 +585,12 @@ namespace ManagedGui
                         lastMousePowerPosition1.PointOnGui);
             }
 
-            // Modifiers are cleared before the drag is applied, so DoPvZoneClickDrag never sees
+            // Modifiers are cleared before the drag is applied, so MoveNoModuleZones never sees
             // the Ctrl or Shift state from this click.
             keyboardModifierKeys = ModifierKeys.None;
             if (surfaceWallControllerLatch)
             {
-                DoPvZoneClickDrag();
+                MoveNoModuleZones();
             }
 
             // Any pending click-drag operation ends with the button release, whether or not a drag
@@ -633,7 +633,7 @@ namespace ManagedGui
                 {
                     if (!testIcaEnergy)
                     {
-                        UnSelectRoofVertex(rvvm);
+                        DeselectRoofVertex(rvvm);
                     }
                 }
                 else
@@ -658,7 +658,7 @@ namespace ManagedGui
             keyboardModifierKeys = ModifierKeys.None;
             if (testIcaEnergy)
             {
-                DoRoofVertexClickDrag();
+                MoveRoofVertices();
             }
 
             if (testSuspender != null)
@@ -711,7 +711,7 @@ namespace ManagedGui
                 Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
                     lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
-                SelectBeamRectRoofVertices(selectedRect);
+                SelectRoofVerticesInside(selectedRect);
                 lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
@@ -746,11 +746,11 @@ namespace ManagedGui
             RefreshAllItemsBoundingRect();
             // Resets the vertex bounds to an empty Rect so each re-added vertex can widen them
             // from scratch.
-            SetRoofVerticesBoundingRect(new Rect());
+            SetRoofVertexSelectionBoundingRect(new Rect());
             for (Int32 i = 0; i < pvLayoutPlane.RoofVertices.Count; i++)
             {
                 RoofVertex roof_vertex = pvLayoutPlane.RoofVertices[i];
-                UpdateRoofVertexUiInEditor(roof_vertex, i);
+                AddRoofVertexToUi(roof_vertex, i);
             }
 
             //Recalculate everything related to the shapes of the roofs.

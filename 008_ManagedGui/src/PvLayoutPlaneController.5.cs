@@ -66,7 +66,7 @@ namespace ManagedGui
             roofVertexViewModelsCache.Add(rvm);
             c.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
             c.MouseLeftButtonUp += OnRoofVertexPreviewMouseLeftButtonUp;
-            AddToLocationBoundRect(rvm.Vertex);
+            UpdateBoundingRect(rvm.Vertex);
         }
 
         private void OnRfcItemsPropChanged(object sender, PropertyChangedEventArgs e) {
@@ -116,7 +116,7 @@ namespace ManagedGui
                     roofVertexViewModelsAndControlsDictionary.Add(tmp, c);
                     c.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
                     c.MouseLeftButtonUp += OnRoofVertexPreviewMouseLeftButtonUp;
-                    AddToLocationBoundRect(tmp.Vertex);
+                    UpdateBoundingRect(tmp.Vertex);
 
                     // Renumbering also moves the start-point subscription to whichever segment is
                     // now first.
@@ -202,7 +202,7 @@ namespace ManagedGui
             skyLineShadingAndControlsDictionary.Add(psc, c);
             c.MouseLeftButtonDown += PreviewTextBlock_PreviewMouseDown;
             c.MouseLeftButtonUp += PreviewTextBlock_PreviewMouseUp;
-            AddToLocationBoundRect(psc.Location);
+            UpdateBoundingRect(psc.Location);
             return psc;
         }
 
@@ -267,7 +267,7 @@ namespace ManagedGui
             lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane = solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
             keyboardModifierKeys = Keyboard.Modifiers;
-            PvModuleViewModel sender = AssociateLocationOfSender(c);
+            PvModuleViewModel sender = PvModuleFromElement(c);
             moduleUnderMouse = sender;
             // With Control held, the selection toggle is put off until button up so that a drag
             // can still happen in between.
@@ -282,7 +282,7 @@ namespace ManagedGui
                 // Shift selects every module inside the rectangle spanned by the previous anchor
                 // and this point.
                 Rect rfm = new Rect(lastMousePowerPosition1.PointOnLayoutPlane, lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
-                SelectContainedModules(rfm);
+                SelectModulesInside(rfm);
                 lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             } else { // simple click on this!
                     SelectModule(sender, false);
@@ -304,7 +304,7 @@ namespace ManagedGui
             solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.RefreshSnapGuideAdnorners();
 
             ContentControl c = (ContentControl)source;
-            PvModuleViewModel sender = AssociateLocationOfSender(c);
+            PvModuleViewModel sender = PvModuleFromElement(c);
 
             if (previousController != null) {
                 // The anchor is kept only if the pressed module is still selected after a drag.
@@ -334,7 +334,7 @@ namespace ManagedGui
 
             // A drag during the gesture is committed as one move only on button up.
             if (isDragging)
-                BeginMoveModules();
+                MoveModules();
             if (this.testSuspender != null) {
                 testSuspender.Dispose();
                 testSuspender = null;
@@ -343,15 +343,15 @@ namespace ManagedGui
 
         private void OnModuleMouseEnter(object source, MouseEventArgs e) {
             ContentControl c = (ContentControl)source;
-            PvModuleViewModel sender = AssociateLocationOfSender(c);
-            SetTempPvModuleViewModel(sender);
+            PvModuleViewModel sender = PvModuleFromElement(c);
+            ActivePvModuleMouseOver = sender;
         }
 
         private void OnModuleMouseLeave(object source, MouseEventArgs e) {
             ContentControl c = (ContentControl)source;
-            PvModuleViewModel sender = AssociateLocationOfSender(c);
-            if (GetTempPvModuleViewModel() == sender)
-                SetTempPvModuleViewModel(null);
+            PvModuleViewModel sender = PvModuleFromElement(c);
+            if (ActivePvModuleMouseOver == sender)
+                ActivePvModuleMouseOver = null;
         }
 
         

@@ -137,6 +137,14 @@ namespace ManagedGui {
         int totalNumModules;
         Dictionary<float, Color> tsrfColorLegend;
         bool snapEnabled = true;
+        Rect moduleSelectionBoundingRect;
+        Rect roofVertexSelectionBoundingRect;
+        Rect noModuleZoneSelectionBoundingRect;
+        Rect allItemsBoundingRect;
+        Rect currentModule_MainCanvasBoundingRect;
+        Point skyShadingTopLeftLocation;
+        readonly List<PvModuleViewModel> modulesWithOutdatedTexture = new List<PvModuleViewModel>();
+        bool disposed;
 
         /// <summary>
         /// -1 means no snap spacing is set; the setter is private to this class.
