@@ -128,7 +128,7 @@ namespace ManagedGui
                 // furthest shade location, even when there are no shades.
                 Rect boundingRect = new Rect();
                 boundingRect.Union(new System.Windows.Point(0,0));
-                foreach (var skyshade in this.MountingModelGuiArea.SelectedLayoutPlane.PvSkylineShadings)
+                foreach (var skyshade in this.pvLayoutPlane.PvSkylineShadings)
                 {
                     boundingRect.Union(skyshade.Location);
                 }
@@ -158,7 +158,7 @@ namespace ManagedGui
                         // bounding-rect refresh after their size changes.
                         modulesWithOutdatedTexture.Add(moduleVm);
                     }
-                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, moduleOrientation, MountingModelGuiArea.ParentScenarioController.Scenario));
+                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, moduleOrientation, MountingModelGuiArea.ScenarioController.Scenario));
 
                     RefreshPvModulePreviews();
                     RefreshModuleSelectionBoundingRect();
@@ -328,8 +328,8 @@ namespace ManagedGui
                                     // scenario or mounting model. The work is then dropped,
                                     // because hit tests would run against a canvas showing other
                                     // content.
-                                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) || 
-                                    (this.ActiveMountingModelViewModel != module.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) || 
+                                    (this.parentMountingModelController_ != module.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                                     {
                                         return;
                                     }
@@ -398,8 +398,8 @@ namespace ManagedGui
                                     {
                                         return;
                                     }
-                                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) ||
-                                   (this.ActiveMountingModelViewModel != module.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) ||
+                                   (this.parentMountingModelController_ != module.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                                     {
                                         return;
                                     }
@@ -467,13 +467,13 @@ namespace ManagedGui
                         switch (noModuleZone.Type)
                         {
                             case ManagedCore.NoModuleZoneType.Path:
-                                noModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
                             case ManagedCore.NoModuleZoneType.Ellipse:
-                                noModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
                             case ManagedCore.NoModuleZoneType.Rectangle:
-                                noModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ParentScenarioController.Scenario));
+                                noModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
                             default:
                                 throw new ArgumentOutOfRangeException();
@@ -521,8 +521,8 @@ namespace ManagedGui
                     }
                     // As with the roof timers, a tick that arrives after the scenario or mounting
                     // model has changed is ignored.
-                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) ||
-                        (this.ActiveMountingModelViewModel != noModuleZoneViewModel.NoModuleZone.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) ||
+                        (this.parentMountingModelController_ != this.parentMountingModelController_.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                     {
                         return;
                     }

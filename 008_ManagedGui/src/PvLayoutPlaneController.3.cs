@@ -213,11 +213,11 @@ namespace ManagedGui
                             {
                                 ItemsControl itemsControlDisplayString =
                                     pvModuleUiControl.FindVisualChildOfType<ItemsControl>();
-                                MultiBinding multiBindItemsControlDisplayString =
-                                    BindingOperations.GetMultiBinding(itemsControlDisplayString,
+                                MultiBindingExpression multiBindItemsControlDisplayString =
+                                    BindingOperations.GetMultiBindingExpression(itemsControlDisplayString,
                                         ItemsControl.ItemsSourceProperty);
                                 if (multiBindItemsControlDisplayString != null)
-                                    multiBindItemsControlDisplayString.NotifyBindingSourcesUpdateSources();
+                                    multiBindItemsControlDisplayString.UpdateTarget();
 
                                 // Picks the TextBlock bound to this same module view model rather
                                 // than any TextBlock in the template. The predicate reads
@@ -228,12 +228,12 @@ namespace ManagedGui
                                     uiTextBlock.DataContext.GetType() == typeof(PvModuleViewModel) &&
                                     (uiTextBlock.DataContext as PvModuleViewModel) ==
                                     pvModuleUiControl.DataContext as PvModuleViewModel);
-                                MultiBinding multiBindTextBlockAzimuthDisplayString =
-                                    BindingOperations.GetMultiBinding(textBlockAzimuthDisplayString,
+                                MultiBindingExpression multiBindTextBlockAzimuthDisplayString =
+                                    BindingOperations.GetMultiBindingExpression(textBlockAzimuthDisplayString,
                                         TextBlock.TextProperty);
 
                                 if (multiBindTextBlockAzimuthDisplayString != null)
-                                    multiBindTextBlockAzimuthDisplayString.NotifyBindingSourcesUpdateSources();
+                                    multiBindTextBlockAzimuthDisplayString.UpdateTarget();
                             }
 
                             // Stop sits inside the ContainsKey check, so a timer whose module was

@@ -168,7 +168,7 @@ namespace ManagedGui
                                     // zones pass, with the same overlap rule.
                                     foreach (RoofVertexViewModel roofVertexViewModel in roofVertexViewModelsCache)
                                     {
-                                        CombinedGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
+                                        PathGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
                                         switch (geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
                                         {
                                             case IntersectionDetail.FullyInside:
@@ -284,7 +284,7 @@ namespace ManagedGui
                                     {
                                         foreach (RoofVertexViewModel roofVertexViewModel in roofVertexViewModelsCache)
                                         {
-                                            CombinedGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
+                                            PathGeometry geometry = roofVertexViewModel.MarginSetbackGeometry;
                                             switch (geometry.FillContainsWithDetail(testGeometry, 0.0001, ToleranceType.Absolute))
                                             {
                                                 case IntersectionDetail.FullyInside:

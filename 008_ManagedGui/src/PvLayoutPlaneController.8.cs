@@ -87,9 +87,9 @@ namespace ManagedGui
                 for (float x = tsrfEnd; x >= tsrfStart; x -= 5)
                 {
                     float insol_Wh_m2 = x / 100.0f * insolBmp.mTotalUnshadedInsol;
-                    this.pvLayoutPlane.InsolToHsl(insol_Wh_m2, minColorInsol_Wh_m2, maxColorInsol_Wh_m2, ref hue, ref saturation, ref lightness);
+                    this.pvLayoutPlane.InsolToHsl(insol_Wh_m2, minColorInsol_Wh_m2, maxColorInsol_Wh_m2, out hue, out saturation, out lightness);
 
-                    Utility.HslToRgb(hue, saturation, lightness, ref r, ref g, ref b);
+                    Utility.HslToRgb(hue, saturation, lightness, out r, out g, out b);
 
                     // The casts truncate, so r, g and b are expected in 0..255.
                     tmpColorLegend.Add(x, Color.FromRgb((byte)r, (byte)g, (byte)b));

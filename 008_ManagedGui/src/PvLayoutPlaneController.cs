@@ -145,6 +145,25 @@ namespace ManagedGui {
         Point skyShadingTopLeftLocation;
         readonly List<PvModuleViewModel> modulesWithOutdatedTexture = new List<PvModuleViewModel>();
         bool disposed;
+        bool skylinevertex_stick;
+        bool NoModuleZoneStick;
+        bool movesnap;
+
+        /// <summary>
+        /// How a module is drawn: plain, or highlighted while the mouse is over it.
+        /// </summary>
+        [Flags]
+        enum VisualState
+        {
+            Default = 0,
+            Highlighted = 1
+        }
+
+        readonly Dictionary<VisualState, Brush> moduleBackgroundBrushes = new Dictionary<VisualState, Brush>
+        {
+            { VisualState.Default, Brushes.SteelBlue },
+            { VisualState.Highlighted, Brushes.LightSteelBlue }
+        };
 
         /// <summary>
         /// -1 means no snap spacing is set; the setter is private to this class.

@@ -80,6 +80,24 @@ namespace ManagedGui
         }
 
         /// <summary>
+        /// The first descendant of type T that satisfies the predicate, or null.
+        /// </summary>
+        public static T FindVisualChildOfType<T>(this DependencyObject root, System.Func<T, bool> predicate) where T : DependencyObject
+        {
+            int count = VisualTreeHelper.GetChildrenCount(root);
+            for (int i = 0; i < count; i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(root, i);
+                if (child is T && predicate((T)child))
+                    return (T)child;
+                T found = child.FindVisualChildOfType<T>(predicate);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// The first descendant of type T, or null.
         /// </summary>
         public static T FindVisualChildOfType<T>(this DependencyObject root) where T : DependencyObject

@@ -81,6 +81,16 @@ namespace ManagedCore
     }
 
     /// <summary>
+    /// Raises the PropertyChanged event for the property of the given name.
+    /// </summary>
+    protected void OnPropertyChanged(string propertyName)
+    {
+      PropertyChangedEventHandler handler = this.PropertyChanged;
+      if (handler != null)
+        handler(this, new PropertyChangedEventArgs(propertyName));
+    }
+
+    /// <summary>
     /// Raises the PropertyChanged event for the property named by the selector.
     /// </summary>
     /// <param name="selector">An expression for retrieving the property value.</param>

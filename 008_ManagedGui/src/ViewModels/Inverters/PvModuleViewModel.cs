@@ -151,6 +151,14 @@ namespace ManagedGui.ViewModels.Inverters
             get { return mOverlappedNoModuleZones; }
         }
 
+        /// <summary>
+        /// Releases the module's subscriptions when its layout control is removed.
+        /// </summary>
+        public void Dispose()
+        {
+            UnregisterNotifications();
+        }
+
         public override void UnregisterNotifications()
         {
             mPvModule.PropertyChanged -= PvModule_PropertyChanged;
