@@ -300,7 +300,7 @@ namespace ManagedGui
                         // throws.
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm;
-                        AddRoofVertexAndEdgeUiToRoofEditorCanvas(roofVertexVm);
+                        InsertRoofVertexToUi(roofVertexVm);
                         roofVertexVm.PropertyChanged += OnRfcItemsPropChanged;
                     }
 
@@ -378,7 +378,7 @@ namespace ManagedGui
                         // vertex keeps its own stale links.
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm.NextVertex;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm.PreviousVertex;
-                        RemoveRoofVertexAndEdgeUiFromRoofEditorCanvas(roofVertexVm);
+                        OnRoofVertexDeleted(roofVertexVm);
                         roofVertexVm.PropertyChanged -= OnRfcItemsPropChanged;
                     }
 

@@ -22,7 +22,7 @@ namespace ManagedGui
 
         /// <summary>
         /// Hit-test filter for selection: it collects every module whose bounding rect touches
-        /// SelectionHitTestGeometry into HitTestPvModuleViewModels. The collecting happens here
+        /// byLineGeometry into previousSelectionForCache. The collecting happens here
         /// rather than in the result callback, which only continues. The checks use exact type
         /// equality, so subclasses of Canvas or ContentControl fall through to Continue.
         /// </summary>
@@ -43,7 +43,7 @@ namespace ManagedGui
 
                     // Tests the module's bounding rect against the selection geometry with an
                     // absolute tolerance of 0.0001. Any overlap counts, including partial overlap.
-                    IntersectionDetail detail = SelectionHitTestGeometry.FillContainsWithDetail(new RectangleGeometry(pmvc.PvModule.GetBoundingRect()),0.0001d, ToleranceType.Absolute);
+                    IntersectionDetail detail = byLineGeometry.FillContainsWithDetail(new RectangleGeometry(pmvc.PvModule.GetBoundingRect()),0.0001d, ToleranceType.Absolute);
                     switch (detail)
                     {
                         case IntersectionDetail.NotCalculated:
@@ -53,7 +53,7 @@ namespace ManagedGui
                         case IntersectionDetail.FullyInside:
                         case IntersectionDetail.FullyContains:
                         case IntersectionDetail.Intersects:
-                            HitTestPvModuleViewModels.Add(pmvc);
+                            previousSelectionForCache.Add(pmvc);
                             break;
                         default:
                             // Throws if IntersectionDetail ever has a value outside the cases
@@ -98,9 +98,9 @@ namespace ManagedGui
                     pvLayoutPlane.Dispose();
                     pvLayoutPlane = null;
                     solarFactsViewBeingHostedInLayoutPlane = null;
-                    if (SelectedPvModuleModel != null) { SelectedPvModuleModel.Dispose(); }
-                    if (HoveredPvModuleModel != null) { HoveredPvModuleModel.Dispose(); }
-                    if (DraggedPvModuleModel != null) { DraggedPvModuleModel.Dispose(); }
+                    if (moduleUnderMouse != null) { moduleUnderMouse.Dispose(); }
+                    if (controllerUnderMouse != null) { controllerUnderMouse.Dispose(); }
+                    if (previousController != null) { previousController.Dispose(); }
                     
                     // The same view model may sit in the dictionary keys, the selection collection
                     // and ModuleGeometryCache at once. It then receives Dispose more than
@@ -132,7 +132,7 @@ namespace ManagedGui
 
                     ModuleGeometryCache.Clear();
 
-                    if (ModulePlacementPreview != null) ModulePlacementPreview.Dispose();
+                    if (startingController != null) startingController.Dispose();
                 }
 
                 base.Dispose(disposing);
@@ -143,8 +143,8 @@ namespace ManagedGui
 
         /// <summary>
         /// When the watched plane property changes, every module gets its own timer. Each timer
-        /// raises several property-change notifications and rebuilds the module's placement from
-        /// OriginSouth, OriginWest and Azimuth once, on the next idle pass.
+        /// raises several property-change notifications and puts the module's 3D model back at
+        /// the module's position once, on the next idle pass.
         /// </summary>
         private void OnPlanePropertyChangedUpdateModules(object sender, PropertyChangedEventArgs e)
         {
@@ -171,8 +171,7 @@ namespace ManagedGui
                         OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
                             -1623413632 ^
                             384402316 ^ 1522280843));
-                        pmvc.PvModule.SetupModuleInSouthWestOrigin(pmvc.OriginSouth, pmvc.OriginWest,
-                            pmvc.Azimuth);
+                        pmvc.UiTransform.TranslateXZRelativeToOrigin(pmvc.CenterPosition.X, pmvc.CenterPosition.Y);
                         // Stopping inside the handler makes this a one-shot timer. Without it, the
                         // notifications and the setup would repeat every 20 ms.
                         dispatcherTimerUpdateDesigner.Stop();
@@ -341,11 +340,11 @@ namespace ManagedGui
                 new DispatcherTimer(DispatcherPriority.ContextIdle) { Interval = TimeSpan.FromSeconds(0.02) };
             dispatcherTimerUpdateDesigner.Tick += (s, e) =>
             {
-                RefreshAllPvModuleSkyShading();
+                UpdateModuleTextures();
                 PvModuleViewModel refreshedPvm = pvmController;
                 // The second widening only happens if the module has a rect entry in
-                // PvModuleViewModelRectsDict by the time the tick fires.
-                if (PvModuleViewModelRectsDict.ContainsKey(refreshedPvm))
+                // pvModuleControllersAndPowerPositionControlsDictionary by the time the tick fires.
+                if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(refreshedPvm))
                 {
                     UpdateBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
                 }
@@ -374,7 +373,7 @@ namespace ManagedGui
                 UpdateBoundingRect(vm.NoModuleZone.GetBoundingRect());
 
                 vm.PropertyChanged += NoModuleZoneViewModelPropertyChanged;
-                SubscribeToOnPvZonePropertyChange(vm);
+                RegisterNoModuleZoneOverlapUpdate(vm);
             }
         }
 
@@ -389,21 +388,21 @@ namespace ManagedGui
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
 
             if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Width))
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
 
             if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Height))
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
         }
 
@@ -425,13 +424,13 @@ namespace ManagedGui
 
             // Clears the single selection before the collections are changed, so nothing is left
             // pointing at the removed module.
-            if (SelectedPvModuleModel == pvmController) SelectedPvModuleModel = null;
+            if (moduleUnderMouse == pvmController) moduleUnderMouse = null;
 
             ModuleGeometryCache.Remove(pvmController);
             selectedPvModuleViewModels.Remove(pvmController);
             RefreshModuleSelectionBoundingRect();
             RefreshAllItemsBoundingRect();
-            ReleasePvModuleResources(pvmController);
+            ClearModuleOverlaps(pvmController);
             TotalNumModules--;
         }
 
@@ -450,7 +449,7 @@ namespace ManagedGui
             noModuleZoneViewModelsGeometryDictionary.Remove(vm);
             RefreshNoModuleZoneSelectedBoundingRect();
             RefreshAllItemsBoundingRect();
-            UnsubscribeToOnPvZonePropertyChange(vm);
+            UnregisterNoModuleZoneOverlaps(vm);
         }
         #endregion
 
