@@ -324,7 +324,7 @@ namespace ManagedGui
             try
             {
                 // Select the previous manufacturer
-                if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Static)
+                if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Database)
                 {
                     // Select manufacturer
                     ComboBox manufacturersComboBox = this.mEquipmentContentCtrl.GetVisualById<ComboBox>("mManufacturersComboBox");
@@ -438,7 +438,7 @@ namespace ManagedGui
         /// </summary>
         private void LoadEquipmentControlValues()
         {
-            if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Static)
+            if (this.mCurrentSelectedEquipment.Source == Equipment.EquipmentSource.Database)
             {
                 this.mEquipmentContentCtrl.GetVisualById<RadioButton>("mStaticRadioBtn").IsChecked = true;
             }
@@ -476,7 +476,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(existingEquipment);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 string msg = String.Empty;
                 switch (this.mCurrentDatabase.EquipmentType)
@@ -534,14 +534,14 @@ namespace ManagedGui
             }
 
             // Start in the folder of the previous file if it still exists
-            string initialDirectory = FileDialogHelper.GetDefaultDirectory();
+            string initialDirectory = LocalUserSettings.PvDesignerDocsPath;
             // The previous folder is used only if it still exists; otherwise the helper's default
             // folder is used.
             if (!String.IsNullOrEmpty(previousFilePath) && Directory.Exists(Path.GetDirectoryName(previousFilePath)))
             {
                 initialDirectory = Path.GetDirectoryName(previousFilePath);
             }
-            if (FileDialogHelper.ShowOpenFileDialog(filter, title, ref filePath, String.Empty, initialDirectory))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref filePath, String.Empty, initialDirectory))
             {
                 StreamReader textReader = null;
                 try
@@ -598,7 +598,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(existingEquipment);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 this.mCurrentDatabase.CustomEquipment = newCustomEquipmentViewModel.Equipment;
             }
@@ -612,7 +612,7 @@ namespace ManagedGui
             NewCustomEquipmentViewModel newCustomEquipmentViewModel = new NewCustomEquipmentViewModel(this.mCurrentDatabase.EquipmentType);
             NewCustomEquipmentView newCustomEquipmentDlg = new NewCustomEquipmentView { DataContext = newCustomEquipmentViewModel };
             newCustomEquipmentDlg.ShowDialog();
-            if (newCustomEquipmentViewModel.Result == NewCustomEquipmentViewModel.OperationResult.Success)
+            if (newCustomEquipmentViewModel.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 this.mCurrentDatabase.CustomEquipment = newCustomEquipmentViewModel.Equipment;
             }

@@ -14,12 +14,11 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using BelroVel;
-using ManagedGui.Controls;
 using ManagedGui.ViewModels;
 using ManagedGui.Views;
 using ManagedLocale;
 using ManagedCore;
-using PvDesignerLogger;
+using PvDesignerLogging;
 
 namespace ManagedGui
 {
@@ -765,7 +764,7 @@ namespace ManagedGui
                 }
             }
             var fileName = string.Empty;
-            var result = PvDesignerFileDialog.ShowOpenFileDialog(initialFileName, filter, ref fileName, string.Empty, directory);
+            var result = LocalUserSettings.GetOpenFileNameFromUser(string.Empty, filter, ref fileName, initialFileName, directory);
             if (!result)
             {
                 return;
@@ -774,11 +773,11 @@ namespace ManagedGui
             {
                 Scenario scenario;
                 var status = ((GuiRootViewModel)DataContext).ScenarioManagerController.ScenarioManager.ParentSession.Import(fileName, out scenario);
-                if (status == Session.ImportStatus.ScenarioIsInvalid)
+                if (status == Session.ImportStatus.InvalidFile)
                 {
                     MessageBox.Show(Locale.LoadString("MSG_PVD_cant_import_file"), Locale.LoadString("MSG_PVD_file_import_error_caption"), MessageBox.MessageBoxIcon.Error);
                 }
-                else if(status == Session.ImportStatus.CannotImportScenarioWithXCharactersInName)
+                else if(status == Session.ImportStatus.FilenameError)
                 {
                     MessageBox.Show(Locale.LoadString("MSG_PVD_file_cant_import_require_X_or_less_characters_in_object_name"), Locale.LoadString("MSG_PVD_limited_support_feature"), MessageBox.MessageBoxIcon.Error);
                 }
@@ -1151,7 +1150,7 @@ namespace ManagedGui
 
                 //see if we need to override the session's min max because it didn't have a valid location and it
                 //the meteonorm source
-                if (mSessionProperties.SessionController.MinMaxTemperatureSource == SessionController.TemperatureDataSource.WeatherStation)
+                if (mSessionProperties.SessionController.MinMaxTemperatureSource == MinMaxTemperatureSource.Meteonorm)
                 {
                     if (SessionController.MeteonormIsAvailable())
                     {
@@ -1404,7 +1403,7 @@ namespace ManagedGui
                 // Session.Instance is never left null.
                 var sess = Session.DeserializeSession(filepath, "PerformanceBaseline");
                 Session.Instance = sess ??
-                    new Session("PerformanceBaseline");
+                    new Session("PerformanceBaseline", MgPath.ApplicationDataDir);
             }
         }
 
@@ -1426,8 +1425,8 @@ namespace ManagedGui
 
             var initialFileName = "DLG_GeneratedTestScript";
 
-            var resultFileDlg = PvDesignerFileDialog.ShowOpenFileDialog(initialFileName, filter,
-                     ref selectedFileName, titleCap, startUpFolder);
+            var resultFileDlg = LocalUserSettings.GetOpenFileNameFromUser(titleCap, filter,
+                     ref selectedFileName, initialFileName, startUpFolder);
 
             if (resultFileDlg)
             {

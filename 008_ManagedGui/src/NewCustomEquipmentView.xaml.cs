@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using GuiStartup;
 using ManagedCore;
-using ManagedGui.Controls;
 using ManagedGui.ViewModels;
 using ManagedLocale;
 using NumericUpDown = System.Windows.Forms.NumericUpDown;
@@ -68,7 +67,7 @@ namespace ManagedGui
 					}
 					// Lengths in the view model are always millimetres. With English units the
 					// controls show inches, so both the bounds and the values are converted here.
-					if (Units.Instance.UnitSystem == UnitSystem.English)
+					if (Units.Instance.UnitSystem == UnitSystem.Imperial)
 					{
 						// The length and width bounds are 10 to 10000 mm. In inches that is about
 						// 0.3937 to 393.7.
@@ -260,7 +259,7 @@ namespace ManagedGui
 					viewModel.TemperatureCoefOpenCircutVoltage = string.IsNullOrEmpty(mTemperatureCoefOpenCircuitVoltage.Text) ? double.NaN : (double) mTemperatureCoefOpenCircuitVoltage.Value;
 					// Inches typed by the user are converted back to millimetres. For example, 40
 					// in is stored as 1016 mm.
-					if (Units.Instance.UnitSystem == UnitSystem.English)
+					if (Units.Instance.UnitSystem == UnitSystem.Imperial)
 					{
 						// The conversion runs even when Text is blank. Its result is then
 						// discarded in favour of NaN.
@@ -465,7 +464,7 @@ namespace ManagedGui
 			}
 			// Starts in the folder of the last saved file of this type if that folder still
 			// exists. Otherwise it uses the default folder.
-			string directory = FileDialogs.FileDialogHelper.GetDefaultDirectory();
+			string directory = LocalUserSettings.PvDesignerDocsPath;
 			if (!string.IsNullOrEmpty(previousPath) && Directory.Exists(Path.GetDirectoryName(previousPath)))
 			{
 				directory = Path.GetDirectoryName(previousPath);
@@ -492,7 +491,7 @@ namespace ManagedGui
 				index++;
 			}
 			TextWriter textWriter;
-			if (FileDialogs.FileDialogHelper.ShowSaveFileDialog(filter, title, ref fullPath, Path.GetFileName(fileName), directory))
+			if (LocalUserSettings.GetSaveFileNameFromUser(title, filter, ref fullPath, Path.GetFileName(fileName), directory))
 			{
 				textWriter = null;
 				try

@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using ManagedGui.ViewModels.Inverters;
-using ManagedGui.ViewModels.Scenario;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using TextBlock = System.Windows.Controls.TextBlock;
 using Utility = ManagedCore.Utility;
@@ -83,11 +82,11 @@ namespace ManagedGui
                 // If no shade is selected, the getter falls back to the origin.
                 if (SelectedSkyShade == null)
                 {
-                    if (selectedSkyShade == null)
+                    if (selectedSkylineShadingController == null)
                     {
                         return new System.Windows.Point(0.0,0.0);
                     }
-                    return selectedSkyShade.Location;
+                    return selectedSkylineShadingController.Location;
                 }
                 return SelectedSkyShade.Location;
 
@@ -129,7 +128,7 @@ namespace ManagedGui
                 // furthest shade location, even when there are no shades.
                 Rect boundingRect = new Rect();
                 boundingRect.Union(new System.Windows.Point(0,0));
-                foreach (var skyshade in this.MountingModelGuiArea.SelectedLayoutPlane.PvSkylineShadings)
+                foreach (var skyshade in this.pvLayoutPlane.PvSkylineShadings)
                 {
                     boundingRect.Union(skyshade.Location);
                 }
@@ -140,26 +139,26 @@ namespace ManagedGui
 
         public ManagedCore.PvModule.PvModuleOrientation SelectedModulesOrientation
         {
-            get => selectedModulesOrientation;
+            get => moduleOrientation;
             set
             {
                 // MIXED is a display state for a selection with different orientations. Assigning
                 // it only raises a notification and issues no command.
-                if (value == selectedModulesOrientation) return;
+                if (value == moduleOrientation) return;
 
-                selectedModulesOrientation = value;
+                moduleOrientation = value;
 
-                if (selectedModulesOrientation != ManagedCore.PvModule.PvModuleOrientation.MIXED)
+                if (moduleOrientation != ManagedCore.PvModule.PvModuleOrientation.Unset)
                 {
                     var pvModules = new List<ManagedCore.PvModule>();
-                    foreach (var moduleVm in SelectedModules)
+                    foreach (var moduleVm in selectedPvModuleViewModels)
                     {
                         pvModules.Add(moduleVm.PvModule);
                         // These modules are queued so that their visuals refresh on the next
                         // bounding-rect refresh after their size changes.
-                        ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(moduleVm);
+                        modulesWithOutdatedTexture.Add(moduleVm);
                     }
-                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, selectedModulesOrientation, MountingModelGuiArea.ParentScenarioController.Scenario));
+                    DoCommand.Invoke(new ChangePvModuleOrientationDoCommand(pvModules, moduleOrientation, MountingModelGuiArea.ScenarioController.Scenario));
 
                     RefreshPvModulePreviews();
                     RefreshModuleSelectionBoundingRect();
@@ -173,24 +172,24 @@ namespace ManagedGui
 
         public PvSkylineShadingController SelectedSkyShade
         {
-            get => selectedSkyShade;
+            get => selectedSkylineShadingController;
             internal set
             {
-                var prevSkyShade = selectedSkyShade;
+                var prevSkyShade = selectedSkylineShadingController;
                 // prevSkyShade is captured before the equality check, but it is not used
                 // afterwards.
-                if (this.selectedSkyShade == value) return;
+                if (this.selectedSkylineShadingController == value) return;
 
-                if (this.selectedSkyShade != null && skyShadingToUiMap.ContainsKey(this.selectedSkyShade))
+                if (this.selectedSkylineShadingController != null && skyLineShadingAndControlsDictionary.ContainsKey(this.selectedSkylineShadingController))
                 {
-                    var prevVisualElement = skyShadingToUiMap[this.selectedSkyShade];
+                    var prevVisualElement = skyLineShadingAndControlsDictionary[this.selectedSkylineShadingController];
                     this.MountingModelGuiArea.PvLayoutPlaneEditor.RestorePvModuleZOrder(prevVisualElement);
-                    this.selectedSkyShade.IsSelected = false;
+                    this.selectedSkylineShadingController.IsSelected = false;
                 }
 
                 if (value == null)
                 {
-                    selectedSkyShade = null;
+                    selectedSkylineShadingController = null;
                 }
                 else
                 {
@@ -198,9 +197,9 @@ namespace ManagedGui
                     // The passed controller may be a different instance for the same shading. In
                     // that case the key already in the map is used, so the UI lookup below finds
                     // its element.
-                    if (!skyShadingToUiMap.ContainsKey(selectSkyshade))
+                    if (!skyLineShadingAndControlsDictionary.ContainsKey(selectSkyshade))
                     {
-                        foreach (var key in skyShadingToUiMap.Keys)
+                        foreach (var key in skyLineShadingAndControlsDictionary.Keys)
                         {
                             if (key.PvSkylineShading == selectSkyshade.PvSkylineShading)
                             {
@@ -215,13 +214,13 @@ namespace ManagedGui
                     ClearSelectedModules(true);
                     ClearSelectedRoofVertices();
                     ClearSelectedNoModuleZones();
-                    selectedSkyShade = selectSkyshade;
-                    this.selectedSkyShade.IsSelected = true;
+                    selectedSkylineShadingController = selectSkyshade;
+                    this.selectedSkylineShadingController.IsSelected = true;
                     // A shade with no UI element is still selected; only bringing it to the top of
                     // the z-order is skipped.
                     try
                     {
-                        var selectedSkyShadeVisualElement = this.skyShadingToUiMap[selectSkyshade];
+                        var selectedSkyShadeVisualElement = this.skyLineShadingAndControlsDictionary[selectSkyshade];
                         this.MountingModelGuiArea.PvLayoutPlaneEditor.BringToTopOfZOrder(selectedSkyShadeVisualElement);
 
                     }
@@ -241,26 +240,26 @@ namespace ManagedGui
 
         private PvModuleViewModel ActivePvModuleMouseOver
         {
-            get { return m_activeModuleMouseOver; }
+            get { return controllerUnderMouse; }
             set
             {
-                if (m_activeModuleMouseOver == value)
+                if (controllerUnderMouse == value)
                 {
                     return;
                 }
 
                 // Both the old and the new hover module are queued, so that the old one loses its
                 // highlight and the new one gains it.
-                if (m_activeModuleMouseOver != null)
+                if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(m_activeModuleMouseOver);
+                    modulesWithOutdatedTexture.Add(controllerUnderMouse);
                 }
 
-                m_activeModuleMouseOver = value;
+                controllerUnderMouse = value;
 
-                if (m_activeModuleMouseOver != null)
+                if (controllerUnderMouse != null)
                 {
-                    ModuleViewModelsToRefreshOnItemsBoundingRectRefresh.Add(m_activeModuleMouseOver);
+                    modulesWithOutdatedTexture.Add(controllerUnderMouse);
                 }
 
                 UpdateModuleTextures();
@@ -271,7 +270,7 @@ namespace ManagedGui
         {
             get
             {
-                return this.mountingModelGUIarea;
+                return this.solarFactsViewBeingHostedInLayoutPlane;
             }
         }
 
@@ -279,9 +278,9 @@ namespace ManagedGui
         {
             // The first active zone becomes active. With none, the default path view model is
             // used, so the property is never set to null by this handler.
-            ActiveNoModuleZoneViewModel = ActiveNoModuleZoneViewModels.Count > 0
-                ? ActiveNoModuleZoneViewModels[0]
-                : noModuleZoneViewModelDefaultPath;
+            ActiveNoModuleZoneViewModel = selectedNoModuleZoneViewModels.Count > 0
+                ? selectedNoModuleZoneViewModels[0]
+                : noZone;
         }
 
         #endregion
@@ -301,8 +300,8 @@ namespace ManagedGui
                         // throws.
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm;
-                        AddRoofVertexAndEdgeUiToRoofEditorCanvas(roofVertexVm);
-                        roofVertexVm.PropertyChanged += RoofVertex_PropertyChanged;
+                        InsertRoofVertexToUi(roofVertexVm);
+                        roofVertexVm.PropertyChanged += OnRfcItemsPropChanged;
                     }
 
                     UpdateRoofEdgeUiInEditor();
@@ -329,8 +328,8 @@ namespace ManagedGui
                                     // scenario or mounting model. The work is then dropped,
                                     // because hit tests would run against a canvas showing other
                                     // content.
-                                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) || 
-                                    (this.ActiveMountingModelViewModel != module.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) || 
+                                    (this.parentMountingModelController_ != module.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                                     {
                                         return;
                                     }
@@ -379,8 +378,8 @@ namespace ManagedGui
                         // vertex keeps its own stale links.
                         roofVertexVm.PreviousVertex.NextVertex = roofVertexVm.NextVertex;
                         roofVertexVm.NextVertex.PreviousVertex = roofVertexVm.PreviousVertex;
-                        RemoveRoofVertexAndEdgeUiFromRoofEditorCanvas(roofVertexVm);
-                        roofVertexVm.PropertyChanged -= RoofVertex_PropertyChanged;
+                        OnRoofVertexDeleted(roofVertexVm);
+                        roofVertexVm.PropertyChanged -= OnRfcItemsPropChanged;
                     }
 
                     UpdateRoofEdgeUiInEditor();
@@ -399,8 +398,8 @@ namespace ManagedGui
                                     {
                                         return;
                                     }
-                                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) ||
-                                   (this.ActiveMountingModelViewModel != module.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) ||
+                                   (this.parentMountingModelController_ != module.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                                     {
                                         return;
                                     }
@@ -430,7 +429,7 @@ namespace ManagedGui
 
         public List<RoofVertexViewModel> GetRoofVertexViewModels()
         {
-            return roofVertexViewModelToRoofEdgeViewModelMap.Keys.ToList();
+            return roofVertexViewModelsAndControlsDictionary.Keys.ToList();
         }
 
         #endregion
@@ -467,14 +466,14 @@ namespace ManagedGui
                         // instead of being silently ignored.
                         switch (noModuleZone.Type)
                         {
-                            case ManagedCore.NoModuleZoneType.PATH:
-                                activeNoModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                            case ManagedCore.NoModuleZoneType.Path:
+                                noModuleZoneViewModels.Add(new PathNoModuleZoneViewModel(noModuleZone as ManagedCore.PathNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
-                            case ManagedCore.NoModuleZoneType.ELLIPSE:
-                                activeNoModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                            case ManagedCore.NoModuleZoneType.Ellipse:
+                                noModuleZoneViewModels.Add(new EllipseNoModuleZoneViewModel(noModuleZone as ManagedCore.EllipseNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
-                            case ManagedCore.NoModuleZoneType.RECTANGLE:
-                                activeNoModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, mountingModelGUIarea.ParentScenarioController.Scenario));
+                            case ManagedCore.NoModuleZoneType.Rectangle:
+                                noModuleZoneViewModels.Add(new RectangleNoModuleZoneViewModel(noModuleZone as ManagedCore.RectangleNoModuleZone, solarFactsViewBeingHostedInLayoutPlane.ScenarioController.Scenario));
                                 break;
                             default:
                                 throw new ArgumentOutOfRangeException();
@@ -485,10 +484,10 @@ namespace ManagedGui
                     foreach (ManagedCore.NoModuleZone noModuleZone in e.OldItems)
                     {
                         // Removal matches view models by the zone they wrap and is collected
-                        // first, because removing while enumerating activeNoModuleZoneViewModels
+                        // first, because removing while enumerating noModuleZoneViewModels
                         // would throw.
                         var toRemove = new List<NoModuleZoneViewModel>();
-                        foreach (var noModuleZoneViewModel in activeNoModuleZoneViewModels)
+                        foreach (var noModuleZoneViewModel in noModuleZoneViewModels)
                         {
                             if (noModuleZoneViewModel.NoModuleZone == noModuleZone)
                             {
@@ -497,7 +496,7 @@ namespace ManagedGui
                         }
                         foreach (var toBeRemoved in toRemove)
                         {
-                            activeNoModuleZoneViewModels.Remove(toBeRemoved); 
+                            noModuleZoneViewModels.Remove(toBeRemoved); 
                         }
                     }
                     break;
@@ -522,8 +521,8 @@ namespace ManagedGui
                     }
                     // As with the roof timers, a tick that arrives after the scenario or mounting
                     // model has changed is ignored.
-                    if ((this.ActiveMountingModelViewModel != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel) ||
-                        (this.ActiveMountingModelViewModel != noModuleZoneViewModel.NoModuleZone.ParentMountingModel.ScenarioController.ParentScenarioManagerController.ActiveScenarioController.ActiveMountingModelViewModel))
+                    if ((this.parentMountingModelController_ != this.ParentMountingModelController.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController) ||
+                        (this.parentMountingModelController_ != this.parentMountingModelController_.ParentScenarioController.ParentScenarioManagerController.ActiveScenarioController.MountingModelController))
                     {
                         return;
                     }
@@ -553,10 +552,10 @@ namespace ManagedGui
                     return;
                 }
 
-                noModuleZoneMainCanvasGeometry = noModuleZoneViewModel.Geometry;
-                pvModulesOverlappingModule.Clear();
+                byLineGeometry = noModuleZoneViewModel.Geometry;
+                previousSelectionForCache.Clear();
 
-                // pvModulesOverlappingModule is reused as the output of
+                // previousSelectionForCache is reused as the output of
                 // ZoneContainsModuleHitTestResult, so it is cleared before the test. The zone
                 // geometry is also stored in a field for that callback to read.
                 VisualTreeHelper.HitTest(
@@ -567,7 +566,7 @@ namespace ManagedGui
 
                 // Links are added only when absent, so running this again for the same zone
                 // creates no duplicates.
-                foreach (var pvModuleViewModel in pvModulesOverlappingModule)
+                foreach (var pvModuleViewModel in previousSelectionForCache)
                 {
                     pvModuleViewModel.IsModuleOverlapped = true;
                     if (!noModuleZoneViewModel.OverlappedModules.Contains(pvModuleViewModel))
@@ -584,7 +583,7 @@ namespace ManagedGui
                 {
                     // Modules that were linked to this zone but are no longer hit are unlinked on
                     // both sides, then re-evaluated, because their flag may now need to drop.
-                    var modulesToRemoveFromOverlapping = noModuleZoneViewModel.OverlappedModules.Except(pvModulesOverlappingModule).ToList();
+                    var modulesToRemoveFromOverlapping = noModuleZoneViewModel.OverlappedModules.Except(previousSelectionForCache).ToList();
                     foreach (var pvModuleViewModel in modulesToRemoveFromOverlapping)
                     {
                         noModuleZoneViewModel.OverlappedModules.Remove(pvModuleViewModel);
@@ -707,8 +706,8 @@ namespace ManagedGui
                 // the HitTest, so they must be cleared first or results from an earlier test would
                 // leak in. A recursive call further down reuses and clears them, which is why
                 // removals are worked out from copies taken with ToList.
-                pvModulesOverlappingModule.Clear();
-                moduleOverlappedNoModuleZones.Clear();
+                previousSelectionForCache.Clear();
+                noModuleZoneViewModelsCache.Clear();
 
                 VisualTreeHelper.HitTest(
                     MountingModelArea.Instance.PvLayoutPlaneEditor.mLayoutPlaneCanvas,
@@ -719,9 +718,9 @@ namespace ManagedGui
                 // The hit test finds the current module too, because its rect intersects itself.
                 // If it is missing, the module's visual is not on the canvas, so the method stops
                 // before touching any overlap links.
-                if (pvModulesOverlappingModule.Contains(currentModule))
+                if (previousSelectionForCache.Contains(currentModule))
                 {
-                    pvModulesOverlappingModule.Remove(currentModule);
+                    previousSelectionForCache.Remove(currentModule);
                 }
                 else
                 {
@@ -731,7 +730,7 @@ namespace ManagedGui
                 // IsModuleOverlapped is only ever set to true here. Clearing a flag set earlier
                 // depends only on the containment result above, so a module no longer touching
                 // anything becomes clear only if it lies fully inside the plane.
-                foreach (var otherModule in pvModulesOverlappingModule)
+                foreach (var otherModule in previousSelectionForCache)
                 {
                     currentModule.IsModuleOverlapped = true;
 
@@ -748,7 +747,7 @@ namespace ManagedGui
                     }
                 }
 
-                foreach (var noModuleZone in moduleOverlappedNoModuleZones)
+                foreach (var noModuleZone in noModuleZoneViewModelsCache)
                 {
                     currentModule.IsModuleOverlapped = true;
 
@@ -767,7 +766,7 @@ namespace ManagedGui
                     // Links that the hit test no longer reports are removed on both sides, which
                     // keeps the relation symmetric: a zone lists the module exactly when the
                     // module lists the zone.
-                    var noModuleZonesToRemoveFromOverlapping = currentModule.OverlappedNoModuleZones.Except(moduleOverlappedNoModuleZones).ToList();
+                    var noModuleZonesToRemoveFromOverlapping = currentModule.OverlappedNoModuleZones.Except(noModuleZoneViewModelsCache).ToList();
 
                     if (noModuleZonesToRemoveFromOverlapping.Any())
                     {
@@ -782,7 +781,7 @@ namespace ManagedGui
                     // and only then is each former neighbour re-evaluated. Its own recursive call
                     // then sees the current module already unlinked, so the mutual removal cannot
                     // bounce back and forth.
-                    var modulesToRemoveFromOverlapping = currentModule.OverlappedModules.Except(pvModulesOverlappingModule).ToList();
+                    var modulesToRemoveFromOverlapping = currentModule.OverlappedModules.Except(previousSelectionForCache).ToList();
                     if (modulesToRemoveFromOverlapping.Any())
                     {
                         foreach (var pvModuleToRemoveFromOverlapping in modulesToRemoveFromOverlapping)
@@ -808,7 +807,7 @@ namespace ManagedGui
 
         private void UpdateRoofVertexEditor()
         {
-            foreach (var roofVertex in SelectedRoofVertices)
+            foreach (var roofVertex in selectedRoofVertexViewModels)
             {
                 // After selected vertices move, the path zone each one belongs to is hit tested
                 // again.
@@ -844,7 +843,7 @@ namespace ManagedGui
                     if (Utility.Truncate(intersectionRect.Width, LAYOUT_PLANE_POSITION_PRECISION) > 0 &&
                         Utility.Truncate(intersectionRect.Height, LAYOUT_PLANE_POSITION_PRECISION) > 0)
                     {
-                        pvModulesOverlappingModule.Add(pvModule);
+                        previousSelectionForCache.Add(pvModule);
                     }
                 }
                 // ContinueSkipChildren keeps the hit test from descending into the module's
@@ -868,7 +867,7 @@ namespace ManagedGui
                         case IntersectionDetail.FullyInside:
                         case IntersectionDetail.FullyContains:
                         case IntersectionDetail.Intersects:
-                            moduleOverlappedNoModuleZones.Add(noModuleZone);
+                            noModuleZoneViewModelsCache.Add(noModuleZone);
                             return HitTestFilterBehavior.ContinueSkipChildren;
 
                         case IntersectionDetail.NotCalculated:

@@ -10,15 +10,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using ManagedCore;
-using ManagedCore.Algorithms;
-using ManagedGui.Commands.LayoutPlaneCommands;
-using ManagedGui.Commands.LayoutPlaneCommands.Modules;
-using ManagedGui.Commands.LayoutPlaneCommands.NoModuleZones;
-using ManagedGui.Commands.LayoutPlaneCommands.RoofVertices;
-using ManagedGui.Templates;
-using ManagedGui.Tools.PvLayoutPlaneTools;
-using ManagedGui.UserControls.Controls;
-using ManagedGui.UserControls.PvLayoutPlaneUserControls;
 using ManagedGui.ViewModels.Inverters;
 using ManagedLocale;
 
@@ -31,7 +22,7 @@ namespace ManagedGui
 
         /// <summary>
         /// Hit-test filter for selection: it collects every module whose bounding rect touches
-        /// SelectionHitTestGeometry into HitTestPvModuleViewModels. The collecting happens here
+        /// byLineGeometry into previousSelectionForCache. The collecting happens here
         /// rather than in the result callback, which only continues. The checks use exact type
         /// equality, so subclasses of Canvas or ContentControl fall through to Continue.
         /// </summary>
@@ -52,7 +43,7 @@ namespace ManagedGui
 
                     // Tests the module's bounding rect against the selection geometry with an
                     // absolute tolerance of 0.0001. Any overlap counts, including partial overlap.
-                    IntersectionDetail detail = SelectionHitTestGeometry.FillContainsWithDetail(new RectangleGeometry(pmvc.PvModule.GetBoundingRect()),0.0001d, ToleranceType.Absolute);
+                    IntersectionDetail detail = byLineGeometry.FillContainsWithDetail(new RectangleGeometry(pmvc.PvModule.GetBoundingRect()),0.0001d, ToleranceType.Absolute);
                     switch (detail)
                     {
                         case IntersectionDetail.NotCalculated:
@@ -62,7 +53,7 @@ namespace ManagedGui
                         case IntersectionDetail.FullyInside:
                         case IntersectionDetail.FullyContains:
                         case IntersectionDetail.Intersects:
-                            HitTestPvModuleViewModels.Add(pmvc);
+                            previousSelectionForCache.Add(pmvc);
                             break;
                         default:
                             // Throws if IntersectionDetail ever has a value outside the cases
@@ -101,47 +92,47 @@ namespace ManagedGui
                 if (disposing)
                 {
                     ReleaseGuiViewArea();
-                    ParentPvLayout = null;
+                    parentMountingModelController_ = null;
                     // PvLayoutPlane is disposed without a null check, so it must still be set when
                     // Dispose runs.
-                    PvLayoutPlane.Dispose();
-                    PvLayoutPlane = null;
-                    MountingModelGuiArea = null;
-                    if (SelectedPvModuleModel != null) { SelectedPvModuleModel.Dispose(); }
-                    if (HoveredPvModuleModel != null) { HoveredPvModuleModel.Dispose(); }
-                    if (DraggedPvModuleModel != null) { DraggedPvModuleModel.Dispose(); }
+                    pvLayoutPlane.Dispose();
+                    pvLayoutPlane = null;
+                    solarFactsViewBeingHostedInLayoutPlane = null;
+                    if (moduleUnderMouse != null) { moduleUnderMouse.Dispose(); }
+                    if (controllerUnderMouse != null) { controllerUnderMouse.Dispose(); }
+                    if (previousController != null) { previousController.Dispose(); }
                     
                     // The same view model may sit in the dictionary keys, the selection collection
-                    // and pvModuleControllersInPlane at once. It then receives Dispose more than
+                    // and ModuleGeometryCache at once. It then receives Dispose more than
                     // once, so PvModuleViewModel.Dispose has to tolerate repeated calls.
-                    foreach (PvModuleViewModel pvModuleController in PvModuleControllersInPlaneToPvModuleUiControlDictionary.Keys)
+                    foreach (PvModuleViewModel pvModuleController in pvModuleControllersAndPowerPositionControlsDictionary.Keys)
                     {
                         pvModuleController.Dispose();
                     }
 
-                    PvModuleControllersInPlaneToPvModuleUiControlDictionary.Clear();
+                    pvModuleControllersAndPowerPositionControlsDictionary.Clear();
 
-                    foreach (PvSkylineShadingController pvSkylineShadingController in PvSkylineShadingControllerToPathTemplatePairDictionary.Keys)
+                    foreach (PvSkylineShadingController pvSkylineShadingController in skyLineShadingAndControlsDictionary.Keys)
                     {
                         pvSkylineShadingController.Dispose();
                     }
 
-                    PvSkylineShadingControllerToPathTemplatePairDictionary.Clear();
+                    skyLineShadingAndControlsDictionary.Clear();
 
-                    foreach (PvModuleViewModel pmvc in SelectedPvModuleViewModelCollection)
+                    foreach (PvModuleViewModel pmvc in selectedPvModuleViewModels)
                     {
                         pmvc.Dispose();
                     }
-                    SelectedPvModuleViewModelCollection.Clear();
+                    selectedPvModuleViewModels.Clear();
 
-                    foreach (PvModuleViewModel pmvc in pvModuleControllersInPlane)
+                    foreach (PvModuleViewModel pmvc in ModuleGeometryCache)
                     {
                         pmvc.Dispose();
                     }
 
-                    pvModuleControllersInPlane.Clear();
+                    ModuleGeometryCache.Clear();
 
-                    if (ModulePlacementPreview != null) ModulePlacementPreview.Dispose();
+                    if (startingController != null) startingController.Dispose();
                 }
 
                 base.Dispose(disposing);
@@ -152,8 +143,8 @@ namespace ManagedGui
 
         /// <summary>
         /// When the watched plane property changes, every module gets its own timer. Each timer
-        /// raises several property-change notifications and rebuilds the module's placement from
-        /// OriginSouth, OriginWest and Azimuth once, on the next idle pass.
+        /// raises several property-change notifications and puts the module's 3D model back at
+        /// the module's position once, on the next idle pass.
         /// </summary>
         private void OnPlanePropertyChangedUpdateModules(object sender, PropertyChangedEventArgs e)
         {
@@ -180,8 +171,7 @@ namespace ManagedGui
                         OnPropertyChanged(zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(
                             -1623413632 ^
                             384402316 ^ 1522280843));
-                        pmvc.PvModule.SetupModuleInSouthWestOrigin(pmvc.OriginSouth, pmvc.OriginWest,
-                            pmvc.Azimuth);
+                        pmvc.UiTransform.TranslateXZRelativeToOrigin(pmvc.CenterPosition.X, pmvc.CenterPosition.Y);
                         // Stopping inside the handler makes this a one-shot timer. Without it, the
                         // notifications and the setup would repeat every 20 ms.
                         dispatcherTimerUpdateDesigner.Stop();
@@ -202,7 +192,7 @@ namespace ManagedGui
                     zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(-1801864177 ^ 1079280244 ^ -724749127) ||
                 e.PropertyName == zkkhkkGAnpsjAHDhZYWP.ClRkvKGArNotBNN8iGrs.maYGAH7vbMa(~844154299 ^ -844156762))
             {
-                if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel))
+                if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(sender as PvModuleViewModel))
                 {
                     DispatcherTimer dispatcherTimerUpdateDesigner = new DispatcherTimer(DispatcherPriority.ContextIdle)
                     { Interval = TimeSpan.FromSeconds(0.02) };
@@ -210,10 +200,10 @@ namespace ManagedGui
                     {
                         // Checks again inside the tick because the module may have been removed
                         // from the plane between scheduling and firing.
-                        if (PvModuleControllersInPlaneToPvModuleUiControlDictionary.ContainsKey(sender as PvModuleViewModel)
+                        if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(sender as PvModuleViewModel)
                         )
                         {
-                            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[
+                            ContentControl pvModuleUiControl = pvModuleControllersAndPowerPositionControlsDictionary[
                                 sender as PvModuleViewModel];
 
                             // Hidden module controls are not refreshed; the timer still stops
@@ -222,11 +212,11 @@ namespace ManagedGui
                             {
                                 ItemsControl itemsControlDisplayString =
                                     pvModuleUiControl.FindVisualChildOfType<ItemsControl>();
-                                MultiBinding multiBindItemsControlDisplayString =
-                                    BindingOperations.GetMultiBinding(itemsControlDisplayString,
+                                MultiBindingExpression multiBindItemsControlDisplayString =
+                                    BindingOperations.GetMultiBindingExpression(itemsControlDisplayString,
                                         ItemsControl.ItemsSourceProperty);
                                 if (multiBindItemsControlDisplayString != null)
-                                    multiBindItemsControlDisplayString.NotifyBindingSourcesUpdateSources();
+                                    multiBindItemsControlDisplayString.UpdateTarget();
 
                                 // Picks the TextBlock bound to this same module view model rather
                                 // than any TextBlock in the template. The predicate reads
@@ -237,12 +227,12 @@ namespace ManagedGui
                                     uiTextBlock.DataContext.GetType() == typeof(PvModuleViewModel) &&
                                     (uiTextBlock.DataContext as PvModuleViewModel) ==
                                     pvModuleUiControl.DataContext as PvModuleViewModel);
-                                MultiBinding multiBindTextBlockAzimuthDisplayString =
-                                    BindingOperations.GetMultiBinding(textBlockAzimuthDisplayString,
+                                MultiBindingExpression multiBindTextBlockAzimuthDisplayString =
+                                    BindingOperations.GetMultiBindingExpression(textBlockAzimuthDisplayString,
                                         TextBlock.TextProperty);
 
                                 if (multiBindTextBlockAzimuthDisplayString != null)
-                                    multiBindTextBlockAzimuthDisplayString.NotifyBindingSourcesUpdateSources();
+                                    multiBindTextBlockAzimuthDisplayString.UpdateTarget();
                             }
 
                             // Stop sits inside the ContainsKey check, so a timer whose module was
@@ -286,10 +276,10 @@ namespace ManagedGui
         public void SyncToGuiViewArea(MountingModelArea mountingModelGuiArea)
         {
             bool firstTime = MountingModelGuiArea == null;
-            MountingModelGuiArea = mountingModelGuiArea;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown += OnPvLayoutPlaneEditorMouseDown;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp += OnPvLayoutPlaneEditorMouseUp;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove += OnPvLayoutPlaneEditorMouseMove;
+            solarFactsViewBeingHostedInLayoutPlane = mountingModelGuiArea;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown += OnEditorLeftButtonDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp += PvLayoutPlaneEditorOnMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove += LayoutPlaneEditor_PreviewMouseMove;
             MountingModelGuiArea.PvLayoutPlaneEditor.Drop += OnPvLayoutPlaneEditorDrop;
 
             if (firstTime)
@@ -297,14 +287,14 @@ namespace ManagedGui
                 // On the first sync the overall bounding rect starts as an empty Rect, and items
                 // are added to it afterwards.
                 AllItemsBoundingRect = new Rect();
-                ParentPvLayout.ParentScenarioController.PropertyChanged +=
-                    ParentPvLayoutControllerOnPropertyChanged;
-                PvLayoutPlane.PvSkyShadeAdded += PvLayoutPlaneController_PvSkyShadeAdded;
-                PvLayoutPlane.PvSkyShadeDeleted += PvLayoutPlaneController_PvSkyShadeDeleted;
+                parentMountingModelController_.ParentScenarioController.PropertyChanged +=
+                    OnPlanePropertyChangedUpdateModules;
+                pvLayoutPlane.PvSkyShadeAdded += OnSkyShadeAdded;
+                pvLayoutPlane.PvSkyShadeDeleted += OnSkyShadeRemoved;
             }
 
-            DrawAllPvModules();
-            ReGenerateAllPvSkyShading();
+            UpdatePvModuleUiInEditor();
+            ResetSkyShades();
         }
 
         /// <summary>
@@ -317,14 +307,14 @@ namespace ManagedGui
             {
                 return;
             }
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown -= OnPvLayoutPlaneEditorMouseDown;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp -= OnPvLayoutPlaneEditorMouseUp;
-            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove -= OnPvLayoutPlaneEditorMouseMove;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonDown -= OnEditorLeftButtonDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseLeftButtonUp -= PvLayoutPlaneEditorOnMouseDown;
+            MountingModelGuiArea.PvLayoutPlaneEditor.MouseMove -= LayoutPlaneEditor_PreviewMouseMove;
             MountingModelGuiArea.PvLayoutPlaneEditor.Drop -= OnPvLayoutPlaneEditorDrop;
         }
 
         /// <summary>
-        /// Registers the module in both the control dictionary and pvModuleControllersInPlane.
+        /// Registers the module in both the control dictionary and ModuleGeometryCache.
         /// Dictionary.Add throws if the same view model is added twice. TotalNumModules is raised
         /// only after all registration succeeds.
         /// </summary>
@@ -333,30 +323,30 @@ namespace ManagedGui
             pvmController.PropertyChanged += PvModuleViewModel_OnPropertyChanged;
             ContentControl pvModuleUiControl = MountingModelGuiArea.PvLayoutPlaneEditor.AddPvModule(pvmController);
 
-            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Add(pvmController, pvModuleUiControl);
+            pvModuleControllersAndPowerPositionControlsDictionary.Add(pvmController, pvModuleUiControl);
 
-            pvModuleControllersInPlane.Add(pvmController);
+            ModuleGeometryCache.Add(pvmController);
 
-            pvModuleUiControl.MouseLeftButtonDown += OnModulePreviewMouseLeftButtonDown;
-            pvModuleUiControl.MouseLeftButtonUp += OnModulePreviewMouseLeftButtonUp;
-            pvModuleUiControl.MouseEnter += OnModulePreviewMouseEnter;
-            pvModuleUiControl.MouseLeave += OnModulePreviewMouseLeave;
+            pvModuleUiControl.MouseLeftButtonDown += OnModuleLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp += OnModuleLeftButtonUp;
+            pvModuleUiControl.MouseEnter += OnModuleMouseEnter;
+            pvModuleUiControl.MouseLeave += OnModuleMouseLeave;
 
             // Widens the area bounds right away from the module's current rect, then again on the
             // idle tick once sky shading has been refreshed.
-            AlterAreaBoundingRect(pvmController.PvModule.GetBoundingRect());
+            UpdateBoundingRect(pvmController.PvModule.GetBoundingRect());
 
             DispatcherTimer dispatcherTimerUpdateDesigner =
                 new DispatcherTimer(DispatcherPriority.ContextIdle) { Interval = TimeSpan.FromSeconds(0.02) };
             dispatcherTimerUpdateDesigner.Tick += (s, e) =>
             {
-                RefreshAllPvModuleSkyShading();
+                UpdateModuleTextures();
                 PvModuleViewModel refreshedPvm = pvmController;
                 // The second widening only happens if the module has a rect entry in
-                // PvModuleViewModelRectsDict by the time the tick fires.
-                if (PvModuleViewModelRectsDict.ContainsKey(refreshedPvm))
+                // pvModuleControllersAndPowerPositionControlsDictionary by the time the tick fires.
+                if (pvModuleControllersAndPowerPositionControlsDictionary.ContainsKey(refreshedPvm))
                 {
-                    AlterAreaBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
+                    UpdateBoundingRect(refreshedPvm.PvModule.GetBoundingRect());
                 }
 
                 dispatcherTimerUpdateDesigner.Stop();
@@ -376,14 +366,14 @@ namespace ManagedGui
             {
                 Path noModuleZonePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddNoModuleZone(vm);
 
-                NoModuleZoneViewModelToPathTemplateDictionary.Add(vm, noModuleZonePath);
+                noModuleZoneViewModelsGeometryDictionary.Add(vm, noModuleZonePath);
 
                 noModuleZonePath.MouseLeftButtonDown += OnNoModuleZonePreviewMouseLeftButtonDown;
                 noModuleZonePath.MouseLeftButtonUp += OnNoModuleZonePreviewMouseLeftButtonUp;
-                AlterAreaBoundingRect(vm.NoModuleZone.GetBoundingRect());
+                UpdateBoundingRect(vm.NoModuleZone.GetBoundingRect());
 
                 vm.PropertyChanged += NoModuleZoneViewModelPropertyChanged;
-                SubscribeToOnPvZonePropertyChange(vm);
+                RegisterNoModuleZoneOverlapUpdate(vm);
             }
         }
 
@@ -398,21 +388,21 @@ namespace ManagedGui
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
 
             if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Width))
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
 
             if (NoModuleZoneViewModel.IsProperty(e.PropertyName, vm => vm.Height))
             {
                 RefreshNoModuleZoneSelectedBoundingRect();
                 RefreshAllItemsBoundingRect();
-                SubscribeToOnPvZonePropertyChange(sender as NoModuleZoneViewModel);
+                RegisterNoModuleZoneOverlapUpdate(sender as NoModuleZoneViewModel);
             }
         }
 
@@ -424,23 +414,23 @@ namespace ManagedGui
         public void RemoveModuleFromUi(PvModuleViewModel pvmController)
         {
             pvmController.PropertyChanged -= PvModuleViewModel_OnPropertyChanged;
-            ContentControl pvModuleUiControl = PvModuleControllersInPlaneToPvModuleUiControlDictionary[pvmController];
-            PvModuleControllersInPlaneToPvModuleUiControlDictionary.Remove(pvmController);
+            ContentControl pvModuleUiControl = pvModuleControllersAndPowerPositionControlsDictionary[pvmController];
+            pvModuleControllersAndPowerPositionControlsDictionary.Remove(pvmController);
             MountingModelGuiArea.PvLayoutPlaneEditor.RemovePvModule(pvModuleUiControl);
-            pvModuleUiControl.MouseLeftButtonDown -= OnModulePreviewMouseLeftButtonDown;
-            pvModuleUiControl.MouseLeftButtonUp -= OnModulePreviewMouseLeftButtonUp;
-            pvModuleUiControl.MouseEnter -= OnModulePreviewMouseEnter;
-            pvModuleUiControl.MouseLeave -= OnModulePreviewMouseLeave;
+            pvModuleUiControl.MouseLeftButtonDown -= OnModuleLeftButtonDown;
+            pvModuleUiControl.MouseLeftButtonUp -= OnModuleLeftButtonUp;
+            pvModuleUiControl.MouseEnter -= OnModuleMouseEnter;
+            pvModuleUiControl.MouseLeave -= OnModuleMouseLeave;
 
             // Clears the single selection before the collections are changed, so nothing is left
             // pointing at the removed module.
-            if (SelectedPvModuleModel == pvmController) SelectedPvModuleModel = null;
+            if (moduleUnderMouse == pvmController) moduleUnderMouse = null;
 
-            pvModuleControllersInPlane.Remove(pvmController);
-            SelectedPvModuleViewModelCollection.Remove(pvmController);
+            ModuleGeometryCache.Remove(pvmController);
+            selectedPvModuleViewModels.Remove(pvmController);
             RefreshModuleSelectionBoundingRect();
             RefreshAllItemsBoundingRect();
-            ReleasePvModuleResources(pvmController);
+            ClearModuleOverlaps(pvmController);
             TotalNumModules--;
         }
 
@@ -451,15 +441,15 @@ namespace ManagedGui
         public void RemoveNoModuleZoneFromUi(NoModuleZoneViewModel vm)
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.RemoveNoModuleZone(
-                NoModuleZoneViewModelToPathTemplateDictionary[vm]);
-            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonDown -=
+                noModuleZoneViewModelsGeometryDictionary[vm]);
+            noModuleZoneViewModelsGeometryDictionary[vm].MouseLeftButtonDown -=
                 OnNoModuleZonePreviewMouseLeftButtonDown;
-            NoModuleZoneViewModelToPathTemplateDictionary[vm].MouseLeftButtonUp -=
+            noModuleZoneViewModelsGeometryDictionary[vm].MouseLeftButtonUp -=
                 OnNoModuleZonePreviewMouseLeftButtonUp;
-            NoModuleZoneViewModelToPathTemplateDictionary.Remove(vm);
+            noModuleZoneViewModelsGeometryDictionary.Remove(vm);
             RefreshNoModuleZoneSelectedBoundingRect();
             RefreshAllItemsBoundingRect();
-            UnsubscribeToOnPvZonePropertyChange(vm);
+            UnregisterNoModuleZoneOverlaps(vm);
         }
         #endregion
 
@@ -484,55 +474,55 @@ namespace ManagedGui
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
             Mouse.Capture(originalSource);
             e.Handled = true;
-            LeftMouseButtonDown = true;
+            surfaceWallControllerIsCurrentlyFired = true;
 
-            SelectionDraggingStarted = false;
+            surfaceWallControllerLatch = false;
 
             // Stores the press point in both GUI and layout-plane coordinates. Shift range
             // selection and the Ctrl handling on release both read them.
-            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
-            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+            lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane =
                 MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                    LeftMouseButtonDownPoint.PointOnGui);
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
-            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            keyboardModifierKeys = Keyboard.Modifiers;
             //Control key is active.
-            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                SelectedPvNoModuleZoneViewModel = pvNmzvm;
+                startingNoModuleZoneViewModel = pvNmzvm;
                 // With Ctrl, selection is not changed on press. The toggle is resolved on release,
                 // once it is known whether a drag started.
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 return;
             }
 
             //Normal case, mouse clicked on selected zone.
-            if (pvNmzvm != null && SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+            if (pvNmzvm != null && selectedNoModuleZoneViewModels.Contains(pvNmzvm))
             {
-                HoveredPvNoModuleZoneViewModel = pvNmzvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                noModuleZoneUnderMouse = pvNmzvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
-            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
-                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            else if (lastMousePowerPosition1 != null &&
+                     ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift))
             {
                 // Shift+click spans a rectangle from the previous anchor to this press and selects
                 // by it. The new press then becomes the anchor for the next Shift+click.
-                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
-                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+                Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
-                SelectBeamRectFrameBedModules(selectedRect);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                SelectModulesInside(selectedRect);
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
             {
                 SelectNoModuleZone(pvNmzvm, false);
 
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
 
             // Records the selection bounds at press time so that after a drag the moved distance
             // can be compared against them.
-            OldNoModuleZoneSelectionBoundingRect = NoModuleZoneSelectionBoundingRect;
+            zoomToStartViewBounds = NoModuleZoneSelectionBoundingRect;
         }
 
         /// <summary>
@@ -551,69 +541,69 @@ namespace ManagedGui
 
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
             e.Handled = true;
-            LeftMouseButtonDown = false;
+            surfaceWallControllerIsCurrentlyFired = false;
             Mouse.Capture(null);
 
             //Normal case
-            if (HoveredPvNoModuleZoneViewModel != null)
+            if (noModuleZoneUnderMouse != null)
             {
-                LeftMouseButtonDownPointEqualsUpPoint =
-                    SelectedPvNoModuleZoneViewModelCollection.Contains(HoveredPvNoModuleZoneViewModel)
-                        ? LeftMouseButtonDownPoint.Clone()
+                lastMousePowerPosition1 =
+                    selectedNoModuleZoneViewModels.Contains(noModuleZoneUnderMouse)
+                        ? lastMousePowerPositionDelektedFromControllerClass.Clone()
                         : null;
-                SelectNoModuleZone(pvNmzvm, SelectionDraggingStarted);
-                HoveredPvNoModuleZoneViewModel = null;
+                SelectNoModuleZone(pvNmzvm, surfaceWallControllerLatch);
+                noModuleZoneUnderMouse = null;
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            else if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                if (SelectedPvNoModuleZoneViewModelCollection.Contains(pvNmzvm))
+                if (selectedNoModuleZoneViewModels.Contains(pvNmzvm))
                 {
-                    if (!SelectionDraggingStarted)
+                    if (!surfaceWallControllerLatch)
                     {
-                        UnSelectNoModuleZone(pvNmzvm);
+                        DeselectNoModuleZone(pvNmzvm);
                     }
                 }
                 else
                 {
                     SelectNoModuleZone(pvNmzvm, true);
-                    // Assumes the press handler set LeftMouseButtonDownPointEqualsUpPoint. The
+                    // Assumes the press handler set lastMousePowerPosition1. The
                     // Ctrl branch on press always clones it, so it is not null here.
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    lastMousePowerPosition1.PointOnGui = e.GetPosition(
                         MountingModelGuiArea.PvLayoutPlaneEditor);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    lastMousePowerPosition1.PointOnLayoutPlane =
                         MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                            lastMousePowerPosition1.PointOnGui);
                 }
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            else if ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift)
             {
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                lastMousePowerPosition1.PointOnGui = e.GetPosition(
                     MountingModelGuiArea.PvLayoutPlaneEditor);
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                lastMousePowerPosition1.PointOnLayoutPlane =
                     MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                        lastMousePowerPosition1.PointOnGui);
             }
 
-            // Modifiers are cleared before the drag is applied, so DoPvZoneClickDrag never sees
+            // Modifiers are cleared before the drag is applied, so MoveNoModuleZones never sees
             // the Ctrl or Shift state from this click.
-            CurrentKeyboardModifiers = ModifierKeys.None;
-            if (SelectionDraggingStarted)
+            keyboardModifierKeys = ModifierKeys.None;
+            if (surfaceWallControllerLatch)
             {
-                DoPvZoneClickDrag();
+                MoveNoModuleZones();
             }
 
             // Any pending click-drag operation ends with the button release, whether or not a drag
             // was applied.
-            if (ClickDragOperation != null)
+            if (testSuspender != null)
             {
-                ClickDragOperation.Dispose();
-                ClickDragOperation = null;
+                testSuspender.Dispose();
+                testSuspender = null;
             }
         }
 
         /// <summary>
         /// Roof-vertex version of the zone button-up logic. It uses the roof-vertex flags and
-        /// selection collections but shares the press anchors and ClickDragOperation with the zone
+        /// selection collections but shares the press anchors and testSuspender with the zone
         /// handlers.
         /// </summary>
         private void OnRoofVertexPreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -623,57 +613,57 @@ namespace ManagedGui
 
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = true;
             e.Handled = true;
-            RoofVertexLeftMouseButtonDown = false;
+            surfaceWallPairIsCurrentlyFired = false;
             Mouse.Capture(null);
 
             //Normal case
-            if (HoveredPvRoofVertexViewModel != null)
+            if (roofVertexUnderMouse != null)
             {
-                LeftMouseButtonDownPointEqualsUpPoint =
-                    SelectedPvRoofVertexViewModelCollection.Contains(HoveredPvRoofVertexViewModel)
-                        ? LeftMouseButtonDownPoint.Clone()
+                lastMousePowerPosition1 =
+                    selectedRoofVertexViewModels.Contains(roofVertexUnderMouse)
+                        ? lastMousePowerPositionDelektedFromControllerClass.Clone()
                         : null;
-                SelectRoofVertex(rvvm, RoofVertexSelectionDraggingStarted);
-                HoveredPvRoofVertexViewModel = null;
+                SelectRoofVertex(rvvm, testIcaEnergy);
+                roofVertexUnderMouse = null;
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            else if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                if (SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+                if (selectedRoofVertexViewModels.Contains(rvvm))
                 {
-                    if (!RoofVertexSelectionDraggingStarted)
+                    if (!testIcaEnergy)
                     {
-                        UnSelectRoofVertex(rvvm);
+                        DeselectRoofVertex(rvvm);
                     }
                 }
                 else
                 {
                     SelectRoofVertex(rvvm, true);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                    lastMousePowerPosition1.PointOnGui = e.GetPosition(
                         MountingModelGuiArea.PvLayoutPlaneEditor);
-                    LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                    lastMousePowerPosition1.PointOnLayoutPlane =
                         MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                            LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                            lastMousePowerPosition1.PointOnGui);
                 }
             }
-            else if ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift)
+            else if ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift)
             {
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnGui = e.GetPosition(
+                lastMousePowerPosition1.PointOnGui = e.GetPosition(
                     MountingModelGuiArea.PvLayoutPlaneEditor);
-                LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane =
+                lastMousePowerPosition1.PointOnLayoutPlane =
                     MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                        LeftMouseButtonDownPointEqualsUpPoint.PointOnGui);
+                        lastMousePowerPosition1.PointOnGui);
             }
 
-            CurrentKeyboardModifiers = ModifierKeys.None;
-            if (RoofVertexSelectionDraggingStarted)
+            keyboardModifierKeys = ModifierKeys.None;
+            if (testIcaEnergy)
             {
-                DoRoofVertexClickDrag();
+                MoveRoofVertices();
             }
 
-            if (ClickDragOperation != null)
+            if (testSuspender != null)
             {
-                ClickDragOperation.Dispose();
-                ClickDragOperation = null;
+                testSuspender.Dispose();
+                testSuspender = null;
             }
         }
 
@@ -690,46 +680,46 @@ namespace ManagedGui
             MountingModelGuiArea.PvLayoutPlaneEditor.DrawChipPosition = false;
             Mouse.Capture(originalSource);
             e.Handled = true;
-            RoofVertexLeftMouseButtonDown = true;
+            surfaceWallPairIsCurrentlyFired = true;
 
-            RoofVertexSelectionDraggingStarted = false;
+            testIcaEnergy = false;
 
-            LeftMouseButtonDownPoint.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
-            LeftMouseButtonDownPoint.PointOnLayoutPlane =
+            lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(MountingModelGuiArea.PvLayoutPlaneEditor);
+            lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane =
                 MountingModelGuiArea.PvLayoutPlaneEditor.PointToLayoutPlane(
-                    LeftMouseButtonDownPoint.PointOnGui);
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
 
-            CurrentKeyboardModifiers = Keyboard.Modifiers;
+            keyboardModifierKeys = Keyboard.Modifiers;
             //Control key is active.
-            if ((CurrentKeyboardModifiers & ModifierKeys.Control) == ModifierKeys.Control)
+            if ((keyboardModifierKeys & ModifierKeys.Control) == ModifierKeys.Control)
             {
-                SelectedPvRoofVertexViewModel = rvvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                startingRoofVertexViewModel = rvvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
                 return;
             }
 
             //Normal case, mouse clicked on selected roof vertex.
-            if (rvvm != null && SelectedPvRoofVertexViewModelCollection.Contains(rvvm))
+            if (rvvm != null && selectedRoofVertexViewModels.Contains(rvvm))
             {
-                HoveredPvRoofVertexViewModel = rvvm;
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                roofVertexUnderMouse = rvvm;
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
-            else if (LeftMouseButtonDownPointEqualsUpPoint != null &&
-                     ((CurrentKeyboardModifiers & ModifierKeys.Shift) == ModifierKeys.Shift))
+            else if (lastMousePowerPosition1 != null &&
+                     ((keyboardModifierKeys & ModifierKeys.Shift) == ModifierKeys.Shift))
             {
-                Rect selectedRect = new Rect(LeftMouseButtonDownPointEqualsUpPoint.PointOnLayoutPlane,
-                    LeftMouseButtonDownPoint.PointOnLayoutPlane);
+                Rect selectedRect = new Rect(lastMousePowerPosition1.PointOnLayoutPlane,
+                    lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane);
 
-                SelectBeamRectRoofVertices(selectedRect);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                SelectRoofVerticesInside(selectedRect);
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
             else
             {
                 SelectRoofVertex(rvvm, false);
-                LeftMouseButtonDownPointEqualsUpPoint = LeftMouseButtonDownPoint.Clone();
+                lastMousePowerPosition1 = lastMousePowerPositionDelektedFromControllerClass.Clone();
             }
 
-            OldRoofVertexSelectionBoundingRect = RoofVertexSelectionBoundingRect;
+            zoomToTargetViewBounds = RoofVertexSelectionBoundingRect;
         }
 
         /// <summary>
@@ -741,25 +731,25 @@ namespace ManagedGui
         public void UpdateRoofVerticesUiInEditor()
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofVertexContents();
-            CompositeGeometry.Segments.Clear();
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            skyLinePathFigure.Segments.Clear();
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
-                ContentControl rvContentCtrl = RoofVerticesDictionary[pv];
+                ContentControl rvContentCtrl = roofVertexViewModelsAndControlsDictionary[pv];
                 pv.RoofVertex.ViewModel = null;
                 rvContentCtrl.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownMoveRoofVertex;
                 rvContentCtrl.MouseLeftButtonUp -= OnRoofVertexPreviewMouseLeftButtonUp;
             }
-            RoofVerticesDictionary.Clear();
-            RoofVerticesSet.Clear();
+            roofVertexViewModelsAndControlsDictionary.Clear();
+            roofVertexViewModelsCache.Clear();
             RefreshRoofVertexSelectionBoundingRect();
             RefreshAllItemsBoundingRect();
             // Resets the vertex bounds to an empty Rect so each re-added vertex can widen them
             // from scratch.
-            SetRoofVerticesBoundingRect(new Rect());
-            for (Int32 i = 0; i < PvLayoutPlane.RoofVertices.Count; i++)
+            SetRoofVertexSelectionBoundingRect(new Rect());
+            for (Int32 i = 0; i < pvLayoutPlane.RoofVertices.Count; i++)
             {
-                RoofVertex roof_vertex = PvLayoutPlane.RoofVertices[i];
-                UpdateRoofVertexUiInEditor(roof_vertex, i);
+                RoofVertex roof_vertex = pvLayoutPlane.RoofVertices[i];
+                AddRoofVertexToUi(roof_vertex, i);
             }
 
             //Recalculate everything related to the shapes of the roofs.
@@ -767,10 +757,10 @@ namespace ManagedGui
             UpdateRoofEdgeUiInEditor();
 
             // The selection is dropped because the selected view models were replaced by new ones.
-            SelectedPvRoofVertexViewModelCollection.Clear();
+            selectedRoofVertexViewModels.Clear();
             RecalculateHitTestCompositeGeometry();
 
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
                 // Annotations are updated last, after the edges and setbacks they depend on exist.
                 pv.UpdateAnnotations();
@@ -779,7 +769,7 @@ namespace ManagedGui
 
         public void GenerateAllMarginSetbackGeometries()
         {
-            foreach (RoofVertexViewModel pv in RoofVerticesSet)
+            foreach (RoofVertexViewModel pv in roofVertexViewModelsCache)
             {
                 pv.GenerateMarginSetbackGeometry();
             }
@@ -788,36 +778,36 @@ namespace ManagedGui
         public void UpdateRoofEdgeUiInEditor()
         {
             MountingModelGuiArea.PvLayoutPlaneEditor.ClearRoofEdgeContents();
-            foreach (RoofEdgeViewModel pv in RoofEdgesDictionary.Keys)
+            foreach (RoofEdgeViewModel pv in roofEdgeViewModelsAndVisualLinesDictionary.Keys)
             {
-                Line RoofEdgeUiShape = RoofEdgesDictionary[pv];
+                Line RoofEdgeUiShape = roofEdgeViewModelsAndVisualLinesDictionary[pv];
                 RoofEdgeUiShape.MouseLeftButtonDown -= OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
             }
-            RoofEdgesDictionary.Clear();
+            roofEdgeViewModelsAndVisualLinesDictionary.Clear();
 
             // Walks i from 1 to Count so each pass joins vertex i-1 to vertex i, and the last pass
             // (i == Count) joins the final vertex back to vertex 0 to close the outline. With 4
             // vertices this gives edges 0-1, 1-2, 2-3 and 3-0. With 0 vertices the loop only sees
             // i == 0 and adds no edge; with 1 vertex it adds one edge from that vertex to itself.
-            for (Int32 i = 0; i <= RoofVerticesSet.Count; i++)
+            for (Int32 i = 0; i <= roofVertexViewModelsCache.Count; i++)
             {
                 if (i == 0) continue;
-                if (i == RoofVerticesSet.Count)
+                if (i == roofVertexViewModelsCache.Count)
                 {
                     // This closing edge is drawn and clickable but is not added to
-                    // RoofEdgesDictionary. The next rebuild therefore does not unhook its
+                    // roofEdgeViewModelsAndVisualLinesDictionary. The next rebuild therefore does not unhook its
                     // MouseLeftButtonDown handler.
-                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[0]);
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(roofVertexViewModelsCache[i - 1], roofVertexViewModelsCache[0]);
                     Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
                     roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
                 }
                 else
                 {
-                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(RoofVerticesSet[i - 1], RoofVerticesSet[i]);
+                    RoofEdgeViewModel roof_edge = new RoofEdgeViewModel(roofVertexViewModelsCache[i - 1], roofVertexViewModelsCache[i]);
                     Line roofEdgePath = MountingModelGuiArea.PvLayoutPlaneEditor.AddRoofEdge(roof_edge);
                     roofEdgePath.MouseLeftButtonDown += OnRoofVertexPreviewMouseLeftButtonDownAppendRoofVertex;
                     // Only edges stored here are unhooked and cleared when the edges are rebuilt.
-                    RoofEdgesDictionary.Add(roof_edge, roofEdgePath);
+                    roofEdgeViewModelsAndVisualLinesDictionary.Add(roof_edge, roofEdgePath);
                 }
             }
         }
@@ -839,8 +829,8 @@ namespace ManagedGui
 
             DoCommand.Invoke(new AddRoofVertexCommand(
                 new RoofVertex(mouseDownPosition) { PreviousVertex = rev.VertexOne.RoofVertex, NextVertex = rev.VertexTwo.RoofVertex },
-                PvLayoutPlane,
-                ParentPvLayout.ParentScenarioController.Scenario));
+                pvLayoutPlane,
+                parentMountingModelController_.ParentScenarioController.Scenario));
 
             // Toggles the button instead of switching it off, so a second edge click under the
             // same tool state flips it back.

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using System.Windows.Shapes;
-using Equipment.PvLayoutDesigner;
 using ManagedCore;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.ViewModels.Inverters;
@@ -18,7 +17,7 @@ namespace ManagedGui {
     public partial class PvLayoutPlaneController : PropertyChangeNotifier<PvLayoutPlaneController> {
         public static int LAYOUT_PLANE_POSITION_PRECISION = 3;
 
-        const string NoModuleZoneStylesUri = "NO_MODULE_ZONE_STYLES_URI";
+        const string NoModuleZoneStylesUri = "/ManagedGui;component/Resources/NoModuleZoneStyles.xaml";
         const string NoModuleZoneFillBrushKey = "NO_MODULE_ZONE_FILL_BRUSH_KEY";
         const string NoModuleZoneStrokeBrushKey = "NO_MODULE_ZONE_STROKE_BRUSH_KEY";
         const string DefaultNoModuleAreaBrushKey = "DEFAULT_NO_MODULE_AREA_BRUSH_KEY";
@@ -138,6 +137,33 @@ namespace ManagedGui {
         int totalNumModules;
         Dictionary<float, Color> tsrfColorLegend;
         bool snapEnabled = true;
+        Rect moduleSelectionBoundingRect;
+        Rect roofVertexSelectionBoundingRect;
+        Rect noModuleZoneSelectionBoundingRect;
+        Rect allItemsBoundingRect;
+        Rect currentModule_MainCanvasBoundingRect;
+        Point skyShadingTopLeftLocation;
+        readonly List<PvModuleViewModel> modulesWithOutdatedTexture = new List<PvModuleViewModel>();
+        bool disposed;
+        bool skylinevertex_stick;
+        bool NoModuleZoneStick;
+        bool movesnap;
+
+        /// <summary>
+        /// How a module is drawn: plain, or highlighted while the mouse is over it.
+        /// </summary>
+        [Flags]
+        enum VisualState
+        {
+            Default = 0,
+            Highlighted = 1
+        }
+
+        readonly Dictionary<VisualState, Brush> moduleBackgroundBrushes = new Dictionary<VisualState, Brush>
+        {
+            { VisualState.Default, Brushes.SteelBlue },
+            { VisualState.Highlighted, Brushes.LightSteelBlue }
+        };
 
         /// <summary>
         /// -1 means no snap spacing is set; the setter is private to this class.
@@ -198,11 +224,11 @@ namespace ManagedGui {
             parentMountingModelController_ = parentMountingModelController;
             // These subscriptions are never removed here, so the parent objects keep this
             // controller reachable for as long as they live.
-            parentMountingModelController_.ParentScenarioController.PropertyChanged += parentModel_PropertyChanged;
-            parentMountingModelController_.SelectedLayoutPlane.PropertyChanged += SelectedLayoutPlaneChanged;
+            parentMountingModelController_.ParentScenarioController.PropertyChanged += ScenarioControllerOther_PropertyChanged;
+            parentMountingModelController_.SelectedLayoutPlane.PropertyChanged += ScenarioController_PropertyChanged;
 
             parentMountingModelController_.ParentScenarioController.Scenario.Simulator.ResultsStateChangeEvent +=
-                OnResultsStateChangeEvent;
+                ScenarioSimulator_ResultsStateChange;
 
             foreach (var a in plane.NoModuleZones) {
                 // Each zone type maps to its own view model class; an unknown type throws and
@@ -232,9 +258,9 @@ namespace ManagedGui {
             ActiveNoModuleZoneViewModel = selectedNoModuleZoneViewModels.Count > 0 ? selectedNoModuleZoneViewModels[0] : noZone;
             // Change handlers are attached only after the initial view models are built, so the
             // loading above raises no change handling of its own.
-            selectedNoModuleZoneViewModels.CollectionChanged += NoModuleZones_CollectionChanged;
-            pvLayoutPlane.NoModuleZones.CollectionChanged += PvLayoutPlaneNoModuleZonesOnCollectionChanged;
-            noModuleZoneViewModels.CollectionChanged += noModuleZoneViewModels_CollectionChanged;
+            selectedNoModuleZoneViewModels.CollectionChanged += ActiveNoModuleZoneViewModel_OnCollectionChanged;
+            pvLayoutPlane.NoModuleZones.CollectionChanged += NoModuleZones_OnCollectionChanged;
+            noModuleZoneViewModels.CollectionChanged += ActiveNoModuleZoneViewModels_CollectionChanged;
 
             skyLinePathFigure = new PathFigure();
             // Closing the figure makes the outline end back at its first vertex, forming the
@@ -242,10 +268,10 @@ namespace ManagedGui {
             skyLinePathFigure.IsClosed = true;
 
             skyLineGeometry.Figures.Add(skyLinePathFigure);
-            pvLayoutPlane.RoofVertices.CollectionChanged += RoofVertices_CollectionChanged;
+            pvLayoutPlane.RoofVertices.CollectionChanged += RoofVertices_OnCollectionChanged;
             // Vertices present at construction are hooked here; vertices added later are left to
             // the collection change handler.
-            foreach (var rv in pvLayoutPlane.RoofVertices) rv.PropertyChanged += RoofVertexOnPropertyChanged;
+            foreach (var rv in pvLayoutPlane.RoofVertices) rv.PropertyChanged += OnRfcItemsPropChanged;
         }
 
 

@@ -16,7 +16,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows;
 using ManagedGui.ViewModels;
-using ManagedGui.Views.Shading;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using SunYear;
@@ -80,7 +79,7 @@ namespace ManagedGui
 
             mScenario.PropertyChanged += Scenario_PropertyChanged;
             mResults = new ScenarioSimulatorController(this);
-            mMountingModelController = new MountingModelController(s.MountingModel, this);
+            mMountingModelController = MountingModelControllerFactory.CreateController(s.MountingModel, this);
 
 			// Unsubscribing before subscribing keeps exactly one handler attached, so one model
 			// change never creates duplicate inverter view models.
@@ -898,7 +897,7 @@ namespace ManagedGui
         {
             // The export runs only when the AC results are Good; otherwise it returns without any
             // message.
-            if (ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Good) return;
+            if (ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete) return;
             
             string defaultFileName = Locale.LoadString("No name");
             string extension = Locale.LoadString("excel_csv_extension");

@@ -6,10 +6,8 @@ using ManagedGui.Views;
 using ManagedGui.ViewModels;
 using ManagedGui.ViewModels.Inverters;
 using ManagedGui.MvvmFoundation;
-using ManagedGui.Common;
 using System.Collections.ObjectModel;
 using ManagedLocale;
-using ManagedGui.ViewModels.Shading;
 using System.Collections.Generic;
 using System.Windows;
 namespace ManagedGui
@@ -813,6 +811,14 @@ namespace ManagedGui
 
 
         /// <summary>
+        /// Nothing to do: the command exists for its CanExecute, which tells whether the selected
+        /// modules are already evenly spaced.
+        /// </summary>
+        private void ExecuteDummySpreadVertically()
+        {
+        }
+
+        /// <summary>
         /// Enabled only for two or more modules of identical oriented size that are already evenly
         /// spaced in Y.
         /// </summary>
@@ -934,6 +940,14 @@ namespace ManagedGui
             }
         }
 
+
+        /// <summary>
+        /// Nothing to do: the command exists for its CanExecute, which tells whether the selected
+        /// modules are already evenly spaced.
+        /// </summary>
+        private void ExecuteDummySpreadHorizontally()
+        {
+        }
 
         /// <summary>
         /// Enabled only for two or more modules of identical oriented size that are already evenly

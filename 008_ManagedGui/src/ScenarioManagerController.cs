@@ -526,9 +526,9 @@ namespace ManagedGui
                 ManagedCore.Utility.ConvertLongitudeDirection(((BelroVel.MgSession)ScenarioManager.ParentSession).Longitude), pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2944") + ": " + 
-                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitTemperature, ScenarioManager.ParentSession.MinTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
+                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Temperature, ScenarioManager.ParentSession.MinTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2943") + ": " +
-                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitTemperature, ScenarioManager.ParentSession.MaxTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
+                ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Temperature, ScenarioManager.ParentSession.MaxTemperature).ToString("N0") + " " + ManagedCore.Units.Instance.TemperatureUserUnit.Abbreviation, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
 
             summaryPagePoint += cellPadding * 2;
             SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2866", "Weather"), pdfFontGridHeaderBoldFont, brush, YLocation, ref summaryPagePoint);
@@ -558,7 +558,7 @@ namespace ManagedGui
                 double distance = ManagedCore.Weather.WeatherDataModels.WeatherManager.CalculateDistance(((BelroVel.MgSession)ScenarioManager.ParentSession).Latitude, ((BelroVel.MgSession)ScenarioManager.ParentSession).Longitude,
                     ScenarioManager.ParentSession.WeatherDataOrDefault.Latitude, ScenarioManager.ParentSession.WeatherDataOrDefault.Longitude);
                 SetTextLineAndMoveByXLocation(graphics, ManagedLocale.Locale.LoadString("2946") + ": " +
-                    ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers), distance).ToString("N0") + " " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers).Abbreviation,
+                    ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers), distance).ToString("N0") + " " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceKilometers).Abbreviation,
                     pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
             }
 
@@ -625,7 +625,7 @@ namespace ManagedGui
                     if (vm.DesignSummaries[i].IsSelected)
                     {
                         var scenarioController = ScenarioControllers[i];
-                        if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success || scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                        if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete || scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                         {
                             valuesInAY.Add(ManagedLocale.Locale.LoadString("2947"));
                             continue;
@@ -674,8 +674,8 @@ namespace ManagedGui
                 if (vm.DesignSummaries[i].IsSelected)
                 {
                     var scenarioController = ScenarioControllers[i];
-                    if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success
-                            ||  scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                    if (scenarioController.ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete
+                            ||  scenarioController.ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                     {
                         annualValues.Add(ManagedLocale.Locale.LoadString("2947"));
                         continue;
@@ -831,8 +831,8 @@ namespace ManagedGui
                     {
                         var designValuesInAY = new Collection<string>();
                         var designMonthsListData = new Collection<double>();
-                        if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success
-                                || scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.Failure)
+                        if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete
+                                || scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.SystemStatus == ScenarioSimulator.SystemStatuses.PvSystemIncomplete)
                         {
                             designValuesInAY.Add(ManagedLocale.Locale.LoadString("2947"));
                         }
@@ -854,7 +854,7 @@ namespace ManagedGui
                     var designAnnualValues = new Collection<string>();
                     // Only AcStatus is checked here, unlike the monthly cells, which also check
                     // SystemStatus.
-                    if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Success)
+                    if (scenarioControllers[i].ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete)
                     {
                         designAnnualValues.Add(ManagedLocale.Locale.LoadString("2950"));
                     }
@@ -889,12 +889,12 @@ namespace ManagedGui
                     // the same height as the image.
                     summaryPagePoint += 5;
                     lineContent = ManagedLocale.Locale.LoadString("2988", "Array Width, West to East") + @": " +
-                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.X).ToString("F2")
+                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.X).ToString("F2")
                         + @" " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters).Abbreviation;
                     SetTextLineAndMoveByXLocation(graphics, lineContent, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
                     
                     lineContent = ManagedLocale.Locale.LoadString("2988", "Array Width, South to North") + @": " +
-                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.unitDistance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.Z).ToString("F2")
+                        ManagedCore.Units.Instance.ConvertFromSystem(UnitType.Distance, ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters), scenarioControllers[i].MountingModelController.LayoutPlaneWidth.Z).ToString("F2")
                         + @" " + ManagedCore.Units.Instance.MetricOrImperialConverter(ManagedCore.Units.DistanceMeters).Abbreviation;
                     SetTextLineAndMoveByXLocation(graphics, lineContent, pdPdfFontGridRegularFont, brush, cellPadding, ref summaryPagePoint);
                     

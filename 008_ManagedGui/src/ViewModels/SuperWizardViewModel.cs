@@ -6,7 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
 using ManagedCore;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 
 namespace ManagedGui.ViewModels
 {
@@ -87,7 +87,7 @@ namespace ManagedGui.ViewModels
         public SuperWizardViewModel(ScenarioManagerController scenarioMgrController)
         {
             _scenarioMgrController = scenarioMgrController;
-            Scenario = new Scenario(_scenarioMgrController.ScenarioManager);
+            Scenario = new Scenario(_scenarioMgrController.GetNextAutoScenarioName(), ScenarioManager.MountingModelTypes.Shed, _scenarioMgrController.ScenarioManager);
             ScenarioName = _scenarioMgrController.GetNextAutoScenarioName();
 
             _maxNumberOfRows = 1;

@@ -11,8 +11,6 @@ using System.Windows.Navigation;
 using System.Xml;
 using System.Xml.Serialization;
 using ManagedCore;
-using ManagedCore.Licensing;
-using ManagedCore.ModuleData;
 using ManagedCore.Weather.WeatherDataModels;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.ViewModels;
@@ -398,7 +396,7 @@ namespace ManagedGui.Views
                     // For new layouts the plane orientation may be overridden from skylines, and
                     // the inverter list is reset to a single inverter of the chosen type holding
                     // one empty string on its first DC connection.
-                    if (vm.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
+                    if (vm.LayoutModePath != ViewModels.LayoutModePath.Manual)
                     {
                         float oazimuth, oslope;
                         if (vm.Scenario.ParentScenarioManager.ParentSession.InheritAzimuthAndTiltFromSkylines(out oazimuth, out oslope))
@@ -487,7 +485,7 @@ namespace ManagedGui.Views
 
             // Finishing straight from the name and equipment page skips its PageClose, so the same
             // copy of the UI selection into the model is done here.
-            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
@@ -851,7 +849,7 @@ namespace ManagedGui.Views
         {
             // Only in existing-layout mode do later pages follow this page's errors; in auto
             // layout mode the checked handlers decide navigation.
-            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
+            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != ViewModels.LayoutModePath.Manual)
                 return;
 
             // force a validation of later pages - so the UI will correctly reflect the new page state
@@ -1124,7 +1122,7 @@ namespace ManagedGui.Views
         {
             SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
 
-            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != ViewModels.SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
@@ -1181,7 +1179,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 if (MessageBox.Show(Locale.LoadString("ID_SELECT_CUSTOM_EQUIP"), Locale.LoadString("ID_QUERY_MESSAGE_BOX_TITLE"), MessageBox.ButtonStyle.YesNo, MessageBox.MessageBoxIcon.Question) == true)
                 {
@@ -1196,7 +1194,7 @@ namespace ManagedGui.Views
             string path = string.Empty;
             string filter = Locale.LoadString("ID_CUSTOM_MODULE_FILE_TYPE1");
             string title = Locale.LoadString("ID_CUSTOM_MODULE_TITLE", "ID_LOAD_CUSTOM_BTN");
-            string defaultDir = MTGApp.OpenFileDialog;
+            string defaultDir = LocalUserSettings.PvDesignerDocsPath;
             string fileName = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousCustomModuleFullPath);
 
             if (!string.IsNullOrEmpty(fileName) && Directory.Exists(Path.GetDirectoryName(fileName)))
@@ -1204,7 +1202,7 @@ namespace ManagedGui.Views
                 defaultDir = Path.GetDirectoryName(fileName);
             }
 
-            if (MTGApp.OpenFile(title, filter, ref path, string.Empty, defaultDir))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref path, string.Empty, defaultDir))
             {
                 StreamReader sr = null;
                 try
@@ -1240,7 +1238,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {                
                 ModuleDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1252,7 +1250,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 ModuleDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1263,7 +1261,7 @@ namespace ManagedGui.Views
             string path = string.Empty;
             string filter = Locale.LoadString("ID_CUSTOM_INVERTER_FILE_TYPE1");
             string title = Locale.LoadString("ID_CUSTOM_INVERTER_TITLE", "ID_LOAD_CUSTOM_BTN");
-            string defaultDir = MTGApp.OpenFileDialog;            
+            string defaultDir = LocalUserSettings.PvDesignerDocsPath;            
             string fileName = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousCustomInverterFullPath);
 
             if (!string.IsNullOrEmpty(fileName) && Directory.Exists(Path.GetDirectoryName(fileName)))
@@ -1271,7 +1269,7 @@ namespace ManagedGui.Views
                 defaultDir = Path.GetDirectoryName(fileName);
             }
 
-            if (MTGApp.OpenFile(title, filter, ref path, string.Empty, defaultDir))
+            if (LocalUserSettings.GetOpenFileNameFromUser(title, filter, ref path, string.Empty, defaultDir))
             {
                 StreamReader sr = null;
                 try
@@ -1302,7 +1300,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 InverterDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1314,7 +1312,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 InverterDatabase.Instance.CustomEquipment = vm.Equipment;
             }
@@ -1331,7 +1329,7 @@ namespace ManagedGui.Views
             NewCustomEquipmentView dlg = new NewCustomEquipmentView();
             dlg.DataContext = vm;
             dlg.ShowDialog();
-            if (vm.Result != NewCustomEquipmentViewModel.UIResult.Cancelled)
+            if (vm.Result != NewCustomEquipmentViewModel.DialogResult.None)
             {
                 {
                     if (MessageBox.Show(Locale.LoadString("ID_SELECT_CUSTOM_EQUIP"), Locale.LoadString("ID_QUERY_MESSAGE_BOX_TITLE"), MessageBox.ButtonStyle.YesNo, MessageBox.MessageBoxIcon.Question) == true)

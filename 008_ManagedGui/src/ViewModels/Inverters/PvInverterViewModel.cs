@@ -10,10 +10,9 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
 using ManagedCore;
-using ManagedCore.ScenarioSimulator;
+using static ManagedCore.ScenarioSimulator;
 using ManagedGui.MvvmFoundation;
 using ManagedGui.Views;
-using ManagedGui.Views.Inverters;
 using ManagedLocale;
 
 namespace ManagedGui.ViewModels.Inverters
@@ -38,9 +37,9 @@ namespace ManagedGui.ViewModels.Inverters
             // model keeps this view model reachable.
             mPvInverter.PropertyChanged += PvInverterPropertyChanged;
             InitializeChildItems(parentScenarioController);
-            // This goes through the setter, so it starts the one-second timer whenever Landscape
+            // This goes through the setter, so it starts the one-second timer whenever Horizontal
             // differs from the field's current value.
-            PvStringOrientation = PvString.PvStringOrientation.Landscape;
+            PvStringOrientation = PvString.PvStringOrientation.Horizontal;
             EnableAutoString = false;
             // This is set through the field so that construction does not queue a count-change
             // command.
@@ -185,8 +184,8 @@ namespace ManagedGui.ViewModels.Inverters
                 }
                 // The "in simulation" text is used only when both the AC status and the system
                 // status are Ok. Any other combination uses the "not in simulation" text.
-                if (mPvInverter.AcStatus == Status.Ok &&
-                    mPvInverter.SystemStatus == SystemStatuses.Ok)
+                if (mPvInverter.AcStatus == Status.Complete &&
+                    mPvInverter.SystemStatus == SystemStatuses.PvSystemOk)
                 {
                     return Locale.FormatString(ResourceUids.InverterIndexNameText, Index, mPvInverter.Name, AnnualAcOutput);
                 }
@@ -260,11 +259,11 @@ namespace ManagedGui.ViewModels.Inverters
             {
                 // AC status is checked before system status, so a failed AC status always shows
                 // not-applicable, whatever the system status is.
-                if (mPvInverter.AcStatus != Status.Ok)
+                if (mPvInverter.AcStatus != Status.Complete)
                 {
                     return Locale.LoadString(ResourceUids.NotApplicableTextId);
                 }
-                if (mPvInverter.SystemStatus == SystemStatuses.Ok)
+                if (mPvInverter.SystemStatus == SystemStatuses.PvSystemOk)
                 {
                     // This produces a number with Constants.RoundingIntKW decimal places,
                     // formatted with the current culture's group separators.
