@@ -1420,10 +1420,10 @@ namespace ManagedGui
         {
             var titleCap = "MSG_PVD_Test";
             var selectedFileName = string.Empty;
-            var filter = "MSG_PVD_Select_test_script";
+            var filter = "MSG_PVD_Select_test_script|*.txt";
             var startUpFolder = MgPath.ScriptsDir;
 
-            var initialFileName = "DLG_GeneratedTestScript";
+            var initialFileName = DoCommandTesterScriptGenerator.ScriptFileName;
 
             var resultFileDlg = LocalUserSettings.GetOpenFileNameFromUser(titleCap, filter,
                      ref selectedFileName, initialFileName, startUpFolder);

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 
 namespace ManagedCore
@@ -6,9 +7,9 @@ namespace ManagedCore
     public class LanlevioServer
     {
         /// <summary>
-        /// The server machine name.
+        /// The server machine name (app setting "LanlevioServer.REMOTE_DNS_NAME").
         /// </summary>
-        public const string REMOTE_DNS_NAME = "www.pvdataserver.example";
+        public static readonly string REMOTE_DNS_NAME = Setting("REMOTE_DNS_NAME", "www.pvdataserver.example");
 
         /// <summary>
         /// The level at which our weather data is stored.
@@ -16,24 +17,33 @@ namespace ManagedCore
         public const string WEATHER_DATA_ROOT_PATH = "PV_Designer_Weather_Data";
 
         /// <summary>
-        /// An artificial file, representing the entire downloadable server file structure.
+        /// The server folder of the equipment data; it ends in '/' so relative file names resolve inside it.
         /// </summary>
-        public static readonly Uri EquipmentDataWEBUri = new Uri("http://" + REMOTE_DNS_NAME + "/" + "Equipment_Data");
+        public static readonly Uri EquipmentDataWEBUri = new Uri(Setting("EquipmentDataWEBUri", "http://" + REMOTE_DNS_NAME + "/" + "Equipment_Data/"));
 
         /// <summary>
-        /// A file-like entity for the server weather data tree.
+        /// The server folder of the weather data tree; it ends in '/' so relative file names resolve inside it.
         /// </summary>
-        public static readonly Uri WeatherDataWEBUri = new Uri("http://" + REMOTE_DNS_NAME + "/" + WEATHER_DATA_ROOT_PATH);
+        public static readonly Uri WeatherDataWEBUri = new Uri(Setting("WeatherDataWEBUri", "http://" + REMOTE_DNS_NAME + "/" + WEATHER_DATA_ROOT_PATH + "/"));
 
         /// <summary>
         /// The URL for the Meteonorm webpage.
         /// </summary>
-        public static readonly Uri MeteonormWEBUri = new Uri("http://www.meteonorm.com");
+        public static readonly Uri MeteonormWEBUri = new Uri(Setting("MeteonormWEBUri", "http://www.meteonorm.com"));
 
         /// <summary>
         /// Returns a folder notionally pointing to the configured remote weather data store on the server.
         /// </summary>
-        public static readonly Uri MeteonormDataWEBUri = new Uri("http://" + REMOTE_DNS_NAME + "/" + WEATHER_DATA_ROOT_PATH + "/" + "METEONORM" + "/");
+        public static readonly Uri MeteonormDataWEBUri = new Uri(Setting("MeteonormDataWEBUri", "http://" + REMOTE_DNS_NAME + "/" + WEATHER_DATA_ROOT_PATH + "/" + "METEONORM" + "/"));
+
+        /// <summary>
+        /// The app setting "LanlevioServer.&lt;name&gt;" of the program's configuration file, else the
+        /// address given.
+        /// </summary>
+        private static string Setting(string name, string defaultValue)
+        {
+            return ConfigurationManager.AppSettings["LanlevioServer." + name] ?? defaultValue;
+        }
 
         /// <summary>
         /// This will return true is we'll be able to reach out to

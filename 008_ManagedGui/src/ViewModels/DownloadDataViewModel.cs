@@ -321,8 +321,11 @@ namespace ManagedGui.ViewModels
                 Directory.CreateDirectory(downloadedFilePath);
             }
 
-            // Zip detection looks only at the end of the full URI text, ignoring case.
-            if (remoteUri.ToString().EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase))
+            // A zip archive is named by the end of the full URI text, ignoring case, or is one of
+            // the equipment database archives, which carry no extension.
+            string remoteFileName = Path.GetFileName(remoteUri.LocalPath);
+            if (remoteUri.ToString().EndsWith(".zip", StringComparison.CurrentCultureIgnoreCase)
+                || remoteFileName == Lanlevio.Equipment.EquipmentName.ModuleDatabaseArchive || remoteFileName == Lanlevio.Equipment.EquipmentName.InverterDatabaseArchive)
             {
                 this.mDownloadedFilePath = downloadedFilePath;
                 this.mProcessZipFile = true;
