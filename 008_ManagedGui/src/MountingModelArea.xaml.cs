@@ -42,6 +42,7 @@ namespace ManagedGui
             // The binding is registered before InitializeComponent so that elements created from
             // XAML can already route this command to the handler.
             this.CommandBindings.Add(new CommandBinding(DeleteSelectedItemsCommand, DeleteSelectedItemsCommandHandler, CanDeleteSelectedItems));
+            this.CommandBindings.Add(new CommandBinding(ApplicationCommands.Delete, DeleteSelectedItemsCommandHandler, CanDeleteSelectedItems));
             InitializeComponent();
             this.DataContextChanged += new DependencyPropertyChangedEventHandler(OnDataContextChanged);
             this.Loaded += new RoutedEventHandler(OnLoaded);
@@ -55,7 +56,7 @@ namespace ManagedGui
             // query.
             try
             {
-                PvLayoutPlaneController planeController = (PvLayoutPlaneController)e.Parameter;
+                PvLayoutPlaneController planeController = (PvLayoutPlaneController)(e.Parameter ?? ((MountingModelArea)sender).ScenarioController.MountingModelController.SelectedPvLayoutPlaneController);
                 if (planeController.SelectedNoModuleZoneViewModels.Count > 0)
                 {
                     e.CanExecute = true;
@@ -115,7 +116,7 @@ namespace ManagedGui
         }
         void DeleteSelectedItemsCommandHandler(object sender, ExecutedRoutedEventArgs e)
         {
-            PvLayoutPlaneController planeController = (PvLayoutPlaneController)e.Parameter;
+            PvLayoutPlaneController planeController = (PvLayoutPlaneController)(e.Parameter ?? ((MountingModelArea)sender).ScenarioController.MountingModelController.SelectedPvLayoutPlaneController);
             planeController.DeleteSelectedItems();
         }
 

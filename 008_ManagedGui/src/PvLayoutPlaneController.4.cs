@@ -407,7 +407,7 @@ namespace ManagedGui
         /// </summary>
         void StickRoofVertices(ref double xshift, ref double zshift)
         {
-            skylinevertex_stick = true;
+            testIcaEnergy = true;
             foreach (RoofVertexViewModel vvm in this.selectedRoofVertexViewModels)
             {
                 xshift = Math.Max(-vvm.Vertex.X, xshift);
@@ -429,7 +429,7 @@ namespace ManagedGui
         /// </summary>
         void StickNoModuleZone(ref double xshift, ref double zshift)
         {
-            NoModuleZoneStick = true;
+            surfaceWallControllerLatch = true;
 
             foreach (NoModuleZoneViewModel nmzvm in this.selectedNoModuleZoneViewModels)
             {
@@ -489,7 +489,7 @@ namespace ManagedGui
         /// </summary>
         void SnapSelection(ref double x, ref double z, bool snap)
         {
-            movesnap = true;
+            isDragging = true;
             if(snap == true)
             {
                 SnapVertical = -1;

@@ -145,9 +145,6 @@ namespace ManagedGui {
         Point skyShadingTopLeftLocation;
         readonly List<PvModuleViewModel> modulesWithOutdatedTexture = new List<PvModuleViewModel>();
         bool disposed;
-        bool skylinevertex_stick;
-        bool NoModuleZoneStick;
-        bool movesnap;
 
         /// <summary>
         /// How a module is drawn: plain, or highlighted while the mouse is over it.
