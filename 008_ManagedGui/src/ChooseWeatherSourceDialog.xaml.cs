@@ -49,7 +49,7 @@ namespace ManagedGui {
             // An EPW source requires a chosen station; the displayed name is compared with the
             // localized "None" text, ignoring case.
             return (mChooseWeatherSource.DataContext as ChooseWeatherSourceViewModel).WeatherDataSource != WeatherDataSource.Epw ||
-                !String.Equals(mChooseWeatherSource.textBlockStationName.Text, Locale.LoadString("None"), 
+                !String.Equals(mChooseWeatherSource.textBlockStationName.Text, Locale.LoadString("SuperWizard_SelectDefaultEpwNone"), 
                         StringComparison.InvariantCultureIgnoreCase);
         }
 

@@ -521,7 +521,7 @@ namespace ManagedGui.ViewModels
             set
             {
                 _moduleHorizontalAlignment = value;
-                OnPropertyChanged("ModuleHorizAlignment");
+                OnPropertyChanged("ModuleHorizontalAlignment");
             }
         }
 
@@ -531,7 +531,7 @@ namespace ManagedGui.ViewModels
             set
             {
                 _moduleVerticalAlignment = value;
-                OnPropertyChanged("ModuleVertAlignment");
+                OnPropertyChanged("ModuleVerticalAlignment");
             }
         }
 

@@ -437,28 +437,28 @@ namespace ManagedGui.Views
                 #region save current selected equipment, so that the next time, they may become default selection
 
                 // Database equipment is remembered by manufacturer and model so OnLoaded can look
-                // it up again; "1" marks database and "2" custom as the source, and custom
+                // it up again; "Static" marks database and "Custom" custom as the source, and custom
                 // equipment is found again through its saved file path.
                 if (vm.ModuleDefinition.Source == Equipment.EquipmentSource.Database)
                 {
                     ApplicationSettings.Instance.SetValue(ApplicationSettings.LastModuleManfacturer, vm.ModuleDefinition.Manufacturer);
                     ApplicationSettings.Instance.SetValue(ApplicationSettings.LastModuleModel, vm.ModuleDefinition.Model);
-                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousModuleSource, "1");
+                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousModuleSource, "Static");
                 }
                 else
                 {
-                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousModuleSource, "2");
+                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousModuleSource, "Custom");
                 }
 
                 if (vm.InverterDefinition.Source == Equipment.EquipmentSource.Database)
                 {                    
                     ApplicationSettings.Instance.SetValue(ApplicationSettings.LastInverterManfacturer, vm.InverterDefinition.Manufacturer);
                     ApplicationSettings.Instance.SetValue(ApplicationSettings.LastInverterModel, vm.InverterDefinition.Model);
-                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousInverterSource, "1");
+                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousInverterSource, "Static");
                 }
                 else
                 {
-                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousInverterSource, "2");
+                    ApplicationSettings.Instance.SetValue(ApplicationSettings.PreviousInverterSource, "Custom");
                 }
                 #endregion
             }
@@ -591,7 +591,7 @@ namespace ManagedGui.Views
                         // actually loaded; otherwise the database choice is forced so
                         // getModuleDefinitionFromUI never returns a null custom item by source
                         // alone.
-                        if (String.IsNullOrEmpty(moduleSource) || moduleSource == "1" || ModuleDatabase.Instance.CustomEquipment == null)
+                        if (String.IsNullOrEmpty(moduleSource) || moduleSource == "Static" || ModuleDatabase.Instance.CustomEquipment == null)
                         {
                             this.mModuleContentCtrl.GetDatabaseRadioButton().IsChecked = true;
                         }
@@ -601,7 +601,7 @@ namespace ManagedGui.Views
                         }
 
                         String inverterSource = ApplicationSettings.Instance.GetValue(ApplicationSettings.PreviousInverterSource);
-                        if (String.IsNullOrEmpty(inverterSource) || inverterSource == "1" || InverterDatabase.Instance.CustomEquipment == null)
+                        if (String.IsNullOrEmpty(inverterSource) || inverterSource == "Static" || InverterDatabase.Instance.CustomEquipment == null)
                         {
                             this.mInverterContentCtrl.GetDatabaseRadioButton().IsChecked = true;
                         }
@@ -625,14 +625,14 @@ namespace ManagedGui.Views
                         Binding bind = new Binding { Source = mNameTextBox, Path = new PropertyPath("TextDataTemplate") };
                         mb.Bindings.Add(bind);
 
-                        Binding bindingm1 = new Binding() { Source = this.mModuleContentCtrl.GetManufacturerComboBox(), Path = new PropertyPath("SelectedItem") };
+                        Binding bindingm1 = new Binding() { Source = this.mModuleContentCtrl.GetManufacturerComboBox(), Path = new PropertyPath("SelectedIndex") };
                         mb.Bindings.Add(bindingm1);
-                        Binding bindingm2 = new Binding() { Source = this.mModuleContentCtrl.GetEquipmentComboBox(), Path = new PropertyPath("SelectedItem") };
+                        Binding bindingm2 = new Binding() { Source = this.mModuleContentCtrl.GetEquipmentComboBox(), Path = new PropertyPath("SelectedIndex") };
                         mb.Bindings.Add(bindingm2);
 
-                        Binding bindingi1 = new Binding() { Source = this.mInverterContentCtrl.GetManufacturerComboBox(), Path = new PropertyPath("SelectedItem") };
+                        Binding bindingi1 = new Binding() { Source = this.mInverterContentCtrl.GetManufacturerComboBox(), Path = new PropertyPath("SelectedIndex") };
                         mb.Bindings.Add(bindingi1);
-                        Binding bindingi2 = new Binding() { Source = this.mInverterContentCtrl.GetEquipmentComboBox(), Path = new PropertyPath("SelectedItem") };
+                        Binding bindingi2 = new Binding() { Source = this.mInverterContentCtrl.GetEquipmentComboBox(), Path = new PropertyPath("SelectedIndex") };
                         mb.Bindings.Add(bindingi2);
 
                         // Bound without a path, so the source is the combo box itself rather than
@@ -921,7 +921,7 @@ namespace ManagedGui.Views
            {
                 // The station counts as chosen unless its shown name equals the localized
                 // no-station text, compared case-insensitively.
-                bool isStationNameValid = !String.Equals(this.mChooseWeatherSource.textBlockStationName.Text, Locale.LoadString("ID_NO_Station"), StringComparison.InvariantCultureIgnoreCase);
+                bool isStationNameValid = !String.Equals(this.mChooseWeatherSource.textBlockStationName.Text, Locale.LoadString("SuperWizard_SelectDefaultEpwNone"), StringComparison.InvariantCultureIgnoreCase);
 
                 ChooseWeatherSourceViewModel vm = this.mChooseWeatherSource.DataContext as ChooseWeatherSourceViewModel;
                 // Only the EPW source needs a station; any other source is always accepted.
