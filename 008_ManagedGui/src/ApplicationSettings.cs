@@ -293,7 +293,7 @@ namespace ManagedGui
             XmlDocument Document = new XmlDocument();
             // The declaration is created but never appended, so it is not part of the document;
             // the writer's encoding governs the saved file.
-            Document.CreateXmlDeclaration(version, null, UTF8);
+            Document.CreateXmlDeclaration(version, UTF8, null);
             XmlElement Root = Document.CreateElement(configtimestamp);
             Document.AppendChild(Root);
             return Document;
