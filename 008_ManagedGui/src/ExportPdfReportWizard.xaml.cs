@@ -153,6 +153,14 @@ namespace ManagedGui
             }
         }
 
+        /// <summary>
+        /// Finish closes the wizard with OK, so the caller keeps the entered client and creator.
+        /// </summary>
+        void mWizardControl_Finish(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
         void ChangeExportReportPath_Click(object sender, RoutedEventArgs e)
         {
             ExportPdfReportViewModel viewModel = this.DataContext as ExportPdfReportViewModel;

@@ -227,13 +227,13 @@ namespace ManagedGui {
 						return;
 					}
 					series.Type = (TempPowerSummaryType == PowerSummaryTypeEnum.ComparePowerData) ? ChartTypes.Column : ChartTypes.StackingColumn;
-					series.BindingPathX = "Day";
-					series.BindingPathsY = new string [ ] { "GHIRear" };
+					series.BindingPathX = "Month";
+					series.BindingPathsY = new string [ ] { "Power" };
 					series.IsIndexed = true;
 					if (TempSelectedChartDataType == ChartDataTypeEnum.MonthlyTotal)
-                        series.SetBinding( ChartSeries.DataSourceProperty, new Binding( "MonthlyAvgRearDailySum" ) { Source = controller.ScenarioResults } );
+                        series.SetBinding( ChartSeries.DataSourceProperty, new Binding( "MonthlyTotalPower" ) { Source = controller.ScenarioResults } );
 					else
-						series.SetBinding( ChartSeries.DataSourceProperty, new Binding( "MonthlyAvgRearDailyAverage" ) { Source = controller.ScenarioResults } );
+						series.SetBinding( ChartSeries.DataSourceProperty, new Binding( "DailyAvgForMonthPower" ) { Source = controller.ScenarioResults } );
 					
 
 					// The container is null until the ListView has generated it. One layout pass

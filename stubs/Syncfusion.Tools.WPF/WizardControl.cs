@@ -1,6 +1,7 @@
 // Stands in for WizardControl, WizardPage and WizardPageSelectionChangeEventArgs of
 // Syncfusion.Tools.WPF (Syncfusion.Windows.Tools.Controls): a wizard that shows one of its pages
-// at a time with Back, Next, Finish and Cancel buttons (Themes/Generic.xaml). Only the members
+// at a time with Back, Next, Finish and Cancel buttons (Themes/Generic.xaml); Finish raises the
+// Finish event, then Finish and Cancel close the window. Only the members
 // 008_ManagedGui uses.
 using System;
 using System.ComponentModel;
@@ -25,6 +26,9 @@ namespace Syncfusion.Windows.Tools.Controls
         public static readonly RoutedEvent SelectedPageChangedEvent = EventManager.RegisterRoutedEvent("SelectedPageChanged", RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(WizardControl));
 
+        public static readonly RoutedEvent FinishEvent = EventManager.RegisterRoutedEvent("Finish", RoutingStrategy.Bubble,
+            typeof(RoutedEventHandler), typeof(WizardControl));
+
         ButtonBase back, next, finish;
 
         static WizardControl()
@@ -37,6 +41,13 @@ namespace Syncfusion.Windows.Tools.Controls
         {
             add { AddHandler(SelectedPageChangedEvent, value); }
             remove { RemoveHandler(SelectedPageChangedEvent, value); }
+        }
+
+        /// <summary>Raised when Finish is clicked, before the window is closed.</summary>
+        public event RoutedEventHandler Finish
+        {
+            add { AddHandler(FinishEvent, value); }
+            remove { RemoveHandler(FinishEvent, value); }
         }
 
         /// <summary>Raised before Back or Next shows another page; setting Cancel keeps the current page.</summary>
@@ -72,7 +83,7 @@ namespace Syncfusion.Windows.Tools.Controls
             if (next != null)
                 next.Click += (s, e) => MoveNext();
             if (finish != null)
-                finish.Click += (s, e) => CloseWindow();
+                finish.Click += (s, e) => { RaiseEvent(new RoutedEventArgs(FinishEvent, this)); CloseWindow(); };
             if (cancel != null)
                 cancel.Click += (s, e) => CloseWindow();
             UpdateButtons();
@@ -118,7 +129,8 @@ namespace Syncfusion.Windows.Tools.Controls
         void CloseWindow()
         {
             Window window = Window.GetWindow(this);
-            if (window != null)
+            // A Finish handler that set DialogResult has closed the window already.
+            if (window != null && window.IsVisible)
                 window.Close();
         }
     }
