@@ -44,6 +44,25 @@ namespace ManagedGui
     }
 
     /// <summary>
+    /// The equipment chooser's model list: values[0] is the database, values[1] the selected
+    /// manufacturer; the models of that manufacturer, or none.
+    /// </summary>
+    public class EquipmentOfManufacturerConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var database = values[0] as ManagedCore.EquipmentDatabase;
+            var manufacturer = values[1] as string;
+            return database == null || manufacturer == null ? null : database.GetEquipmentOfManufacturer(manufacturer);
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
     /// The "edit custom equipment" button is enabled when the database holds a custom item:
     /// values[0] is the database's CustomEquipment.
     /// </summary>

@@ -32,7 +32,7 @@ namespace ManagedGui
 
         public static Button GetNewCustomButton(this ContentControl control)
         {
-            return control.GetVisualById<Button>("mNewCustomBtn");
+            return control.GetVisualById<Button>("mImportCustomBtn");
         }
 
         public static Button GetEditCustomButton(this ContentControl control)
@@ -42,7 +42,7 @@ namespace ManagedGui
 
         public static Button GetLoadCustomButton(this ContentControl control)
         {
-            return control.GetVisualById<Button>("mLoadCustomBtn");
+            return control.GetVisualById<Button>("mExportCustomBtn");
         }
 
         public static Button GetSaveAsCustomButton(this ContentControl control)

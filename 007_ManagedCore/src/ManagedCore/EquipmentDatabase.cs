@@ -28,6 +28,14 @@ namespace ManagedCore
         protected abstract Equipment CreateEquipment();
 
         /// <summary>
+        /// The manufacturers in name order (the equipment chooser's list).
+        /// </summary>
+        public List<string> Manufacturers
+        {
+            get { return mManufacturerDictionary.Keys.OrderBy(m => m, System.StringComparer.Ordinal).ToList(); }
+        }
+
+        /// <summary>
         /// The records of the manufacturer, sorted by model, or null when there is none.
         /// </summary>
         public List<Equipment> GetEquipmentOfManufacturer(string manufacturer)
