@@ -47,7 +47,7 @@ namespace ManagedGui {
                 return true;
 
             // An EPW source requires a chosen station; the displayed name is compared with the
-            // localized "None" text, ignoring case.
+            // localized no-station text, ignoring case.
             return (mChooseWeatherSource.DataContext as ChooseWeatherSourceViewModel).WeatherDataSource != WeatherDataSource.Epw ||
                 !String.Equals(mChooseWeatherSource.textBlockStationName.Text, Locale.LoadString("SuperWizard_SelectDefaultEpwNone"), 
                         StringComparison.InvariantCultureIgnoreCase);

@@ -33,10 +33,10 @@ namespace ManagedGui
         /// <param name="mode"></param>
         public EquipmentDatabaseUpdater(EquipmentDatabaseMode mode)
         {
-            // The update folder is named after the module index file with spaces removed and
-            // "Update" before it, so it is not the index file that lies in the same folder; both
+            // The update folder is named after the module index file with spaces removed, and both
             // modes share it, so the inverter check also downloads its index there.
-            _UpdatedDatabasePath = Path.Combine(LanlevioPath.Get(), ("Update" + Lanlevio.Equipment.EquipmentName.ModuleIndex).Replace(" ", string.Empty));
+            _UpdatedDatabasePath = Path.Combine(LanlevioPath.Get(), Lanlevio.Equipment.EquipmentName.ModuleIndex);
+            _UpdatedDatabasePath = _UpdatedDatabasePath.Replace(" ", string.Empty);
             _EquipmentDatabaseMode = mode;
 
             if (_EquipmentDatabaseMode == EquipmentDatabaseMode.Modules)

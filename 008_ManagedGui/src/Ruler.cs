@@ -21,7 +21,6 @@ namespace ManagedGui
 
         public static readonly DependencyProperty ZoomProperty = Register("Zoom", 1.0);
         public static readonly DependencyProperty CountShiftProperty = Register("CountShift", 0.0);
-        public static readonly DependencyProperty LengthProperty = Register("Length", 0.0);
         public static readonly DependencyProperty MinMaxModeProperty = Register("MinMaxMode", false);
         public static readonly DependencyProperty UnitProperty = Register("Unit", Unit.Meter);
         public static readonly DependencyProperty ChipProperty = Register("Chip", double.NaN);
@@ -32,6 +31,7 @@ namespace ManagedGui
 
         public Ruler()
         {
+            SizeChanged += (s, e) => UpdateGridLine();
             Loaded += (s, e) =>
             {
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(this);
@@ -59,15 +59,6 @@ namespace ManagedGui
         {
             get { return (double)GetValue(CountShiftProperty); }
             set { SetValue(CountShiftProperty, value); }
-        }
-
-        /// <summary>
-        /// How many units the ruler (and its grid line) covers.
-        /// </summary>
-        public double Length
-        {
-            get { return (double)GetValue(LengthProperty); }
-            set { SetValue(LengthProperty, value); }
         }
 
         public bool MinMaxMode
@@ -121,7 +112,8 @@ namespace ManagedGui
                 return;
             mGridLine.Zoom = Zoom;
             mGridLine.CountShift = CountShift;
-            mGridLine.Length = Length;
+            // The grid line covers as many units as the ruler is long.
+            mGridLine.Length = Math.Max(ActualWidth, ActualHeight) / (UnitToDip(1.0) * Zoom);
             mGridLine.MinMaxMode = MinMaxMode;
             mGridLine.Unit = Unit;
             if (GridLineAdorner != null)

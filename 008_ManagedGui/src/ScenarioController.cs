@@ -895,7 +895,7 @@ namespace ManagedGui
 
         public void ExportCsvFile()
         {
-            // The export runs only when the AC results are Good; otherwise it returns without any
+            // The export runs only when the AC results are Complete; otherwise it returns without any
             // message.
             if (ScenarioResults.ResultsStateChangeEventArgs.AcStatus != ScenarioSimulator.Status.Complete) return;
             

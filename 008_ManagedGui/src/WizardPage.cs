@@ -18,7 +18,6 @@ namespace ManagedGui
         public static readonly DependencyProperty LinkCategoryProperty =
             DependencyProperty.Register("LinkCategory", typeof(LinkCategory), typeof(WizardPage), new UIPropertyMetadata(LinkCategory.None));
 
-        public static readonly RoutedEvent PageShowEvent = EventManager.RegisterRoutedEvent("PageShow", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(WizardPage));
         public static readonly RoutedEvent PageCloseEvent = EventManager.RegisterRoutedEvent("PageClose", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(WizardPage));
 
         private bool mCanBeNavigatedTo = true;
@@ -30,12 +29,6 @@ namespace ManagedGui
         public event PropertyChangedEventHandler PropertyChanged;
 
         public event ErrorChangedEventHandler ErrorChanged;
-
-        public event RoutedEventHandler PageShow
-        {
-            add { AddHandler(PageShowEvent, value); }
-            remove { RemoveHandler(PageShowEvent, value); }
-        }
 
         public event RoutedEventHandler PageClose
         {
@@ -104,7 +97,6 @@ namespace ManagedGui
         /// </summary>
         public virtual void OnPageShow()
         {
-            RaiseEvent(new RoutedEventArgs(PageShowEvent, this));
         }
 
         /// <summary>

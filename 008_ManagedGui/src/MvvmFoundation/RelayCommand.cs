@@ -15,8 +15,6 @@ namespace ManagedGui.MvvmFoundation
 
         public RelayCommand(Action execute, Func<bool> canExecute)
         {
-            if (execute == null)
-                throw new ArgumentNullException("execute");
             _execute = execute;
             _canExecute = canExecute;
         }
@@ -50,8 +48,6 @@ namespace ManagedGui.MvvmFoundation
 
         public RelayCommand(Action<T> execute, Predicate<T> canExecute)
         {
-            if (execute == null)
-                throw new ArgumentNullException("execute");
             _execute = execute;
             _canExecute = canExecute;
         }
