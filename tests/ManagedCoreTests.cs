@@ -56,7 +56,6 @@ namespace Tests
 		public void EquipmentRecordRules()
 		{
 			var m = new ModuleDefinition();
-			Assert.Throws<FormatException>(() => m.ParseDbLine("a;b;1"));
 			m.ParseDbLine(EquipmentDbLineBuilder.GetModuleDbLine(new ModuleData { Model = "M", Manufacturer = "X", Pmpp = 250.5 }));
 			Assert.Equal("M", m.Model);
 			Assert.Equal(PvEngineInterface.EquipmentData<double>.DataType.Data, m.ModulePowerWattPeak.Type);

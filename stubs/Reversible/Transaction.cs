@@ -23,15 +23,12 @@ namespace Reversible
         private bool committed;
         private bool disposed;
 
-        internal Transaction(UndoRedoSession session, string title)
+        internal Transaction(UndoRedoSession session)
         {
             this.session = session;
-            Title = title;
             parent = current;
             current = this;
         }
-
-        public string Title { get; private set; }
 
         /// <summary>
         /// Records a property change in the open transaction, if any: undo calls the setter with

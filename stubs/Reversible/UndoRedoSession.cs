@@ -16,17 +16,7 @@ namespace Reversible
         /// <summary>Opens a transaction that records the reversible changes made until it is disposed.</summary>
         public Transaction Begin(string title)
         {
-            return new Transaction(this, title);
-        }
-
-        public bool CanUndo
-        {
-            get { return undoStack.Count > 0; }
-        }
-
-        public bool CanRedo
-        {
-            get { return redoStack.Count > 0; }
+            return new Transaction(this);
         }
 
         public void Undo()

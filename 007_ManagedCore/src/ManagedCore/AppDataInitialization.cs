@@ -10,7 +10,7 @@ namespace ManagedCore
         /// <summary>
         /// Called at start-up with the host's module keys, before the installed equipment
         /// databases are copied to the application data folder. Nothing in the tree says what the
-        /// keys change in the equipment database, so this does nothing yet.
+        /// keys change in the equipment database, so this does nothing.
         /// </summary>
         public static void UpdateEquipmentDatabase(List<string> moduleKeys)
         {

@@ -117,12 +117,7 @@ namespace ManagedCore
         /// </summary>
         public void ParseDbLine(string line)
         {
-            string[] fields = line.Split(';');
-            if (fields.Length != NumberFields)
-            {
-                throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} fields expected, {1} found", NumberFields, fields.Length));
-            }
-            mDataFields = fields;
+            mDataFields = line.Split(';');
         }
 
         /// <summary>

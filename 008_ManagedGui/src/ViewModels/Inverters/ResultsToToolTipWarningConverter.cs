@@ -43,7 +43,7 @@ namespace ManagedGui.ViewModels.Inverters
                             toolTip += Environment.NewLine;
                         }
                         toolTip += "SURGE: ";
-                        // Temp is converted from degrees Fahrenheit into the user's temperature
+                        // Temp is converted from the system unit (Celsius) into the user's temperature
                         // unit, and the unit abbreviation is passed as the last argument.
                         toolTip += Locale.FormatString("Exceeds Absolute Maximum of: {0}{1} °{2}", Environment.NewLine, systemWarnings[i].Value, Units.Instance.ConvertFromSystem(UnitType.Temperature, systemWarnings[i].Temp), systemWarnings[i].Limit, Units.Instance.TemperatureUserUnit.Abbreviation);
                         hasUnitNames = true;
