@@ -259,7 +259,7 @@ namespace Lanlevio.Equipment
                         SandiaCoefC1 = dataReader.GetValueOrNull<double?>("C1"),
                         SandiaMbVoc = dataReader.GetValueOrNull<double?>("BVmpp"),
                         BetaMppPercent = dataReader.GetValueOrNull<double?>("Bvoc"),
-                        SandiaMbVmpp = dataReader.GetValueOrNull<double?>("N"),
+                        SandiaMbVmpp = dataReader.GetValueOrNull<double?>("BVmpp"),
                         SandiaDiodeFactor = dataReader.GetValueOrNull<double?>("N"),
                         SandiaCoefC2 = dataReader.GetValueOrNull<double?>("C2"),
                         SandiaCoefC3 = dataReader.GetValueOrNull<double?>("C3"),
