@@ -37,7 +37,7 @@ namespace ManagedGui
             // The session is named after its folder, as DesignerDebug names it.
             if (e.Args.Length > 0)
             {
-                var sessionDir = Path.GetFullPath(e.Args[0].Replace('/', '\\'));
+                var sessionDir = Path.GetFullPath(e.Args[0].Replace('/', '\\')).TrimEnd('\\');
                 var tokens = sessionDir.Split('\\', '/');
                 var sessionName = tokens[tokens.Length - 1];
                 var index = sessionName.IndexOf(';');

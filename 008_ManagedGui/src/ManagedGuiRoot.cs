@@ -216,6 +216,8 @@ namespace ManagedGui
                 //constructor does not occur in this path, the FredInterop will
                 //still be NULL in design mode, so all users should check for nulls.
                 mFredInterop = new FredInterop(MgPath.DesignerDirectory);
+                LocalUserSettings.OsObject = mFredInterop;
+                LocalUserSettings.SetApplicationFileListener();
 
                 mRunTagPath = MgPath.DesignerDirectory + "//PVDesignerRun.tag";
 

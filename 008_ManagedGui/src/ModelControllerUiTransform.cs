@@ -100,6 +100,14 @@ namespace ManagedGui
             mRotateTransform = pvModule3dModel.YAxisRotateTransform;
             mTranslateTransform = pvModule3dModel.TranslateTransform;
             UpdateTranslateOrigin();
+            // The unit model takes the module's landscape size (the rotation turns it to
+            // portrait), sits on the plane's top and at the module's centre.
+            PvModule module = pvModule3dModel.AssociatedModule;
+            mScaleTransform.ScaleX = (double)module.ModuleDefinition.ModuleLength;
+            mScaleTransform.ScaleY = (double)module.ModuleDefinition.ModuleHeight;
+            mScaleTransform.ScaleZ = (double)module.ModuleDefinition.ModuleWidth;
+            mTranslateTransform.OffsetY = mTranslateOrigin.Y;
+            TranslateXZRelativeToOrigin(module.CenterPosition.X, module.CenterPosition.Y);
         }
 
         public void SetOrientation(PvModule.PvModuleOrientation orientation)
@@ -146,6 +154,8 @@ namespace ManagedGui
             mScaleTransform = pvSkylineShading3dModel.ScaleTransform;
             mTranslateTransform = pvSkylineShading3dModel.TranslateTransform;
             UpdateTranslateOrigin();
+            mTranslateTransform.OffsetY = mTranslateOrigin.Y;
+            TranslateXZRelativeToOrigin(pvSkylineShading3dModel.AssociatedPvShading.Location.X, pvSkylineShading3dModel.AssociatedPvShading.Location.Y);
         }
 
         public PvSkylineShading3dModel Shading3dModel

@@ -135,7 +135,7 @@ namespace ManagedGui
         {
             get
             {
-                return GetChildOfMainViewDataTemplateByName("MainViewPort3D") as Viewport3D;
+                return GetChildOfLayoutViewDataTemplateByName("MainViewPort3D") as Viewport3D;
             }
         }
 

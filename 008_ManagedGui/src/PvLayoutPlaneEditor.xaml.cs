@@ -588,11 +588,11 @@ namespace ManagedGui
                 MultiBinding minBinding = new MultiBinding();
                 minBinding.Converter = new MinZoomFactorConverter();
                 minBinding.Bindings.Add(new Binding { Source = PvLayoutPlaneController, Path = new PropertyPath("Size") });
-                // The border's size and DesiredSize are listed as inputs so the minimum zoom is
-                // recalculated when the view is resized.
-                minBinding.Bindings.Add(new Binding { Source = mViewBoxParentBorder, Path = new PropertyPath("ActualHeight") });
+                // The border's width and height are listed as inputs so the minimum zoom is
+                // recalculated when the view is resized; the border itself gives its thickness.
                 minBinding.Bindings.Add(new Binding { Source = mViewBoxParentBorder, Path = new PropertyPath("ActualWidth") });
-                minBinding.Bindings.Add(new Binding { Source = mViewBoxParentBorder, Path = new PropertyPath("DesiredSize") });
+                minBinding.Bindings.Add(new Binding { Source = mViewBoxParentBorder, Path = new PropertyPath("ActualHeight") });
+                minBinding.Bindings.Add(new Binding { Source = mViewBoxParentBorder });
                 SetBinding(PvLayoutPlaneEditor.MinZoomFactorProperty, minBinding);
 
                 // Bind the Max to Min

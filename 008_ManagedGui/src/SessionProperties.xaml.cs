@@ -1,6 +1,10 @@
+using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using ManagedCore;
+using ManagedCore.Weather.WeatherDataModels;
+using ManagedCore.Weather.WeatherDataReader;
+using ManagedLocale;
 using ManagedGui.ViewModels;
 using ManagedGui.Views;
 
@@ -65,6 +69,16 @@ namespace ManagedGui
                 return;
             }
             mWeatherSummaryViewModel.SessionController = newSession != null ? new SessionController(newSession) : null;
+            // The station shown is the session's weather; a session without weather gets the
+            // invalid placeholder the weather chooser uses.
+            WeatherData weather = newSession != null ? newSession.WeatherData : null;
+            mWeatherSummaryViewModel.ActiveStation = new StationViewModel(new Station
+            {
+                Name = weather != null ? weather.Name : Locale.LoadString("Information_Default_Station"),
+                Longitude = weather != null ? weather.Longitude : Double.NaN,
+                Latitude = weather != null ? weather.Latitude : Double.NaN,
+                Source = weather != null ? weather.Source : string.Empty
+            }) { IsValid = weather != null };
         }
     }
 }
