@@ -37,7 +37,8 @@ namespace ManagedGui
                         PvLayoutPlane plane = scenarioController.MountingModelController.SelectedLayoutPlane;
                         writer.WriteLine(Line("CHANGE_SLOPE", name, plane.Slope));
                         writer.WriteLine(Line("CHANGE_AZIMUTH", name, plane.Azimuth));
-                        writer.WriteLine(Line("CHANGE_SCENARIO_MODULE", name, scenario.ModuleDefinition.Manufacturer, scenario.ModuleDefinition.Model));
+                        if (scenario.ModuleDefinition.Source == Equipment.EquipmentSource.Database)
+                            writer.WriteLine(Line("CHANGE_SCENARIO_MODULE", name, scenario.ModuleDefinition.Manufacturer, scenario.ModuleDefinition.Model));
                         DeratingFactor df = scenario.DeratingFactor;
                         writer.WriteLine(Line("SET_DERATINGS", name, df.PvModuleNameplateDcRating, df.Mismatch, df.DiodesAndConnections,
                             df.DcWiring, df.AcWiring, df.Soiling, df.SystemAvailability));

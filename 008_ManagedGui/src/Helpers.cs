@@ -196,11 +196,11 @@ namespace ManagedGui
     public partial class App : Application
     {
         /// <summary>
-        /// Extensions of the files the program offers in its file dialogs.
+        /// Names of the files the program offers in its file dialogs.
         /// </summary>
         public static class FileFilterExtension
         {
-            public const string ScenariosZip = ".zip";
+            public const string ScenariosZip = "*" + ManagedCore.Scenario.SCENARIO_FILE_ID;
         }
     }
 }

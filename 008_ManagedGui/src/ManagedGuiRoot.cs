@@ -637,7 +637,14 @@ namespace ManagedGui
             superWizardViewModel.LayoutPlaneGeometry = null;
             var superWizard = new SuperWizardView { DataContext = superWizardViewModel };
             superWizard.SuperWizard.SuperWizardType = SuperWizard.WizardType.Design;
-            bool? showDialogResult = superWizard.ShowDialog();
+            AddWizardDesign(superWizardViewModel, superWizard.ShowDialog());
+        }
+
+        /// <summary>
+        /// On OK, registers the design a design or session wizard built.
+        /// </summary>
+        internal void AddWizardDesign(SuperWizardViewModel superWizardViewModel, bool? showDialogResult)
+        {
             if (showDialogResult == true)
             {
                 // The four vertices outline the whole first layout plane: (0,0), (X,0), (X,Z),
@@ -781,7 +788,7 @@ namespace ManagedGui
                 {
                     MessageBox.Show(Locale.LoadString("MSG_PVD_file_cant_import_require_X_or_less_characters_in_object_name"), Locale.LoadString("MSG_PVD_limited_support_feature"), MessageBox.MessageBoxIcon.Error);
                 }
-                else
+                else if (status == Session.ImportStatus.Success)
                 {
                     var sc = new ScenarioController(
                         GuiRootViewModel.Instance.ScenarioManagerController, 

@@ -37,7 +37,8 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Runs the wizard that sets up the session (its site and weather).
+        /// Runs the wizard that sets up the session (its site and weather) and its first design;
+        /// on OK applies the weather it chose and registers the design.
         /// </summary>
         public void RunAutoSessionWizard()
         {
@@ -46,7 +47,15 @@ namespace ManagedGui
             superWizardViewModel.WeatherSummaryViewModel.ActiveStation = mWeatherSummaryViewModel.ActiveStation;
             var superWizard = new SuperWizardView { DataContext = superWizardViewModel };
             superWizard.SuperWizard.SuperWizardType = SuperWizard.WizardType.Session;
-            superWizard.ShowDialog();
+            bool? showDialogResult = superWizard.ShowDialog();
+            if (showDialogResult == true)
+            {
+                var weather = (ChooseWeatherSourceViewModel)superWizard.mChooseWeatherSource.DataContext;
+                bool meteonorm = weather.WeatherDataSource == WeatherDataSource.Meteonorm;
+                DoCommand.Invoke(new ChangeWeatherDataDoCommand(meteonorm ? weather.MeteoNormStationViewModel : weather.ActiveStation,
+                    meteonorm ? weather.MeteoNormWeatherData : weather.EpwWeatherData, mWeatherSummaryViewModel));
+            }
+            ManagedGuiRoot.Instance.AddWizardDesign(superWizardViewModel, showDialogResult);
         }
 
         /// <summary>
