@@ -446,6 +446,7 @@ namespace ManagedGui.ViewModels.Inverters
             if (e.PropertyName == PvInverter.Properties.AnnualAcOutput)
             {
                 this.OnPropertyChanged(ControlProperties.Properties.AnnualAcOutput);
+                this.OnPropertyChanged(ControlProperties.Properties.Name);
                 return;
             }
 
@@ -515,6 +516,7 @@ namespace ManagedGui.ViewModels.Inverters
             if (e.PropertyName == PvInverter.Properties.AcStatus)
             {
                 OnPropertyChanged(ControlProperties.Properties.AnnualAcOutput);
+                OnPropertyChanged(ControlProperties.Properties.Name);
                 return;
             }
 
