@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Net;
 using System.Reflection;
 using System.Threading;
+using BelroVel;
 using Lanlevio.Equipment;
 using ManagedCore;
 using ManagedGui;
@@ -64,6 +65,17 @@ namespace Tests
 			var error = Assert.Throws<TargetInvocationException>(() => execute.Invoke(null, new object[] { "NO_SUCH; Design 1; 30", 3 }));
 			Assert.IsType<ArgumentException>(error.InnerException);
 			Assert.Contains("[NO_SUCH; Design 1; 30]", error.InnerException.Message);
+		}
+
+		[Fact]
+		public void CsvExportWritesADayOneCellAnHourFromTheFirstHourColumn()
+		{
+			// Risen at 6, the day's two intervals are the hours 7 and 8 of the columns 5 to 8.
+			var day = new MgSunDay<float>(6f, 2);
+			day.Intervals[0] = 4f;
+			day.Intervals[1] = 6f;
+			MethodInfo cells = typeof(ScenarioController).GetMethod("HourCells", BindingFlags.NonPublic | BindingFlags.Static);
+			Assert.Equal(", , , 2, 3", cells.Invoke(null, new object[] { day, 5, 9, 2 }));
 		}
 
 		/// <summary>

@@ -829,16 +829,13 @@ namespace ManagedGui
                     maxHour = Math.Max(maxHour, Convert.ToInt32((sd.SunRiseHour + 1) + sd.Intervals.Length));
                 }
 
-                string monthlyInfo = "\r\n" + COLUMN_KEY + ", ";
+                // One column an hour, as HourCells writes each day's row.
+                string monthlyInfo = "\r\n" + COLUMN_KEY;
 
 
                 for (int hour = minHour; hour < maxHour; hour++)
                 {
-                    string hourStr = hour.ToString() + ",";
-
-                    monthlyInfo += hourStr;
-                    monthlyInfo += ", ";
-
+                    monthlyInfo += ", " + hour.ToString();
                 }
 
                 monthlyInfo += "\r\n";
@@ -860,19 +857,7 @@ namespace ManagedGui
                         {
                             daysToPrint += ScenarioResults.HourlyAcOutput.Months[monthIndex].LeftOverDays;
                         }
-                        int intervalIndex = 0;
-                        for (int i = minHour; i <= maxHour; i++)
-                        {
-                            line += ", ";
-                            // Hours outside the day's intervals get only empty cells, so values
-                            // line up under the hour columns across days.
-                            if (i >= sd.SunRiseHour + 1 && i < sd.SunRiseHour + 1 + sd.Intervals.Length)
-                            {
-                                line += "," + Convert.ToString((float)sd.Intervals[intervalIndex++] / (float)daysToPrint) + ",";
-                            }
-                        }
-
-                        line += "\r\n";
+                        line += HourCells(sd, minHour, maxHour, daysToPrint) + "\r\n";
 
                         for (int extraDays = 0; extraDays < daysToPrint; extraDays++)
                         {
@@ -940,6 +925,26 @@ namespace ManagedGui
             }
 
 
+        }
+
+        /// <summary>
+        /// A day's CSV cells, one for each hour from minHour up to maxHour (not included), each
+        /// after ", ": the day's value for that hour divided by daysToPrint, empty outside the
+        /// day's intervals, so values line up under the hour columns across days.
+        /// </summary>
+        private static string HourCells(ISunDay<float> sd, int minHour, int maxHour, int daysToPrint)
+        {
+            string line = string.Empty;
+            int intervalIndex = 0;
+            for (int i = minHour; i < maxHour; i++)
+            {
+                line += ", ";
+                if (i >= sd.SunRiseHour + 1 && i < sd.SunRiseHour + 1 + sd.Intervals.Length)
+                {
+                    line += Convert.ToString((float)sd.Intervals[intervalIndex++] / (float)daysToPrint);
+                }
+            }
+            return line;
         }
 
         private static void WriteStringToFileStream(FileStream fileStream, string info)
