@@ -52,6 +52,25 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void PdfBitmapReadsAStreamLeftAtItsEndFromItsStart()
+		{
+			var png = new MemoryStream(Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
+			png.Seek(0, SeekOrigin.End);
+			var document = new Syncfusion.Pdf.PdfDocument();
+			document.Pages.Add().Graphics.DrawImage(new PdfBitmap(png), new PointF(0, 0), new SizeF(10, 10));
+			string path = Path.GetTempFileName();
+			try
+			{
+				document.Save(path);
+				Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(File.ReadAllBytes(path)));
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		static void CollectText(CSequence sequence, List<string> shown)
 		{
 			foreach (CObject item in sequence)

@@ -553,7 +553,7 @@ namespace ManagedGui
 
             // The distance is shown only when the weather data name differs from the string in
             // resource 1790.
-            if (!string.Equals(ScenarioManager.ParentSession.WeatherData.Name, ManagedLocale.Locale.LoadString("1790")))
+            if (!string.Equals(ScenarioManager.ParentSession.WeatherDataOrDefault.Name, ManagedLocale.Locale.LoadString("1790")))
             {
                 double distance = ManagedCore.Weather.WeatherDataModels.WeatherManager.CalculateDistance(((BelroVel.MgSession)ScenarioManager.ParentSession).Latitude, ((BelroVel.MgSession)ScenarioManager.ParentSession).Longitude,
                     ScenarioManager.ParentSession.WeatherDataOrDefault.Latitude, ScenarioManager.ParentSession.WeatherDataOrDefault.Longitude);

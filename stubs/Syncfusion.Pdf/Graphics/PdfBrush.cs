@@ -56,7 +56,9 @@ namespace Syncfusion.Pdf.Graphics
 
         public PdfBitmap(Stream stream)
         {
-            // A copy, so the image stays readable after the caller closes its stream.
+            // A copy from the stream's start (a freshly written stream stands at its end), so the
+            // image stays readable after the caller closes its stream.
+            stream.Position = 0;
             var copy = new MemoryStream();
             stream.CopyTo(copy);
             copy.Position = 0;
