@@ -192,12 +192,12 @@ namespace ManagedGui
                                 }
 
                                 // This break leaves the outer switch, so a blocked single module
-                                // is dropped silently, with no command issued and ToggleModuleToolBtn
+                                // is dropped silently, with no command issued and OnModulesAdded
                                 // not called.
                                 if (isNoModuleZone) break;
                                 var pvmodulenew = new PvModule(scenario, pvstring, scenario.ModuleDefinition, newmodpt, parentMountingModelController_.ParentScenarioController.PvModuleOrientation, parentMountingModelController_.SelectedLayoutPlane);
                                 DoCommand.Invoke(new AddPvModuleToModelCommand(new List<PvModule> { pvmodulenew }, scenario));
-                                ToggleModuleToolBtn();
+                                OnModulesAdded();
                                 break;
                             }
                         default:
@@ -323,7 +323,7 @@ namespace ManagedGui
                     // batch; the command runs even if every cell was blocked and the list is
                     // empty.
                     DoCommand.Invoke(new AddPvModuleToModelCommand(pvmodulenews, scenario));
-                    ToggleModuleToolBtn();
+                    OnModulesAdded();
                 }
 
                 // Reached only after the single or grid placement; an early return for a missing

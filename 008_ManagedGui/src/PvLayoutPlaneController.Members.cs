@@ -53,6 +53,15 @@ namespace ManagedGui
         }
 
         /// <summary>
+        /// After a placement the modules added to the string being filled (the selected tree node)
+        /// are highlighted like the ones it had, as selecting the string does.
+        /// </summary>
+        void OnModulesAdded()
+        {
+            HighlightModulesInString(((PvStringViewModel)parentMountingModelController_.ParentScenarioController.SelectedTreeNode).PvString);
+        }
+
+        /// <summary>
         /// Moves the selected roof corners by the offset as one undoable command.
         /// </summary>
         void OffsetSelectedRoofVertices(double offsetX, double offsetY)
