@@ -45,6 +45,7 @@ namespace ManagedGui
         public string Name
         {
             get { return mNoModuleZone.Name; }
+            set { DoCommand.Invoke(new RenameNoModuleZoneCommand(mScenario, mNoModuleZone, value)); }
         }
 
         public Point Center
@@ -56,13 +57,13 @@ namespace ManagedGui
         public double Width
         {
             get { return mNoModuleZone.Width; }
-            set { mNoModuleZone.Width = value; }
+            set { DoCommand.Invoke(new NoModuleZoneWidthCommand(mNoModuleZone, value, mScenario)); }
         }
 
         public double Height
         {
             get { return mNoModuleZone.Height; }
-            set { mNoModuleZone.Height = value; }
+            set { DoCommand.Invoke(new NoModuleZoneHeightCommand(mNoModuleZone, value, mScenario)); }
         }
 
         public bool IsSelected
@@ -86,6 +87,7 @@ namespace ManagedGui
                 mShiftAmount = value;
                 Notify(x => x.ShiftAmount);
                 Notify(x => x.PosRelOrigin);
+                OnZoneChanged("ShiftAmount");
             }
         }
 
@@ -109,15 +111,11 @@ namespace ManagedGui
         {
             switch (e.PropertyName)
             {
-                case "Center":
+                case "Bounds":
                     Notify(x => x.Center);
-                    Notify(x => x.PosRelOrigin);
-                    break;
-                case "Width":
                     Notify(x => x.Width);
-                    break;
-                case "Height":
                     Notify(x => x.Height);
+                    Notify(x => x.PosRelOrigin);
                     break;
                 case "Name":
                     Notify(x => x.Name);
@@ -138,9 +136,20 @@ namespace ManagedGui
     {
         protected GeometryNoModuleZoneViewModel(GeometryNoModuleZone noModuleZone, Scenario scenario) : base(noModuleZone, scenario) { }
 
+        /// <summary>
+        /// The zone's geometry, moved by the drag's shift while the zone is dragged.
+        /// </summary>
         public Geometry Geometry
         {
-            get { return ((GeometryNoModuleZone)NoModuleZone).Geometry; }
+            get
+            {
+                Geometry geometry = ((GeometryNoModuleZone)NoModuleZone).Geometry;
+                if (ShiftAmount == new Point())
+                    return geometry;
+                geometry = geometry.Clone();
+                geometry.Transform = new TranslateTransform(ShiftAmount.X, ShiftAmount.Y);
+                return geometry;
+            }
         }
 
         protected override void OnZoneChanged(string propertyName)

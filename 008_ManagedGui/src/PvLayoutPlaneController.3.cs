@@ -295,6 +295,7 @@ namespace ManagedGui
 
             UpdatePvModuleUiInEditor();
             ResetSkyShades();
+            ResetNoModuleZones();
         }
 
         /// <summary>
@@ -526,14 +527,14 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Mirrors the press handler: it releases capture and settles the selection. A Ctrl+click
-        /// on a selected zone without dragging unselects it.
+        /// Mirrors the press handler: a release after a press the zone took (it holds the capture),
+        /// wherever the pointer is, releases capture and settles the selection. A Ctrl+click on a
+        /// selected zone without dragging unselects it.
         /// </summary>
         private void OnNoModuleZonePreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Path noModuleZonePath = sender as Path;
-            Point upElementPoint = e.GetPosition(noModuleZonePath);
-            if (!noModuleZonePath.Data.Bounds.Contains(upElementPoint))
+            if (!noModuleZonePath.IsMouseCaptured)
             {
                 return;
             }
