@@ -238,7 +238,9 @@ namespace ManagedGui
             Point dropLoc = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(pt);
 
             AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs args = new AddNewSkyShadeDoCommand.AddSkyShadeCommandArgs();
-            args.SkyShadeName = skyShadeName;
+            // The list shows the skyline files (".sky" included); a design stores the skyline's
+            // name without the extension, as the plane's loader matches them on reopening.
+            args.SkyShadeName = System.IO.Path.GetFileNameWithoutExtension(skyShadeName);
             args.SkyShadeLocation = dropLoc;
             args.PvLayoutPlane = this.pvLayoutPlane;
 

@@ -483,9 +483,10 @@ namespace ManagedGui
             // The obstacle is found by its label control, so the label must be registered before
             // it can be dragged.
             this.SelectedSkyShade = this.skyLineShadingAndControlsDictionary.GetKeyOfValue(control);
-            // The current location is saved as the drag origin. Offsets are added to it, never to
-            // the live location.
-            this.mouseDownPosition = this.SkyShadeSelectedLocation;
+            // The current location is saved as the drag origin (and as the place the drag's
+            // offsets start from). Offsets are added to it, never to the live location.
+            this.mouseDownPosition = this.skyShadingTopLeftLocation = this.SkyShadeSelectedLocation;
+            this.smallShotAvailable = false;
         }
 
         private void PreviewTextBlock_PreviewMouseUp(Object a, MouseButtonEventArgs b)
@@ -493,6 +494,11 @@ namespace ManagedGui
             this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = true;
             b.Handled = true;
             this.doingRealignBackgroundImage = false;
+            // A drag is committed as one move of the shade when the button is released.
+            if (this.smallShotAvailable)
+            {
+                this.EndDragSkyShade();
+            }
             // Capture is released and the suspender disposed, so simulation resumes once after the
             // drag. It is cleared so the next drag creates a fresh one.
             Mouse.Capture(null);

@@ -95,12 +95,14 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Moves the 3D model of the selected sky shade by the offset (the drag preview).
+        /// Moves the 3D model of the selected sky shade by the offset (the drag preview, which
+        /// EndDragSkyShade commits when the drag ends).
         /// </summary>
         void OffsetAllSkyShade(double offsetX, double offsetY)
         {
             if (selectedSkylineShadingController == null)
                 return;
+            smallShotAvailable = true;
             var pos = selectedSkylineShadingController.UiTransform.PosRelativeToOrigin;
             selectedSkylineShadingController.UiTransform.TranslateXZRelativeToOrigin(pos.X + offsetX, pos.Z + offsetY);
         }
