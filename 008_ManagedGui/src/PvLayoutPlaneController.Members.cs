@@ -53,6 +53,15 @@ namespace ManagedGui
         }
 
         /// <summary>
+        /// After a placement the modules added to the string being filled (the selected tree node)
+        /// are highlighted like the ones it had, as selecting the string does.
+        /// </summary>
+        void OnModulesAdded()
+        {
+            HighlightModulesInString(((PvStringViewModel)parentMountingModelController_.ParentScenarioController.SelectedTreeNode).PvString);
+        }
+
+        /// <summary>
         /// Moves the selected roof corners by the offset as one undoable command.
         /// </summary>
         void OffsetSelectedRoofVertices(double offsetX, double offsetY)
@@ -86,12 +95,14 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Moves the 3D model of the selected sky shade by the offset (the drag preview).
+        /// Moves the 3D model of the selected sky shade by the offset (the drag preview, which
+        /// EndDragSkyShade commits when the drag ends).
         /// </summary>
         void OffsetAllSkyShade(double offsetX, double offsetY)
         {
             if (selectedSkylineShadingController == null)
                 return;
+            smallShotAvailable = true;
             var pos = selectedSkylineShadingController.UiTransform.PosRelativeToOrigin;
             selectedSkylineShadingController.UiTransform.TranslateXZRelativeToOrigin(pos.X + offsetX, pos.Z + offsetY);
         }
