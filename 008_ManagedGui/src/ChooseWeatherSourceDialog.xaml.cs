@@ -20,9 +20,8 @@ namespace ManagedGui {
             // Removes the standard OK handler so OkBtn_Click alone decides the result.
             mStdDlgBtns.ClearOkBtnClickEvent();
             mStdDlgBtns.OkBtn.Click += OkBtn_Click;
-            // OK's enabled state follows dummyBtn's Visibility through the default conversion;
-            // hiding dummyBtn disables OK.
-            var binding = new Binding("Visibility") { Source = dummyBtn };
+            // OK is enabled while dummyBtn is, that is while its command can execute.
+            var binding = new Binding("IsEnabled") { Source = dummyBtn };
             mStdDlgBtns.OkBtn.SetBinding(IsEnabledProperty, binding);
         }
 

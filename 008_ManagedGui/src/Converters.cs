@@ -22,6 +22,23 @@ namespace ManagedGui
     }
 
     /// <summary>
+    /// A radio button of an enum choice: checked while the value's name is the parameter; checking
+    /// it sets the value the parameter names.
+    /// </summary>
+    public class EnumToCheckedConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value != null && value.ToString() == (string)parameter;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool && (bool)value ? Enum.Parse(targetType, (string)parameter) : Binding.DoNothing;
+        }
+    }
+
+    /// <summary>
     /// The layout editor's largest zoom, from its smallest (the zoom at which the whole plane
     /// fits): values[0] is MinZoomFactor.
     /// </summary>

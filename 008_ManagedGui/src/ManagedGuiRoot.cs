@@ -674,7 +674,7 @@ namespace ManagedGui
 
                 PvDesignerUsageLogging.LogDesignCreation(superWizardViewModel.Scenario,((GuiRootViewModel) DataContext).ScenarioManagerController.ScenarioManager.ParentSession);
 
-                if (superWizardViewModel.LayoutModePath == LayoutModePath.Manual)
+                if (superWizardViewModel.LayoutModePath == SuperWizardViewModel.Mounting_Path.ManualLayoutMode)
                 {
                     // Expanding the properties is deferred by 20 ms at Background priority so the
                     // views for the new scenario exist before they are opened. Manual layout opens

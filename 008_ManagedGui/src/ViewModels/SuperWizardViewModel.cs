@@ -47,7 +47,7 @@ namespace ManagedGui.ViewModels
         private readonly WeatherSummary.WeatherViewModelManager[] _weatherViewModelManagers = new WeatherSummary.WeatherViewModelManager[3];
 
         private double _horizontalSpacing;
-        private LayoutModePath _layoutMode;
+        private Mounting_Path _layoutMode;
         private double _length;
         private PvModuleLimitFillRule _limitFillRule;
         private ModuleHorizontalAlignment _moduleHorizontalAlignment;
@@ -535,7 +535,17 @@ namespace ManagedGui.ViewModels
             }
         }
 
-        public LayoutModePath LayoutModePath
+        /// <summary>
+        /// The wizard's layout path: the roof laid out by hand afterwards, or the layout the
+        /// wizard generates kept as the design's.
+        /// </summary>
+        public enum Mounting_Path
+        {
+            ManualLayoutMode,
+            ExistingLayoutMode
+        }
+
+        public Mounting_Path LayoutModePath
         {
             get { return _layoutMode; }
             set

@@ -58,10 +58,10 @@ namespace ManagedGui.Views
             }
             this.DataContextChanged += new DependencyPropertyChangedEventHandler(OnDataContextChanged);
 
-            Binding bind = new Binding("IsChecked") { Source = dummyBtn };
+            Binding bind = new Binding("IsEnabled") { Source = dummyBtn };
             InvertBooleanConverter converter = new InvertBooleanConverter();
             bind.Converter = converter;
-            // The weather page counts as errored while the hidden button is disabled; IsChecked
+            // The weather page counts as errored while the hidden button is disabled; IsEnabled
             // reflects the command's CanExecute through the invert converter, so
             // CanConfirmWeatherSource gates navigation past this page.
             mChooseWeatherPage.SetBinding(WizardPage.HasErrorsProperty, bind);
@@ -159,20 +159,17 @@ namespace ManagedGui.Views
 
             switch (e.PropertyName)
             {
-                // Count changes only mark the layout dirty; regeneration is deferred until the
-                // plane area page unloads or Finish is clicked.
-                case "FrameCount":
-                case "ModuleCount":
+                // The plane's size changes only mark the layout dirty; regeneration is deferred
+                // until the plane area page unloads or Finish is clicked.
+                case "Length":
+                case "Width":
                     {
                         this.mLayoutChanged = true;
                     }
                     break;
-                case "FrameRowCount":
-                case "ModuleRowsPerFrame":
-                case "ModuleRowLength":
-                case "OverallArrayWidth":
-                case "OverallArrayHeight":
-                case "ModulesInLandscape":
+                case "LimitFillRule":
+                case "MaxKwp":
+                case "MaxNumModules":
                 case "HorizontalSpacing":
                 case "VerticalSpacing":
                 case "ModuleHorizontalAlignment":
@@ -197,13 +194,11 @@ namespace ManagedGui.Views
                         }
                     }
                     break;
-                case "NumberOfInverterString":
-                case "MaxPvModulesInStringString":
+                case "NumOfInverters":
                     {
                         SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
-                        // DoNotUpdateModel lets the model change these string-backed values
-                        // without re-stringing; note this returns out of the handler, not just the
-                        // case.
+                        // DoNotUpdateModel marks a change the model makes itself, which does not
+                        // re-string; note this returns out of the handler, not just the case.
                         if (model.DoNotUpdateModel)
                             return;
                         model.StringPvModules();
@@ -214,9 +209,9 @@ namespace ManagedGui.Views
                         }
                     }
                     break;
-                // Unlike the string variant, the numeric value always re-strings, even while
-                // DoNotUpdateModel is set.
-                case "MaxPvModulesInString":
+                // Unlike the inverter count, the string length always re-strings, even while
+                // DoNotUpdateModel is set (the model clamps it as it regenerates the modules).
+                case "NumberOfModulesPerString":
                     {
                         SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
                         model.StringPvModules();
@@ -227,6 +222,7 @@ namespace ManagedGui.Views
                         }
                     }
                     break;
+                case "NumberOfRows":
                 case "PvModuleOrientation":
                     {
                         SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
@@ -396,7 +392,7 @@ namespace ManagedGui.Views
                     // For new layouts the plane orientation may be overridden from skylines, and
                     // the inverter list is reset to a single inverter of the chosen type holding
                     // one empty string on its first DC connection.
-                    if (vm.LayoutModePath != ViewModels.LayoutModePath.Manual)
+                    if (vm.LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
                     {
                         float oazimuth, oslope;
                         if (vm.Scenario.ParentScenarioManager.ParentSession.InheritAzimuthAndTiltFromSkylines(out oazimuth, out oslope))
@@ -485,7 +481,7 @@ namespace ManagedGui.Views
 
             // Finishing straight from the name and equipment page skips its PageClose, so the same
             // copy of the UI selection into the model is done here.
-            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != SuperWizard.WizardType.Layout && this.mSuperWizard.SelectedItem == this.mNewDesignNameAndEquipmentPage && model.LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
@@ -847,9 +843,9 @@ namespace ManagedGui.Views
         /// </summary>
         void OnNewDesignNameAndEquipmentPageErrorChanged(object sender)
         {
-            // Only in existing-layout mode do later pages follow this page's errors; in auto
-            // layout mode the checked handlers decide navigation.
-            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != ViewModels.LayoutModePath.Manual)
+            // Only in existing-layout mode (auto layout checked) do later pages follow this page's
+            // errors; otherwise the unchecked handler has closed them.
+            if ((this.DataContext as SuperWizardViewModel).LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode)
                 return;
 
             // force a validation of later pages - so the UI will correctly reflect the new page state
@@ -883,6 +879,7 @@ namespace ManagedGui.Views
 
         void mPlanPathAutoLayout_Checked(object sender, RoutedEventArgs e)
         {
+            (this.DataContext as SuperWizardViewModel).LayoutModePath = SuperWizardViewModel.Mounting_Path.ExistingLayoutMode;
             this.mSuperWizard.ShowLayoutSection = true;
             this.mAutoLabel.Visibility = Visibility.Visible;
             this.mModuleContentCtrl.Visibility = Visibility.Hidden;
@@ -936,6 +933,7 @@ namespace ManagedGui.Views
 
         void mPlanPathAutoLayout_Unchecked(object sender, RoutedEventArgs e)
         {
+            (this.DataContext as SuperWizardViewModel).LayoutModePath = SuperWizardViewModel.Mounting_Path.ManualLayoutMode;
             this.mSuperWizard.ShowLayoutSection = false;
             this.mAutoLabel.Visibility = Visibility.Hidden;
             this.mModuleContentCtrl.Visibility = Visibility.Visible;
@@ -1122,7 +1120,7 @@ namespace ManagedGui.Views
         {
             SuperWizardViewModel model = this.DataContext as SuperWizardViewModel;
 
-            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != ViewModels.LayoutModePath.Manual && !this.mNewDesignNameAndEquipmentPage.HasErrors)
+            if (this.mSuperWizard.SuperWizardType != ManagedGui.SuperWizard.WizardType.Layout && model.LayoutModePath != SuperWizardViewModel.Mounting_Path.ExistingLayoutMode && !this.mNewDesignNameAndEquipmentPage.HasErrors)
             {
                 ManagedCore.ModuleDefinition newlselectedModuleDefinition = getModuleDefinitionFromUI();
                 if (model.ModuleDefinition != newlselectedModuleDefinition)
