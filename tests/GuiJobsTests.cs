@@ -4,9 +4,11 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using Lanlevio.Equipment;
 using ManagedCore;
+using ManagedCore.Weather.WeatherDataModels;
 using ManagedGui;
 using ManagedGui.ViewModels;
 using Xunit;
@@ -44,15 +46,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WeatherIndexIsFetchedFromTheWeatherFolder()
+		public void WeatherIndexFetchedFromTheWeatherFolderIsReadWithItsStationsInTheLocalFolder()
 		{
-			var files = new Dictionary<string, byte[]> { { "/PV_Designer_Weather_Data/index.sqlite", new byte[] { 1, 2, 3 } } };
-			string folder = NewFolder();
+			string index = "<Weather><Region Name=\"Europe\"><State Name=\"BE\"><Station Name=\"Bern\" Source=\"TMY\" Longitude=\"7.4\" Latitude=\"46.9\">Bern.epw</Station></State></Region></Weather>";
+			var files = new Dictionary<string, byte[]> { { "/PV_Designer_Weather_Data/" + LocalStations.WeatherIndexFile, Encoding.UTF8.GetBytes(index) } };
+			string folder = NewFolder() + Path.DirectorySeparatorChar;
 			using (new LocalServer(files))
 			{
-				new DownloadDataViewModel().Download(new Uri(LanlevioServer.WeatherDataWEBUri, new Uri("index.sqlite", UriKind.Relative)), folder);
+				new DownloadDataViewModel().Download(new Uri(LanlevioServer.WeatherDataWEBUri, new Uri(LocalStations.WeatherIndexFile, UriKind.Relative)), folder);
 			}
-			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(folder, "index.sqlite")));
+			Station station = new WeatherManager(folder + LocalStations.WeatherIndexFile, new Uri(folder), false).Regions[0].States[0].Stations[0];
+			Assert.Equal(folder + "Bern.epw", new Uri(WeatherManager.LocalUri, station.RealtivePath).LocalPath);
 		}
 
 		[Fact]

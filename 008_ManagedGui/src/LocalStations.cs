@@ -10,6 +10,12 @@ namespace ManagedGui
     {
         private const string MeteonormChecksumFile = "MeteonormChecksum.txt";
 
+        /// <summary>
+        /// The weather station index (regions, states and stations as the XML that WeatherManager
+        /// reads), fetched from the weather source's folder into PathToWeatherData.
+        /// </summary>
+        public const string WeatherIndexFile = "index.xml";
+
         private static string Folder(string name)
         {
             string dir = Path.Combine(MgPath.ApplicationDataDir, name);

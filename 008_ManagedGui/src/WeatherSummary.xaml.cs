@@ -201,10 +201,10 @@ namespace ManagedGui
 
             public WeatherViewModelManager(WeatherSummaryViewModel weatherSummaryViewModel)
             {
-                // The local folder serves both as the cache path and as the default remote URI;
-                // the last argument turns on local-only mode when the summary data source is
-                // Local.
-                this.weatherManager = new WeatherManager(VersionInfo.GetExecutableFolder() + "\\Weather Data", new Uri(VersionInfo.GetExecutableFolder() + "\\Weather Data"), WeatherSummaryViewModel.WeatherDataSource == WeatherSummaryViewModel.DataSource.Local);
+                // Reads the index fetched into the local weather folder, into which its station
+                // files resolve; the last argument turns on local-only mode when the summary data
+                // source is Local.
+                this.weatherManager = new WeatherManager(LocalStations.PathToWeatherData() + LocalStations.WeatherIndexFile, new Uri(LocalStations.PathToWeatherData()), WeatherSummaryViewModel.WeatherDataSource == WeatherSummaryViewModel.DataSource.Local);
                 this.weatherManagerViewModel = new WeatherManagerViewModel(this.weatherManager);
                 this.defaultWeatherStationsViewModel = new DefaultWeatherStationsViewModel(this.weatherManagerViewModel, weatherSummaryViewModel.SessionController.Session.Longitude, weatherSummaryViewModel.SessionController.Session.Latitude);
                 this.weatherManagerViewModel.ParentViewModel = this.defaultWeatherStationsViewModel;

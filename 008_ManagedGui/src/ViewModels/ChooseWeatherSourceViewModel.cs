@@ -254,7 +254,7 @@ namespace ManagedGui.ViewModels
                             try
                             {
                                 m_Download = new DownloadDataViewModel();
-                                m_Download.Download(new Uri(WeatherManager.RemoteBaseUri, new Uri("index.sqlite", UriKind.Relative)), LocalStations.PathToWeatherData());
+                                m_Download.Download(new Uri(WeatherManager.RemoteBaseUri, new Uri(LocalStations.WeatherIndexFile, UriKind.Relative)), LocalStations.PathToWeatherData());
                             }
                             // If an exception then fall back to the DVD data.
                             catch (Exception ex)
@@ -296,7 +296,7 @@ namespace ManagedGui.ViewModels
                                     try
                                     {
                                         m_Download = new DownloadDataViewModel();
-                                        m_Download.Download(new Uri(WeatherManager.RemoteBaseUri, new Uri("SolarDatav{0}.sqlite", UriKind.Relative)), LocalStations.PathToWeatherData());
+                                        m_Download.Download(new Uri(WeatherManager.RemoteBaseUri, new Uri(LocalStations.WeatherIndexFile, UriKind.Relative)), LocalStations.PathToWeatherData());
                                     }
                                     catch (Exception ex)
                                     {
@@ -350,7 +350,7 @@ namespace ManagedGui.ViewModels
                             if (WeatherSummaryViewModel.WeatherViewModelManagers[(int)WeatherSummaryViewModel.WeatherDataSource] == null)
                             {
                                 // Try again to use the local data, if there is no data then exit
-                                if (File.Exists(LocalStations.PathToWeatherData() + @"LOCAL_data\local.sqlite"))
+                                if (File.Exists(LocalStations.PathToWeatherData() + LocalStations.WeatherIndexFile))
                                 {
                                     WeatherSummaryViewModel.WeatherViewModelManagers[(int)WeatherSummaryViewModel.WeatherDataSource] = new WeatherSummary.WeatherViewModelManager(WeatherSummaryViewModel);
                                 }
