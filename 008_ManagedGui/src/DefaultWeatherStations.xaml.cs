@@ -53,6 +53,16 @@ namespace ManagedGui
         }
 
         /// <summary>
+        /// A station picked in the list becomes the active station.
+        /// </summary>
+        private void OnStationSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            StationViewModel station = mStations.SelectedItem as StationViewModel;
+            if (station != null)
+                (DataContext as DefaultWeatherStationsViewModel).WeatherManagerViewModel.SelectStation(station, false);
+        }
+
+        /// <summary>
         /// Scrolls each of the three lists to its selected item. When a list has no SelectedItem,
         /// it falls back to the first item flagged IsSelected, and does nothing if none is.
         /// </summary>

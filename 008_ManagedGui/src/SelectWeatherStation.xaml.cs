@@ -19,7 +19,7 @@ namespace ManagedGui
             // The default OK handling is replaced so that OK downloads the station before closing.
             this.mStdDlgBtns.ClearOkBtnClickEvent();
             this.mStdDlgBtns.OkBtn.Click += new RoutedEventHandler(OkBtnClicked);
-            Binding enableBinding = new Binding("Button.IsEnabled");
+            Binding enableBinding = new Binding("IsEnabled");
             enableBinding.Source = this.dummyBtn;
             // OK is enabled exactly when the hidden dummy button is enabled, which lets that
             // button's state control OK.
