@@ -397,6 +397,16 @@ namespace ManagedGui
             this.ScenarioController.MountingModelController.SelectedPvLayoutPlaneController.ToggleNoModuleZonesBtn();
         }
 
+        /// <summary>
+        /// Edits a copy of the design's derating factors; the dialog's OK applies them through
+        /// DeratingDoCommand, so Cancel changes nothing and undo restores the old factors.
+        /// </summary>
+        private void OnDeratingBtnClick(object sender, RoutedEventArgs e)
+        {
+            Scenario scenario = this.ScenarioController.Scenario;
+            new DeratingFactorView { Scenario = scenario, DataContext = new ViewModels.DeratingFactorViewModel(scenario.DeratingFactor.Clone()) }.ShowDialog();
+        }
+
         private void OnBtn1(object sender, RoutedEventArgs e)
         {
         }

@@ -42,6 +42,14 @@ namespace ManagedCore
         }
 
         /// <summary>
+        /// A copy with the same factors and inverters, to edit without changing this one.
+        /// </summary>
+        public DeratingFactor Clone()
+        {
+            return (DeratingFactor)MemberwiseClone();
+        }
+
+        /// <summary>
         /// A collection of the Scenario's PV inverters.
         /// </summary>
         [XmlIgnore]
