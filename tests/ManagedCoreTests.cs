@@ -288,6 +288,9 @@ namespace Tests
 			Assert.Equal("Latitude", Locale.LoadString(1067, "Latitude"));
 			Assert.Equal("2931", Locale.LoadString(2931));
 			Assert.Equal("7 of 9", Locale.FormatString("{0} of {1}", 7, 9));
+			// The weather choosers' Next/OK gate compares the shown station with the no-station placeholder.
+			Assert.NotEqual("Information_Default_Station", Locale.LoadString("Information_Default_Station"));
+			Assert.Equal(Locale.LoadString("Information_Default_Station"), Locale.LoadString("SuperWizard_SelectDefaultEpwNone"));
 		}
 	}
 }

@@ -634,12 +634,22 @@ namespace ManagedGui
 
         private void RunAutoDesignWizard()
         {
-            var superWizardViewModel = new SuperWizardViewModel(
-                ((GuiRootViewModel)DataContext).ScenarioManagerController);
-            superWizardViewModel.LayoutPlaneGeometry = null;
+            var superWizardViewModel = NewSuperWizardViewModel();
             var superWizard = new SuperWizardView { DataContext = superWizardViewModel };
             superWizard.SuperWizard.SuperWizardType = SuperWizard.WizardType.Design;
             AddWizardDesign(superWizardViewModel, superWizard.ShowDialog());
+        }
+
+        /// <summary>
+        /// The view model a design or session wizard starts from: no roof outline, so the roof is
+        /// rectangular.
+        /// </summary>
+        internal SuperWizardViewModel NewSuperWizardViewModel()
+        {
+            var superWizardViewModel = new SuperWizardViewModel(
+                ((GuiRootViewModel)DataContext).ScenarioManagerController);
+            superWizardViewModel.LayoutPlaneGeometry = null;
+            return superWizardViewModel;
         }
 
         /// <summary>

@@ -95,7 +95,9 @@ namespace ManagedGui
             : base(pvModule3dModel.AssociatedModule.PvLayoutPlane)
         {
             mPvModule3DViewModel = pvModule3dModel;
-            mTransformGroup = (Transform3DGroup)pvModule3dModel.Model3DGroup.Transform;
+            // The module's own model carries its scale, rotation and offset; the element that
+            // shows it adds none, so each applies once.
+            mTransformGroup = new Transform3DGroup();
             mScaleTransform = pvModule3dModel.ScaleTransform;
             mRotateTransform = pvModule3dModel.YAxisRotateTransform;
             mTranslateTransform = pvModule3dModel.TranslateTransform;

@@ -46,7 +46,7 @@ namespace ManagedGui
         /// </summary>
         public void RunAutoSessionWizard()
         {
-            var superWizardViewModel = new SuperWizardViewModel(GuiRootViewModel.Instance.ScenarioManagerController);
+            var superWizardViewModel = ManagedGuiRoot.Instance.NewSuperWizardViewModel();
             superWizardViewModel.WeatherSummaryViewModel.SessionController = SessionController;
             superWizardViewModel.WeatherSummaryViewModel.ActiveStation = mWeatherSummaryViewModel.ActiveStation;
             var superWizard = new SuperWizardView { DataContext = superWizardViewModel };
@@ -54,10 +54,7 @@ namespace ManagedGui
             bool? showDialogResult = superWizard.ShowDialog();
             if (showDialogResult == true)
             {
-                var weather = (ChooseWeatherSourceViewModel)superWizard.mChooseWeatherSource.DataContext;
-                bool meteonorm = weather.WeatherDataSource == WeatherDataSource.Meteonorm;
-                DoCommand.Invoke(new ChangeWeatherDataDoCommand(meteonorm ? weather.MeteoNormStationViewModel : weather.ActiveStation,
-                    meteonorm ? weather.MeteoNormWeatherData : weather.EpwWeatherData, mWeatherSummaryViewModel));
+                mWeatherSummary.ApplyWeatherSource((ChooseWeatherSourceViewModel)superWizard.mChooseWeatherSource.DataContext);
             }
             ManagedGuiRoot.Instance.AddWizardDesign(superWizardViewModel, showDialogResult);
         }

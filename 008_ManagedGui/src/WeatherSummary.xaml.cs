@@ -91,52 +91,61 @@ namespace ManagedGui
 
             if (chooseWeatherSourceDialog.ShowDialog() == true)
             {
-                // The list may hold no weather command when the file source was kept without
-                // loading data; the temperature commands are always added.
-                var commands = new List<DoCommand>();
-
-                if (chooseWeatherSourceViewModel.WeatherDataSource == WeatherDataSource.Meteonorm)
-                {
-                    commands.Add(new ChangeWeatherDataDoCommand(
-                        chooseWeatherSourceViewModel.MeteoNormStationViewModel,
-                        chooseWeatherSourceViewModel.MeteoNormWeatherData,
-                        this.ViewModel));
-                }
-                else if (chooseWeatherSourceViewModel.EpwWeatherData != null)
-                {
-                    commands.Add(new ChangeWeatherDataDoCommand(
-                        chooseWeatherSourceViewModel.ActiveStation,
-                        chooseWeatherSourceViewModel.EpwWeatherData,
-                        this.ViewModel));
-                }
-
-                switch (chooseWeatherSourceViewModel.MinMaxTemperatureSource)
-                {
-                   // The value and source commands are added in the same order in both cases; any
-                   // other source value throws rather than leaving the temperatures out of the
-                   // chain.
-                   case MinMaxTemperatureSource.Meteonorm:
-                        commands.Add(new MinSessionTemperatureCommand(chooseWeatherSourceViewModel.MeteonormMinTemperature,
-                            this.ViewModel.SessionController));
-                        commands.Add(new MaxSessionTemperatureCommand(chooseWeatherSourceViewModel.MeteonormMaxTemperature,
-                            this.ViewModel.SessionController));
-                        commands.Add(new MinMaxTemperatureSourceCommand(MinMaxTemperatureSource.Meteonorm,
-                        this.ViewModel.SessionController));
-                        break;
-                   case MinMaxTemperatureSource.Custom:
-                        commands.Add(new MinSessionTemperatureCommand(chooseWeatherSourceViewModel.MinTemperature,
-                            this.ViewModel.SessionController));
-                        commands.Add(new MaxSessionTemperatureCommand(chooseWeatherSourceViewModel.MaxTemperature,
-                            this.ViewModel.SessionController));
-                        commands.Add(new MinMaxTemperatureSourceCommand(MinMaxTemperatureSource.Custom,
-                        this.ViewModel.SessionController));
-                        break;
-                    default:
-                        throw new ArgumentOutOfRangeException();
-                }
-
-                DoCommand.Invoke(new ChainedDoCommand(commands, ManagedLocale.Locale.LoadString("DoCommandWeatherData")));
+                ApplyWeatherSource(chooseWeatherSourceViewModel);
             }
+        }
+
+        /// <summary>
+        /// Applies the weather data and the min/max temperatures a source dialog or the session
+        /// wizard chose, as one chained command, so a single undo reverts them all.
+        /// </summary>
+        internal void ApplyWeatherSource(ChooseWeatherSourceViewModel chooseWeatherSourceViewModel)
+        {
+            // The list may hold no weather command when the file source was kept without
+            // loading data; the temperature commands are always added.
+            var commands = new List<DoCommand>();
+
+            if (chooseWeatherSourceViewModel.WeatherDataSource == WeatherDataSource.Meteonorm)
+            {
+                commands.Add(new ChangeWeatherDataDoCommand(
+                    chooseWeatherSourceViewModel.MeteoNormStationViewModel,
+                    chooseWeatherSourceViewModel.MeteoNormWeatherData,
+                    this.ViewModel));
+            }
+            else if (chooseWeatherSourceViewModel.EpwWeatherData != null)
+            {
+                commands.Add(new ChangeWeatherDataDoCommand(
+                    chooseWeatherSourceViewModel.ActiveStation,
+                    chooseWeatherSourceViewModel.EpwWeatherData,
+                    this.ViewModel));
+            }
+
+            switch (chooseWeatherSourceViewModel.MinMaxTemperatureSource)
+            {
+               // The value and source commands are added in the same order in both cases; any
+               // other source value throws rather than leaving the temperatures out of the
+               // chain.
+               case MinMaxTemperatureSource.Meteonorm:
+                    commands.Add(new MinSessionTemperatureCommand(chooseWeatherSourceViewModel.MeteonormMinTemperature,
+                        this.ViewModel.SessionController));
+                    commands.Add(new MaxSessionTemperatureCommand(chooseWeatherSourceViewModel.MeteonormMaxTemperature,
+                        this.ViewModel.SessionController));
+                    commands.Add(new MinMaxTemperatureSourceCommand(MinMaxTemperatureSource.Meteonorm,
+                    this.ViewModel.SessionController));
+                    break;
+               case MinMaxTemperatureSource.Custom:
+                    commands.Add(new MinSessionTemperatureCommand(chooseWeatherSourceViewModel.MinTemperature,
+                        this.ViewModel.SessionController));
+                    commands.Add(new MaxSessionTemperatureCommand(chooseWeatherSourceViewModel.MaxTemperature,
+                        this.ViewModel.SessionController));
+                    commands.Add(new MinMaxTemperatureSourceCommand(MinMaxTemperatureSource.Custom,
+                    this.ViewModel.SessionController));
+                    break;
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+
+            DoCommand.Invoke(new ChainedDoCommand(commands, ManagedLocale.Locale.LoadString("DoCommandWeatherData")));
         }
 
         /// <summary>
