@@ -379,7 +379,7 @@ internal partial class Module1
 		// copied into new managed strings.
 		nint handleValue = *(int*)((nint)t + 264);
 		GCHandle handle = (GCHandle)handleValue;
-		((ManagedGui.ManagedGuiRoot)handle.Target).SetCurrentStartupSession(new string((char*)((nint)session + 24)), new string(getWideChars((i*)((nint)session + 488))));
+		((ManagedGui.ManagedGuiRoot)handle.Target).SetCurrentStartupSession(new string((sbyte*)((nint)session + 24)), new string(getWideChars((i*)((nint)session + 488))));
 	}
 
 	internal unsafe static void applyUnitSystem(PvSimPanel* t)
