@@ -167,5 +167,32 @@ namespace Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		[Fact]
+		public void LastIntervalOfTheDayReadsToTheDaysLastSample()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "BelroVelTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				File.WriteAllText(Path.Combine(dir, "Session.txt"), "Latitude=80\nLongitude=0\nTimeZone=0\n");
+				// Midnight sun; only the horizon due north (356 to 0 degrees) stands 60 degrees high.
+				string[] horizon = Enumerable.Range(0, 360).Select(a => a >= 356 || a == 0 ? "60" : "0").ToArray();
+				File.WriteAllText(Path.Combine(dir, "north.sky"), "Horizon=" + string.Join(" ", horizon) + "\n");
+
+				using (var session = new MgSession("Arctic", dir))
+				using (MgSkyline skyline = session.OpenSkyline("north"))
+				{
+					ISunDay<float> day = skyline.GetHourlyShading().Months[5].Days[5];
+					Assert.Equal(24, day.Intervals.Length);
+					// The last hour's four samples: the day's last one lies behind the northern horizon.
+					Assert.Equal(0.75f, day.Intervals[23]);
+				}
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }

@@ -79,17 +79,9 @@ namespace BelroVel
 						}
 						sampleIndex += 4;
 						int lastStart = sampleIndex - 2;
-						count = 0;
-						// The last interval starts where the previous window ended, and its length
-						// depends on whether the stepped index has passed the day's sample count.
-						if (sampleIndex > NativeModule.GetSunDayCount(nativeDay))
-						{
-							count = NativeModule.GetSunDayCount(nativeDay) - lastStart;
-						}
-						else
-						{
-							count = NativeModule.GetSunDayCount(nativeDay) - sampleIndex + 1;
-						}
+						// The last interval starts where the previous window ended and runs to the
+						// end of the day's samples.
+						count = NativeModule.GetSunDayCount(nativeDay) - lastStart;
 						sunDay.Intervals[intervalIndex] = NativeModule.GetSunDayShading(nativeDay, lastStart, count);
 					}
 					else
