@@ -17,6 +17,7 @@ internal class UnmanagedBuffer : GuardFlags, IDisposable
 		if (mBuffer != null)
 		{
 			NativeModule.FreeMemory((void*)mBuffer);
+			mBuffer = null;
 		}
 	}
 
