@@ -188,7 +188,7 @@ namespace Arithmetic
 
             public override IntegerValue ToBool()
             {
-                return new IntegerValue(IsZero() ? 1 : 0);
+                return new IntegerValue(IsZero() ? 0 : 1);
             }
 
             internal override bool IsTrue()
