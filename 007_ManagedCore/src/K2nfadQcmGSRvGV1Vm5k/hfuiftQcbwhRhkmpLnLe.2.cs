@@ -155,13 +155,13 @@ namespace K2nfadQcmGSRvGV1Vm5k
                 }
             }
             public GniE3yQ7bSdtjVNmZ5EZ(System.UIntPtr value) {
-                OUHc0lQBFpgvWfPJEAKg.qqNAuCQB8tZpPwAyCoP1.K0qQ2k5K0DJ(); K2DQ7rd2ZhF = (hfuiftQcbwhRhkmpLnLe.iIblKCQP4tAoasJNStqD)3;
+                OUHc0lQBFpgvWfPJEAKg.qqNAuCQB8tZpPwAyCoP1.K0qQ2k5K0DJ(); K2DQ7rd2ZhF = (hfuiftQcbwhRhkmpLnLe.iIblKCQP4tAoasJNStqD)4;
                 if (System.IntPtr.Size == 8) {
                     nNuQN6tolC0 = new SCZUKxQ7f7a9XlbNNHU6( value.ToUInt64() );
-                    RXiQNwo2Wau = hfuiftQcbwhRhkmpLnLe.WVqsDHQNl1XDwcKyonE1.BiXieCQOWXfwhxk3uMao;
+                    RXiQNwo2Wau = hfuiftQcbwhRhkmpLnLe.WVqsDHQNl1XDwcKyonE1.NBNiSXQVpqwLidNWOhF3;
                 }else{
                     nNuQN6tolC0 = new ilGMaGQ7jfw0511mcNoq( value.ToUInt32() );
-                    RXiQNwo2Wau = hfuiftQcbwhRhkmpLnLe.WVqsDHQNl1XDwcKyonE1.BiXieCQOWXfwhxk3uMao;
+                    RXiQNwo2Wau = hfuiftQcbwhRhkmpLnLe.WVqsDHQNl1XDwcKyonE1.NBNiSXQVpqwLidNWOhF3;
                 }
             }
             public GniE3yQ7bSdtjVNmZ5EZ() {
