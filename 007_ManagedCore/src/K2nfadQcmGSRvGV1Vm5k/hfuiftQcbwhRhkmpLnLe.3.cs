@@ -125,9 +125,9 @@ namespace K2nfadQcmGSRvGV1Vm5k
                     hfuiftQcbwhRhkmpLnLe.xrEoQdQ7qcVrLDb1kLHE value = nTxQPlRCJO8.U5xQPXfdixI(); System.Reflection.ParameterInfo parameter = parameters[parameters.Length - 1 - i]; System.Type parameterType = parameter.ParameterType; object argument = null; bool isFieldReference = false;
                     if (parameterType.IsByRef)
                     {
-                        // A by-ref argument that wraps a reference records its position in the
-                        // loop's reversed order (i), not its declaration index. The signature
-                        // built from this list is matched with that numbering.
+                        // A by-ref argument that wraps a reference records its declaration
+                        // index (Length-1-i). The signature built from this list is matched
+                        // with that numbering.
                         hfuiftQcbwhRhkmpLnLe.de0A7kQNgBUZrr34Ngxi reference = (object)value as hfuiftQcbwhRhkmpLnLe.de0A7kQNgBUZrr34Ngxi; if (reference != null)
                         {
                             if (fieldReferences == null)
@@ -135,7 +135,7 @@ namespace K2nfadQcmGSRvGV1Vm5k
                                 fieldReferences = new System.Collections.Generic.List<hfuiftQcbwhRhkmpLnLe.u2dxhkQNtXyXWc6vPJfE>();
                             }
 
-                            fieldReferences.Add(new hfuiftQcbwhRhkmpLnLe.u2dxhkQNtXyXWc6vPJfE(reference.E0hQNdx8PDu, i));
+                            fieldReferences.Add(new hfuiftQcbwhRhkmpLnLe.u2dxhkQNtXyXWc6vPJfE(reference.E0hQNdx8PDu, parameters.Length - 1 - i));
 
                             argument = reference.d5dQNMDrZkW;
 
