@@ -14,8 +14,8 @@ namespace ManagedCore
     public class DeratingFactor : IDataErrorInfo
     {
         /// <summary>
-        /// Leaves every factor at 0 and PvInverters null, so any product computed before the
-        /// factors are set comes out as 0.
+        /// Leaves every factor at 0 and PvInverters null, so the overall product computed before
+        /// the factors are set comes out as 0, and a per-inverter factor as the neutral 1.
         /// </summary>
         public DeratingFactor() { }
 
@@ -169,7 +169,7 @@ namespace ManagedCore
         {
             // Contains uses reference or Equals equality, so an equal but separate inverter
             // instance gets the neutral factor 1 instead of a derate.
-            if (!PvInverters.Contains(inverter))
+            if (PvInverters == null || !PvInverters.Contains(inverter))
             {
                 return 1;
             }
