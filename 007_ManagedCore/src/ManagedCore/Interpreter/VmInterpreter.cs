@@ -369,10 +369,10 @@ namespace ManagedCore.Interpreter {
 			}
 
 			/// <summary>
-			/// No truncation happens here. All 32 bits are kept and only TypeCode changes to Char.
+			/// Keeps only the UInt16 view, zero-extended, and sets TypeCode to Char.
 			/// </summary>
 			public VmInterpreter.Int32Value ToChar() { 
-				return new VmInterpreter.Int32Value(Value.Int32, VmInterpreter.VmTypeCode.Char);
+				return new VmInterpreter.Int32Value((int)Value.UInt16, VmInterpreter.VmTypeCode.Char);
 			}
 
 			/// <summary>
