@@ -184,6 +184,7 @@ namespace ManagedCore
                 using (new ScenarioSimulator.Suspender(_scenario.Simulator))
                 {
                     _moduleDefinition = value;
+                    _hourlyShadingInvalidated = true;
                     // A new module size can push the module past the plane edge, so the center is
                     // clamped again.
                     CenterPosition = LimitCenter(CenterPosition);
@@ -373,8 +374,8 @@ namespace ManagedCore
         }
 
         /// <summary>
-        /// Unlike the constructor, this setter does not move shade event subscriptions from the old
-        /// plane to the new one.
+        /// Once a scenario is set, this setter moves shade event subscriptions from the old plane
+        /// to the new one.
         /// </summary>
         [XmlIgnore]
         public PvLayoutPlane PvLayoutPlane
@@ -393,7 +394,19 @@ namespace ManagedCore
 
                 using (new ScenarioSimulator.Suspender(_scenario.Simulator))
                 {                   
+                    if (_layoutPlane != null)
+                    {
+                        _layoutPlane.PvSkyShadeLocationChanged -= new PvLayoutPlane.PvSkyShadeChangedHandler(onShadeLocationChanged);
+                        _layoutPlane.PvSkyShadeAdded -= new PvLayoutPlane.PvSkyShadeChangedHandler(PvLayoutPlane_PvSkyShadeAdded);
+                        _layoutPlane.PvSkyShadeDeleted -= new PvLayoutPlane.PvSkyShadeChangedHandler(PvLayoutPlane_PvSkyShadeDeleted);
+                    }
                     _layoutPlane = value;
+                    if (_layoutPlane != null)
+                    {
+                        _layoutPlane.PvSkyShadeLocationChanged += new PvLayoutPlane.PvSkyShadeChangedHandler(onShadeLocationChanged);
+                        _layoutPlane.PvSkyShadeAdded += new PvLayoutPlane.PvSkyShadeChangedHandler(PvLayoutPlane_PvSkyShadeAdded);
+                        _layoutPlane.PvSkyShadeDeleted += new PvLayoutPlane.PvSkyShadeChangedHandler(PvLayoutPlane_PvSkyShadeDeleted);
+                    }
 
                     _hourlyShadingInvalidated = true;
 
