@@ -386,8 +386,10 @@ namespace ManagedCore
                 writer = new StreamWriter(serializeFilename);
                 serializer.Serialize(writer, this);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MessageBox.Show(e.Message, Locale.LoadString("Warning"), MessageBoxButton.OK, MessageBoxImage.Hand);
+                Logger.WriteLine(string.Format(@"Error in Scenario::Serialize: {0}", e.Message));
             }
             finally
             {
