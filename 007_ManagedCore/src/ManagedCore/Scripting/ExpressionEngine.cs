@@ -469,7 +469,7 @@ namespace ManagedCore.Scripting {
             }
 
             public IntConstant ToChar() {
-                return new IntConstant((Int32) this.Data.AsSByte, PrimitiveKind.Char);
+                return new IntConstant((UInt32) this.Data.AsUInt16, PrimitiveKind.Char);
             }
 
             public override IntConstant ToSByte() {
