@@ -173,7 +173,7 @@ namespace ManagedCore.Weather.Meteonorm
                 case 12:
                     Logger.WriteLine( "Error: apply for PV Module  - Unknown Technology " );
                     break;
-                // Codes 1 to 12 are only logged, and their data is still returned and cached. Any
+                // Codes 1 to 12 are only logged, and their data is returned but not cached. Any
                 // code outside 0 to 12 throws, and nothing is cached.
                 default:
                     throw new Exception( "Unknown error code received on simulation" );
@@ -183,7 +183,10 @@ namespace ManagedCore.Weather.Meteonorm
 
             data[0] = data2.fd[1];
             data[1] = data2.fd[2];
-            Cache2.Add( key, data );
+            if ( errorCode == 0 )
+            {
+                Cache2.Add( key, data );
+            }
             return data;
         }
 
@@ -291,7 +294,10 @@ namespace ManagedCore.Weather.Meteonorm
                 record++;
                 data.AddRecord( rec );
             }
-            Cache.Add( key, data );
+            if ( errorCode == 0 )
+            {
+                Cache.Add( key, data );
+            }
             return data;
         }
     }
