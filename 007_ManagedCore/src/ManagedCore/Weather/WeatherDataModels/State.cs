@@ -77,7 +77,7 @@ namespace ManagedCore.Weather.WeatherDataModels {
 			}
 		}
 		/// <summary>
-		/// For English the part before "|" is shown, which is empty when the localized string holds
+		/// For English the part before "|" is shown; the full localized string is shown when it holds
 		/// no "|".
 		/// </summary>
 		public string LocalizedName {
@@ -92,7 +92,7 @@ namespace ManagedCore.Weather.WeatherDataModels {
 
 				if (Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName == "en") {
 					Match match = LocalizedNameSplit.Match(safeName);
-					if (match.Groups.Count == 3) {
+					if (match.Groups.Count == 3 && match.Groups[1].Success) {
 						return match.Groups[1].Value;
 					}
 				}
