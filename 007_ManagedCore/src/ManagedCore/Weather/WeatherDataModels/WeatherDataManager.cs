@@ -71,13 +71,13 @@ namespace ManagedCore.Weather.WeatherDataModels
         static double ToRadians(double deg) { return (Math.PI * deg / 180.0); }
         /// <summary>
         /// Spherical law of cosines with a radius of 6,378,000 m; inputs are degrees. Rounding can
-        /// push the cosine slightly above 1 for identical points, making Acos return NaN.
+        /// push the cosine slightly above 1 for identical points, so it is clamped to [-1, 1] before Acos.
         /// </summary>
         public static double CalculateDistance(double lat1, double lon1, double lat2, double lon2) 
         { 
             // Example: two points on the equator 1 degree of longitude apart give about 111,317 m.
-            return (Math.Acos(Math.Sin(ToRadians(lat1)) * Math.Sin(ToRadians(lat2)) + Math.Cos(ToRadians(lat1))
-                    * Math.Cos(ToRadians(lat2)) * Math.Cos(ToRadians(lon2 - lon1))) * 6378000);
+            return (Math.Acos(Math.Min(1.0, Math.Max(-1.0, Math.Sin(ToRadians(lat1)) * Math.Sin(ToRadians(lat2)) + Math.Cos(ToRadians(lat1))
+                    * Math.Cos(ToRadians(lat2)) * Math.Cos(ToRadians(lon2 - lon1))))) * 6378000);
         }                       
     }
 
