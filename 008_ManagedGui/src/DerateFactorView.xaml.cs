@@ -210,12 +210,12 @@ namespace ManagedGui
         /// <summary>
         /// Recomputed in full on every slider change. The preview is the average inverter
         /// efficiency times all seven factors, so for example 0.96 times six factors of 0.98 gives
-        /// about 0.85. The number is not scaled before the percent sign is added.
+        /// about 0.85. The number is scaled by 100 before the percent sign is added.
         /// </summary>
         void UpdateDeratingFactorPreview()
         {           
             DeratingFactorViewModel viewModel = (DeratingFactorViewModel)this.DataContext;
-            deratingFactorPreview.Text = String.Format("{0}%", viewModel.ComputeInverterEfficencyAverage() *
+            deratingFactorPreview.Text = String.Format("{0:0.00}%", 100 * viewModel.ComputeInverterEfficencyAverage() *
                                                                (double)mismatch.Value *
                                                                (double)pvModuleNameplaceDcRating.Value *
                                                                (double)diodesAndConnections.Value *
@@ -238,9 +238,9 @@ namespace ManagedGui
                 for (int i = 0; i < viewModel.PvInverters.Count; i++)
                 {
                     efficiencies += "        ";
-                    // Each inverter's own efficiency, divided by 100, is multiplied by the same
+                    // Each inverter's own efficiency, a percentage, is multiplied by the same
                     // seven factors and shown to two decimals.
-                    efficiencies += ManagedLocale.Locale.FormatString("Inverter {0} {1}%", i + 1, string.Format("{0:0.00}%", ((double)viewModel.PvInverters[i].Definition.EtaWeightedEff.Value / 100 *
+                    efficiencies += ManagedLocale.Locale.FormatString("Inverter {0} {1}%", i + 1, string.Format("{0:0.00}", ((double)viewModel.PvInverters[i].Definition.EtaWeightedEff.Value *
                                                                                         (double)mismatch.Value *
                                                                                         (double)pvModuleNameplaceDcRating.Value *
                                                                                         (double)diodesAndConnections.Value *
