@@ -437,15 +437,16 @@ namespace ManagedGui
         }
 
         /// <summary>
-        /// Consecutive slope edits on the same scenario collapse into one entry, for example 10, 12
-        /// and then 15 undo straight back to 10.
+        /// Consecutive slope edits on the same plane of the same scenario collapse into one entry,
+        /// for example 10, 12 and then 15 undo straight back to 10.
         /// </summary>
         protected override bool CombineConsecutive(DoCommand existingStackCommand)
         {
             LayoutPlaneSlopeCommand existingLayoutPlaneSlopeCommand = existingStackCommand as LayoutPlaneSlopeCommand;
-            if (!Object.ReferenceEquals(this.mScenario, existingLayoutPlaneSlopeCommand.mScenario))
+            if (!Object.ReferenceEquals(this.mScenario, existingLayoutPlaneSlopeCommand.mScenario)
+                || !Object.ReferenceEquals(this.pvLayout, existingLayoutPlaneSlopeCommand.pvLayout))
             {
-                // The change scenario slope commands are not for the same scenario.
+                // The change scenario slope commands are not for the same scenario and plane.
                 // Do not combine these commands.
                 return false;
             }
