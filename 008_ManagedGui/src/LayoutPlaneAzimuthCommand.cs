@@ -44,11 +44,11 @@ namespace ManagedGui
 
         protected override bool CombineConsecutive(DoCommand existingStackCommand)
         {
-            // Only commands on the same scenario merge; the earlier command's old azimuth is kept.
+            // Only commands on the same scenario and layout plane merge; the earlier command's old azimuth is kept.
             LayoutPlaneAzimuthCommand lpaz = existingStackCommand as LayoutPlaneAzimuthCommand;
 
             // check if the scenario matches
-            if (this.mScenario != lpaz.mScenario)
+            if (this.mScenario != lpaz.mScenario || this.mLayoutPlane != lpaz.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
             // After the merge, redo applies the latest azimuth and undo still returns to the first
