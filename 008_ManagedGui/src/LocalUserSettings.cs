@@ -331,13 +331,13 @@ namespace ManagedGui
             else
                 return false;
 
-            // An existing file is deleted right after the user confirms, before the caller writes
-            // anything; if the delete fails, nothing is removed and false is returned.
+            // An existing file is checked for write access right after the user confirms and is
+            // left in place for the caller to overwrite; if the check fails, false is returned.
             if (File.Exists(filename))
             {
                 try
                 {
-                    File.Delete(filename);
+                    using (File.Open(filename, FileMode.Open, FileAccess.Write)) { }
                 }
                 catch (Exception)
                 {
