@@ -1465,7 +1465,8 @@ namespace ManagedGui
                 mTestScriptProgessView = new TestScriptProgessView {DataContext = mTestScriptProgressViewModel};
                 // The script runs on a pool thread while ShowDialog blocks the UI thread. The
                 // worker closes the dialog through the dispatcher.
-                ThreadPool.QueueUserWorkItem(RunScriptInWorkerThread, selectedFileName);
+                mTestScriptProgessView.Loaded += (s, args) =>
+                    ThreadPool.QueueUserWorkItem(RunScriptInWorkerThread, selectedFileName);
                 try
                 {
                     mTestScriptProgessView.ShowDialog();
