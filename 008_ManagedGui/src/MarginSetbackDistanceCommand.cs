@@ -46,7 +46,7 @@ namespace ManagedGui
             MarginSetbackDistanceCommand lpsac = existingStackCommand as MarginSetbackDistanceCommand;
 
             // check if the scenario matches
-            if (this.mScenario != lpsac.mScenario)
+            if (this.mScenario != lpsac.mScenario || this.mLayoutPlane != lpsac.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
             // Only the target value moves forward; the original setback stays as recorded by the
