@@ -47,11 +47,11 @@ namespace ManagedGui
 
         protected override bool CombineConsecutive(DoCommand existingStackCommand)
         {
-            // Consecutive range edits on the same scenario merge into the earlier command.
+            // Consecutive range edits on the same scenario and layout plane merge into the earlier command.
             ModuleTrackingRangeCommand ltrc = existingStackCommand as ModuleTrackingRangeCommand;
 
-            // check if the scenario matches
-            if (this.mScenario != ltrc.mScenario)
+            // check if the scenario and layout plane match
+            if (this.mScenario != ltrc.mScenario || this.mLayoutPlane != ltrc.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
 
