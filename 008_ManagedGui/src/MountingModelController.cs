@@ -85,6 +85,12 @@ namespace ManagedGui
                 disposed_ = true;
                 if(disposing)
                 {
+                    mParentScenarioController.PropertyChanged -= refreshModuleModelUis;
+                    SelectedLayoutPlane.PropertyChanged -= selectedLayoutPlane_PropertyChanged;
+                    foreach (PvModuleViewModel moduleViewModel in PvModuleModelUis.Keys)
+                    {
+                        moduleViewModel.PropertyChanged -= moduleViewModel_PropertyChanged;
+                    }
                     mParentScenarioController = null;
 
                     // Dispose of members
@@ -234,6 +240,11 @@ namespace ManagedGui
             else
             {
                 viewport.Children.Clear();
+                Viewport3DVisual oldParent = VisualTreeHelper.GetParent(mTopVisualModel) as Viewport3DVisual;
+                if (oldParent != null)
+                {
+                    oldParent.Children.Remove(mTopVisualModel);
+                }
                 viewport.Children.Add(mTopVisualModel);
                 foreach (PvLayoutPlaneController c in PvLayoutPlaneControllers.Values)
                 {
@@ -266,6 +277,10 @@ namespace ManagedGui
             // Full rebuild: the map and every container are emptied, then each module is added
             // again without telling the plane controllers, which instead refresh everything in the
             // loop below.
+            foreach (PvModuleViewModel moduleViewModel in PvModuleModelUis.Keys)
+            {
+                moduleViewModel.PropertyChanged -= moduleViewModel_PropertyChanged;
+            }
             PvModuleModelUis.Clear();
             foreach (PvLayoutPlane layoutPlane in ParentScenarioController.Scenario.MountingModel.PvLayoutPlanes)
             {
@@ -356,9 +371,7 @@ namespace ManagedGui
                 controller.AddPvModuleModelToUi(moduleViewModel);
             }
 
-            // The handler is removed in RemoveModuleModelUi; a full sync clears the map without
-            // removing it, so a rebuilt module can end up with the handler subscribed more than
-            // once.
+            // The handler is removed in RemoveModuleModelUi, in a full sync and on dispose.
             moduleViewModel.PropertyChanged += moduleViewModel_PropertyChanged;
         }
 
