@@ -16,9 +16,9 @@ namespace ManagedGui
 		{
 			// A null value yields 0, the same angle as Portrait.
 			if (value == null)
-				return 0;
+				return 0.0;
 			PvModuleOrientation orientation = (PvModuleOrientation)value;
-			return (orientation == PvModuleOrientation.Portrait) ? 0 : 90;
+			return (orientation == PvModuleOrientation.Portrait) ? 0.0 : 90.0;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
