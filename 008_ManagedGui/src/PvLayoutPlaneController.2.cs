@@ -93,9 +93,9 @@ namespace ManagedGui
             }
             set
             {
-                // The offset is measured against the stored top-left location and not against the
-                // getter's value, so the getter and setter can refer to different points. Every
-                // sky shade is moved, not only the selected one.
+                // The offset is measured against the last value set, which a drag's mouse-down
+                // resets to the getter's value; the model location only moves when the drag ends.
+                // Only the selected sky shade is moved.
                 var old = skyShadingTopLeftLocation;
                 skyShadingTopLeftLocation = value;
 
@@ -342,7 +342,7 @@ namespace ManagedGui
                                     // Every link this module holds to zones and other modules is
                                     // removed, after the back-references are dropped. The former
                                     // neighbours are then re-evaluated against the new roof shape.
-                                    // The module's own flag is not recomputed here.
+                                    // The module's own flag is recomputed last.
                                     foreach (var noModuleZone in module.OverlappedNoModuleZones)
                                     {
                                         noModuleZone.OverlappedModules.Remove(module);
@@ -364,6 +364,7 @@ namespace ManagedGui
                                     }
 
                                     module.OverlappedModules.Clear();
+                                    UpdateModuleOverlap(module);
                                 };
                                 timer.Start();
                             }
@@ -410,13 +411,14 @@ namespace ManagedGui
                                         return;
                                     }
 
-                                    // On removal, only this module's current neighbours are
-                                    // re-evaluated. Its own links are left in place, unlike the
-                                    // add branch.
+                                    // On removal, this module's current neighbours are
+                                    // re-evaluated, then the module itself. Its own links are not
+                                    // cleared first, unlike the add branch.
                                     foreach (var otherModule in module.OverlappedModules)
                                     {
                                         UpdateModuleOverlap(otherModule);
                                     }
+                                    UpdateModuleOverlap(module);
                                 };
                                 timer.Start();
                             }
