@@ -388,9 +388,9 @@ namespace ManagedGui
         /// </summary>
         public void ClearAll()
         {
-            // Both rulers are set to null here, so later calls that use hRuler or vRuler throw
-            // NullReferenceException.
-            hRuler = vRuler = null;
+            // The ruler chips are reset so the rulers show no pointer position until the mouse
+            // moves over the view again.
+            hRuler.Chip = vRuler.Chip = Double.NaN;
             this.ClearNoModuleZoneContents();
             this.ClearPvModuleContents();
             this.ClearSkyShadeContents();
