@@ -211,7 +211,7 @@ namespace ManagedGui
         {
             // Requires an adorner created earlier in OnDataContextChanged; ShowStrings being true
             // alone does not create one.
-            if (ShowStrings)
+            if (ShowStrings && _PvStringAdorner != null)
             {
                 _PvStringAdorner.InvalidateVisual();
             }
