@@ -136,7 +136,7 @@ namespace ManagedGui
             set
             {
                 pvSkylineShading.SessionSkylineName = value;
-                Notify(m => m.Location);
+                Notify(m => m.SessionSkylineName);
             }
         }
 
