@@ -117,6 +117,7 @@ namespace ManagedGui {
 				controller.ScenarioResults.PropertyChanged -= OnScenarioResultsChanged;
 			}
 			mMonthPowerChart.Areas[0].Series.Clear();
+			mNumCompleteScenarios = 0;
 			mScenarioManagerController.ScenarioControllers.CollectionChanged -= OnScenarioControllersChanged;
 		}
 
