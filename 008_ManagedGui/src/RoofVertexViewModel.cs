@@ -29,7 +29,7 @@ namespace ManagedGui
         public RoofVertexViewModel(RoofVertex roofVertex, LineSegment lineSegment, 
             int vertexNumber, PvLayoutPlaneController pvLayoutPlaneController)
         {
-            Units.Instance.PropertyChanged += ChangeTheUnits;
+            PropertyChangedEventManager.AddHandler(Units.Instance, ChangeTheUnits, string.Empty);
             _pvLayoutPlaneController = pvLayoutPlaneController;
             _roofVertex = roofVertex;
             // ViewModel is linked before PosRelOrigin is set, so neighbours built later can find
