@@ -344,7 +344,7 @@ namespace ManagedGui
             PdfHTMLTextElement htmlContent = new PdfHTMLTextElement($"<html><body><p></p></body></html>", new PdfStandardFont(PdfFontFamily.Helvetica, 2), PdfBrushes.Blue);
             string left = ManagedLocale.Locale.LoadString("1364");
             string left2 = ManagedLocale.Locale.LoadString("3157");
-            string left3 = "3158";
+            string left3 = ManagedLocale.Locale.LoadString("3158");
             string title = ManagedLocale.Locale.LoadString("3159");
             float left_1 = pdPdfFontRegularFont.MeasureString("    ").Width;
             float totalWidth = left_1 * 3 + pdPdfFontRegularFont.MeasureString(left).Width + pdfFontHeaderBoldFont.MeasureString(left2).Width + pdPdfFontRegularFont.MeasureString(left3).Width;
