@@ -73,7 +73,7 @@ namespace ManagedGui.ViewModels
         WeatherDataSource weatherDataSource;
         public WeatherDataSource WeatherDataSource
         {
-            get { return WeatherDataSource.Epw; }
+            get { return weatherDataSource; }
             set
             {
                 weatherDataSource = value;
@@ -85,7 +85,7 @@ namespace ManagedGui.ViewModels
         MinMaxTemperatureSource minMaxTemperatureSource;
         public MinMaxTemperatureSource MinMaxTemperatureSource
         {
-            get { return MinMaxTemperatureSource.Custom; }
+            get { return minMaxTemperatureSource; }
             set
             {
                 minMaxTemperatureSource = value;
