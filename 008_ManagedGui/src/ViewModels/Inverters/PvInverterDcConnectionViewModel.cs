@@ -263,10 +263,12 @@ namespace ManagedGui.ViewModels.Inverters
 					for (int i = 0; i < e.NewItems.Count; i++)
 					{
 						int insertId = e.NewStartingIndex + i;
-						// View models added here are not subscribed to
-						// PvStringViewModel_PropertyChanged, unlike those made in
+						// View models added here are subscribed to
+						// PvStringViewModel_PropertyChanged, like those made in
 						// PopulateStringViewModels.
-						Children.Insert(insertId, new PvStringViewModel((PvString)e.NewItems[i], this, ParentScenarioController));
+						PvStringViewModel newPvStringViewModel = new PvStringViewModel((PvString)e.NewItems[i], this, ParentScenarioController);
+						newPvStringViewModel.PropertyChanged += new PropertyChangedEventHandler(PvStringViewModel_PropertyChanged);
+						Children.Insert(insertId, newPvStringViewModel);
 					}
 					break;
 				case NotifyCollectionChangedAction.Remove:
