@@ -72,9 +72,9 @@ namespace ManagedGui.ViewModels.Inverters
                             toolTip += Environment.NewLine;
                         }
                         toolTip += "TEMP_DELTA: ";
-                        // This entry passes only Value and Limit, with no temperature conversion
+                        // This entry passes only the line break, Value and Limit, with no temperature conversion
                         // and no unit, so it leaves hasUnitNames unchanged.
-                        toolTip += Locale.FormatString("Exceeds Warning {0}{1} / {2}", systemWarnings[i].Value, systemWarnings[i].Limit);
+                        toolTip += Locale.FormatString("Exceeds Warning {0}{1} / {2}", Environment.NewLine, systemWarnings[i].Value, systemWarnings[i].Limit);
                         break;
                     case SystemWarning.VDC_BALANCE_VIOLATION_ALL_POWER_LEVELS:
                         if (toolTip != string.Empty)
