@@ -169,17 +169,17 @@ namespace ManagedGui.ViewModels
         }
 
         /// <summary>
-        /// Converted as a Distance unit type, so the displayed value follows the user's distance
-        /// unit setting.
+        /// Angular values are shown as stored, so the displayed value does not follow the user's
+        /// distance unit setting.
         /// </summary>
         public double UserLatitude
         {
-            get { return Units.Instance.ConvertFromSystem(UnitType.Distance, SystemLatitude); }
+            get { return SystemLatitude; }
         }
 
         public double UserLongitude
         {
-            get { return Units.Instance.ConvertFromSystem(UnitType.Distance, SystemLongitude); }
+            get { return SystemLongitude; }
         }
 
         public string UserLongitudeString
