@@ -138,7 +138,7 @@ namespace ManagedGui.ViewModels
                     if ((mNoModuleZoneViewModels.Count !=
                          0) && (NoModuleZoneViewModels.Any(
                              a =>
-                             (a as GeometryNoModuleZoneViewModel).Geometry.
+                             a is GeometryNoModuleZoneViewModel && ((GeometryNoModuleZoneViewModel) a).Geometry.
                                  GetArea() != 0)))
                     {
                         RoofIsRectangular = false;
