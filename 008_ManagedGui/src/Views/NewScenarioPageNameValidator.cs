@@ -23,7 +23,7 @@ namespace ManagedGui.Views
         /// </summary>
         public static bool ValidateName(string newName, out string error)
         {
-            newName = newName.Trim();
+            newName = (newName ?? string.Empty).Trim();
             //check for invalid chars
             Dictionary<char, char> invalidChars = ManagedCore.Utility.FindInvalidCharsInFileName(newName);
             StringBuilder sb;
@@ -32,7 +32,7 @@ namespace ManagedGui.Views
                 sb = new StringBuilder();
                 foreach (KeyValuePair<char, char> kvp in invalidChars)
                 {
-                    sb.Append(String.Format("ScenarioPath.Error.InvalidCharacter", kvp.Key));
+                    sb.Append(String.Format(Locale.LoadString("ScenarioPath.Error.InvalidCharacter"), kvp.Key));
                 }
                 error = Locale.LoadString("ScenarioPath.Error.InvalidCharacterCombined") + Environment.NewLine + sb.ToString().TrimEnd(new char[0]);
                 return false;
