@@ -98,8 +98,7 @@ namespace ManagedGui
             {
                 var page = Items[i] as WizardPage;
                 bool found;
-                // The first page has no earlier neighbour, so its previous step is left at the
-                // reset values here and is cleared when it gets selected.
+                // The first page has no earlier neighbour, so its Previous is disabled here.
                 if (i > 0)
                 {
                     found = false;
@@ -119,9 +118,14 @@ namespace ManagedGui
                     if (!found)
                         page.CanNavigatePrevious = false;
                 }
+                else
+                    page.CanNavigatePrevious = false;
                 // The last page has no later neighbour to search.
                 if (!(i < Items.Count - 1))
+                {
+                    page.CanNavigateNext = false;
                     continue;
+                }
                 found = false;
                 for (int j = i + 1; j < Items.Count; j++)
                 {
