@@ -92,7 +92,11 @@ namespace ManagedGui
             var control = (WpfNumericUpDown)d;
             // Pushing the coerced value into the hosted spinner raises its ValueChanged, which is
             // ignored there because the values already match.
-            control.winformsNumericUpDown.Value = decimal.Parse(control.Value.ToString());
+            if (control.Value == null)
+            {
+                return;
+            }
+            control.winformsNumericUpDown.Value = Convert.ToDecimal(control.Value);
         }
 
         private static void MinValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -101,12 +105,14 @@ namespace ManagedGui
             // The explicit decimal cast throws OverflowException for values outside the decimal
             // range, such as infinity or NaN.
             control.winformsNumericUpDown.Minimum = (decimal)control.MinValue;
+            control.CoerceValue(ValueProperty);
         }
 
         private static void MaxValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = (WpfNumericUpDown)d;
             control.winformsNumericUpDown.Maximum = (decimal)control.MaxValue;
+            control.CoerceValue(ValueProperty);
         }
 
         private static void NumberDecimalDigitsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
