@@ -47,12 +47,12 @@ namespace ManagedGui
             // requested size.
             LayoutPlaneSizeCommand lsc = existingStackCommand as LayoutPlaneSizeCommand;
 
-            // check if the scenario matches
-            if (this.mScenario != lsc.mScenario)
+            // check if the scenario and layout plane match
+            if (this.mScenario != lsc.mScenario || this.mLayoutPlane != lsc.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
 
-            // A run of size edits on one scenario thus collapses to a single undo step.
+            // A run of size edits on one plane thus collapses to a single undo step.
             lsc.mNewValue = mNewValue;
             return true;
         }

@@ -48,12 +48,12 @@ namespace ManagedGui
             // Merging keeps the first size as the undo target and takes the latest new size.
             LayoutPlaneSizeLengthCommand lslc = existingStackCommand as LayoutPlaneSizeLengthCommand;
 
-            // check if the scenario matches
-            if (this.mScenario != lslc.mScenario)
+            // check if the scenario and layout plane match
+            if (this.mScenario != lslc.mScenario || this.mLayoutPlane != lslc.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
 
-            // Consecutive length edits on one scenario collapse into one undo step.
+            // Consecutive length edits on one plane collapse into one undo step.
             lslc.mNewValue = mNewValue;
             return true;
         }

@@ -48,12 +48,12 @@ namespace ManagedGui
             // Merging keeps the earlier command's old size and takes this command's new size.
             LayoutPlaneSizeWidthCommand lswc = existingStackCommand as LayoutPlaneSizeWidthCommand;
 
-            // check if the scenario matches
-            if (this.mScenario != lswc.mScenario)
+            // check if the scenario and layout plane match
+            if (this.mScenario != lswc.mScenario || this.mLayoutPlane != lswc.mLayoutPlane)
                 return false;    // mScenario is declared in ScenarioDoCommand base class
 
 
-            // A run of width edits on one scenario undoes in one step.
+            // A run of width edits on one plane undoes in one step.
             lswc.mNewValue = mNewValue;
             return true;
         }
