@@ -157,6 +157,28 @@ namespace Tests
 			Assert.Equal("Munich", local.Regions.Single().States.Single().Stations.Single().FullName);
 
 			Assert.Equal(111317, WeatherManager.CalculateDistance(0, 10, 0, 11), 0);
+			// The cosine of a point with itself rounds above 1 here.
+			Assert.Equal(0, WeatherManager.CalculateDistance(45.47, 9.19, 45.47, 9.19), 0);
+
+			// A state name with no "|" in the string table shows whole in English.
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+				Assert.Equal("uiWeatherStateName: Bavaria", all.Regions[0].States[0].LocalizedName);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void MeteonormAnswerWithAnErrorCodeIsNotCached()
+		{
+			// The mnd_70 stand-in has no database and answers every call with error code 1.
+			var converter = new ManagedCore.Weather.Meteonorm.MeteonormWeatherDataConverter(Path.GetTempPath());
+			Assert.NotSame(converter.GetTemperatures(47f, 8f, 1f), converter.GetTemperatures(47f, 8f, 1f));
 		}
 
 		static XElement Station(string name, double lon, double lat, string path) =>
@@ -183,6 +205,7 @@ namespace Tests
 			Assert.Equal(1, derate.ComputeAcToDcDerateFactorForInverter(new PvInverter(Inverter(new InverterData { EuroEtaWeightedEfficiency = 95 }), scenario)));
 			Assert.Equal(others * 0.96, derate.ComputeOverallDisplayedAcToDcDerateFactor(), 9);
 			Assert.Equal(1, new DeratingFactor(new ObservableCollection<PvInverter>()).ComputeInverterEfficencyAverage());
+			Assert.Equal(1, new DeratingFactor().ComputeAcToDcDerateFactorForInverter(a));
 			Assert.Null(derate["Mismatch"]);
 			derate.Mismatch = 0.96;
 			Assert.NotNull(derate["Mismatch"]);
