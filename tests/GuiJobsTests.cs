@@ -58,6 +58,18 @@ namespace Tests
 			}
 			Station station = new WeatherManager(folder + LocalStations.WeatherIndexFile, new Uri(folder), false).Regions[0].States[0].Stations[0];
 			Assert.Equal(folder + "Bern.epw", new Uri(WeatherManager.LocalUri, station.RealtivePath).LocalPath);
+
+			// Coordinates are angles: imperial units leave them as they are.
+			UnitSystem saved = Units.Instance.UnitSystem;
+			try
+			{
+				Units.Instance.UnitSystem = UnitSystem.Imperial;
+				Assert.Equal(46.9, new StationViewModel(station).UserLatitude, 9);
+			}
+			finally
+			{
+				Units.Instance.UnitSystem = saved;
+			}
 		}
 
 		[Fact]
