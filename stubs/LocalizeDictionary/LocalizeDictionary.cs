@@ -1,6 +1,6 @@
 // Stands in for LocalizeDictionary of the WPF localisation library the GUI used: the UI culture
 // that the GUI sets from the host's language and reads when it formats text. Only the members
-// 008_ManagedGui calls (Instance, Culture). It sits in ManagedLocale, the namespace its callers
+// ManagedGui calls (Instance, Culture). It sits in ManagedLocale, the namespace its callers
 // import.
 using System.Globalization;
 

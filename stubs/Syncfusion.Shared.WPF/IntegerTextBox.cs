@@ -1,5 +1,5 @@
 // Stands in for IntegerTextBox of Syncfusion.Shared.WPF (Syncfusion.Windows.Shared): a text box
-// for a whole number, with the members 008_ManagedGui uses (Value, MaxValue).
+// for a whole number, with the members ManagedGui uses (Value, MaxValue).
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

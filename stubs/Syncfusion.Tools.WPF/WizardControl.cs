@@ -2,7 +2,7 @@
 // Syncfusion.Tools.WPF (Syncfusion.Windows.Tools.Controls): a wizard that shows one of its pages
 // at a time with Back, Next, Finish and Cancel buttons (Themes/Generic.xaml); Finish raises the
 // Finish event, then Finish and Cancel close the window. Only the members
-// 008_ManagedGui uses.
+// ManagedGui uses.
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,5 +1,5 @@
 // Stands in for MathUtils of the 3DTools library (namespace _3DTools): only the members that
-// 008_ManagedGui calls (DegreesToRadians, XAxis, YAxis).
+// ManagedGui calls (DegreesToRadians, XAxis, YAxis).
 using System;
 using System.Windows.Media.Media3D;
 

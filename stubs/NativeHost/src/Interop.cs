@@ -1,5 +1,5 @@
 // Stands in for the native host application, which is not rebuilt: the pieces of its C++/CLI
-// string marshalling (msclr) that 006_BelroVel's msclr/interop/interop.cs uses.
+// string marshalling (msclr) that BelroVel's msclr/interop/interop.cs uses.
 
 namespace L
 {

@@ -1,5 +1,5 @@
 // Stands in for the native host application, which is not rebuilt: the native functions that
-// 006_BelroVel calls. A session's values come from plain files in the session folder:
+// BelroVel calls. A session's values come from plain files in the session folder:
 //   Session.txt   "Key=Value" lines: Name, Note, Latitude, Longitude (degrees, east positive),
 //                 TimeZone (hours from UTC, east positive), MagDec, MinTemperature,
 //                 MaxTemperature, and BestAzimuth/BestTilt/BestInsolation (all three, or none).

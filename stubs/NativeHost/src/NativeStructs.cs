@@ -1,5 +1,5 @@
 // Stands in for the native host application, which is not rebuilt: the native objects that
-// 006_BelroVel's wrappers point at. Each one lives in unmanaged memory (see NativeHeap); the
+// BelroVel's wrappers point at. Each one lives in unmanaged memory (see NativeHeap); the
 // wrappers read NativeLocation by byte offset (latitude 0, longitude 4, time zone 40).
 using System.Runtime.InteropServices;
 
