@@ -19,7 +19,7 @@ namespace ManagedGui
         /// Runs on mouse release (the name says MouseDown). Without a live selection adorner there
         /// was no press inside the editor, so nothing is placed or selected.
         /// </summary>
-        private void PvLayoutPlaneEditorOnMouseDown(object s, MouseButtonEventArgs e)
+        private void PvLayoutPlaneEditorOnMouseDown(object sender, MouseButtonEventArgs e)
         {
             // Snap guides are reset to -1 before the early return, so they clear even when no drag
             // was in progress.
@@ -28,7 +28,7 @@ namespace ManagedGui
             if (makeSelectionAdorner == null) return;
             makeSelectionAdorner.PreviewModules.Clear();
 
-            var editor = (PvLayoutPlaneEditor)s;
+            var editor = (PvLayoutPlaneEditor)sender;
             editor.RefreshSnapGuideAdnorners();
             // Releases mouse capture taken for the drag; Mouse.Capture(null) frees whatever
             // element holds it.

@@ -30,7 +30,7 @@ namespace ManagedGui
         /// selection rectangle. The first active mode returns, so reordering the checks changes
         /// which drag wins if two flags are set at once.
         /// </summary>
-        private void LayoutPlaneEditor_PreviewMouseMove(Object a, MouseEventArgs b)
+        private void LayoutPlaneEditor_PreviewMouseMove(Object sender, MouseEventArgs e)
         {
             if (this.surfaceWallControllerIsCurrentlyFired)
             {
@@ -42,7 +42,7 @@ namespace ManagedGui
                 {
                     this.SelectNoModuleZone(this.startingNoModuleZoneViewModel, true);
                 }
-                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point mousePosition = e.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
                 Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 // PointToLayoutPlane yields (-1, -1) for a position it cannot map, so the move is
                 // ignored rather than dragging items to that point.
@@ -92,7 +92,7 @@ namespace ManagedGui
                 {
                     this.SelectRoofVertex(this.startingRoofVertexViewModel, true);
                 }
-                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point mousePosition = e.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
                 Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
@@ -126,7 +126,7 @@ namespace ManagedGui
                 {
                     this.SelectModule(this.startingController, true);
                 }
-                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point mousePosition = e.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
                 Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
@@ -152,7 +152,7 @@ namespace ManagedGui
             }
             if (this.doingRealignBackgroundImage)
             {
-                Point mousePosition = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+                Point mousePosition = e.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
                 Point planePosition = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(mousePosition);
                 if (planePosition != new Point(-1, -1))
                 {
@@ -181,13 +181,13 @@ namespace ManagedGui
                 return;
             }
             {
-                PvLayoutPlaneEditor editor = (PvLayoutPlaneEditor)a;
+                PvLayoutPlaneEditor editor = (PvLayoutPlaneEditor)sender;
                 // The preview is rebuilt from scratch on each move, so rectangles from earlier
                 // positions never linger.
                 this.makeSelectionAdorner.PreviewModules.Clear();
                 Rect selectionRectangle = new Rect(
                     editor.PointToLayoutPlane(this.makeSelectionAdorner.StartPt),
-                    editor.PointToLayoutPlane(b.GetPosition(editor)));
+                    editor.PointToLayoutPlane(e.GetPosition(editor)));
                 // The plane's X and Z extents form the 2D plane rectangle, so the selection is
                 // clipped to it. A selection entirely outside becomes empty and skips the fitting
                 // below.
@@ -450,7 +450,7 @@ namespace ManagedGui
                 }
                 // The end point is kept in editor coordinates, matching the start point, and is
                 // updated even when the selection was empty or nothing fit.
-                this.makeSelectionAdorner.EndPt = b.GetPosition(editor);
+                this.makeSelectionAdorner.EndPt = e.GetPosition(editor);
             }
         }
 
@@ -468,17 +468,17 @@ namespace ManagedGui
         /// the release still arrive when the pointer leaves the label, and the event is marked
         /// handled so the editor below does not begin a selection.
         /// </summary>
-        private void PreviewTextBlock_PreviewMouseDown(Object a, MouseButtonEventArgs b)
+        private void PreviewTextBlock_PreviewMouseDown(Object sender, MouseButtonEventArgs e)
         {
             // The chip position is hidden during the drag and shown again on mouse-up.
             this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = false;
-            ContentControl control = (ContentControl)a;
+            ContentControl control = (ContentControl)sender;
             Mouse.Capture(control);
-            b.Handled = true;
+            e.Handled = true;
             this.doingRealignBackgroundImage = true;
             // Both the editor point and its plane point are stored. The move handler uses the
             // first for the jitter check and the second for the offset.
-            this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui = b.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
+            this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui = e.GetPosition(this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor);
             this.lastMousePowerPositionDelektedFromControllerClass.PointOnLayoutPlane = this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.PointToLayoutPlane(this.lastMousePowerPositionDelektedFromControllerClass.PointOnGui);
             // The obstacle is found by its label control, so the label must be registered before
             // it can be dragged.
@@ -489,10 +489,10 @@ namespace ManagedGui
             this.smallShotAvailable = false;
         }
 
-        private void PreviewTextBlock_PreviewMouseUp(Object a, MouseButtonEventArgs b)
+        private void PreviewTextBlock_PreviewMouseUp(Object sender, MouseButtonEventArgs e)
         {
             this.solarFactsViewBeingHostedInLayoutPlane.PvLayoutPlaneEditor.DrawChipPosition = true;
-            b.Handled = true;
+            e.Handled = true;
             this.doingRealignBackgroundImage = false;
             // A drag is committed as one move of the shade when the button is released.
             if (this.smallShotAvailable)
@@ -517,15 +517,15 @@ namespace ManagedGui
 
         #region private concept ' ScenarioController_PropertyChanged'
 
-        private void ScenarioController_PropertyChanged(Object a, PropertyChangedEventArgs b)
+        private void ScenarioController_PropertyChanged(Object sender, PropertyChangedEventArgs e)
         {
             // Plane property changes are re-raised under this controller's matching names so
             // bindings to the controller update.
-            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(b.PropertyName, plane => plane.ProcessInsolMap))
+            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(e.PropertyName, plane => plane.ProcessInsolMap))
             {
                 this.Notify(controller => controller.ProcessInsolMap);
             }
-            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(b.PropertyName, plane => plane.MarginSetbackDistance))
+            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(e.PropertyName, plane => plane.MarginSetbackDistance))
             {
                 this.Notify(controller => controller.MarginSetbackDistance);
                 // A new setback distance changes every vertex's setback shape, so they are
@@ -534,15 +534,15 @@ namespace ManagedGui
                 this.GenerateAllMarginSetbackGeometries();
                 this.UpdateMarginSetbackGeometry();
             }
-            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(b.PropertyName, plane => plane.Size))
+            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(e.PropertyName, plane => plane.Size))
             {
                 this.Notify(controller => controller.Size);
             }
-            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(b.PropertyName, plane => plane.ModuleTrackingMode))
+            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(e.PropertyName, plane => plane.ModuleTrackingMode))
             {
                 this.Notify(controller => controller.ModuleTrackingMode);
             }
-            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(b.PropertyName, plane => plane.ModuleTrackingRange))
+            if (PropertyChangeNotifier<ManagedCore.PvLayoutPlane>.IsProperty(e.PropertyName, plane => plane.ModuleTrackingRange))
             {
                 this.Notify(controller => controller.ModuleTrackingRange);
             }
@@ -556,13 +556,13 @@ namespace ManagedGui
 
         #region private concept ' ScenarioControllerOther_PropertyChanged'
 
-        private void ScenarioControllerOther_PropertyChanged(Object a, PropertyChangedEventArgs b)
+        private void ScenarioControllerOther_PropertyChanged(Object sender, PropertyChangedEventArgs e)
         {
             // Module textures are refreshed only when a string node becomes selected; other tree
             // selections change nothing here.
-            if (PropertyChangeNotifier<ScenarioController>.IsProperty(b.PropertyName, scenarioController => scenarioController.SelectedTreeNode))
+            if (PropertyChangeNotifier<ScenarioController>.IsProperty(e.PropertyName, scenarioController => scenarioController.SelectedTreeNode))
             {
-                if ((a as ScenarioController).SelectedTreeNode is PvStringViewModel)
+                if ((sender as ScenarioController).SelectedTreeNode is PvStringViewModel)
                 {
                     this.UpdateModuleTextures(true);
                     return;

@@ -142,9 +142,9 @@ namespace ManagedCore
             }
         }
 
-        private void ChangePvString(PvString a)
+        private void ChangePvString(PvString pvString)
         {
-            PvString = a;
+            PvString = pvString;
         }
         /// <summary>
         /// Parameterless constructor for XML deserialization; the scenario, plane, definition and
@@ -275,9 +275,9 @@ namespace ManagedCore
             }
         }
 
-        private void ChangeOrientation(PvModuleOrientation a)
+        private void ChangeOrientation(PvModuleOrientation orientation)
         {
-            this.Orientation = a;
+            this.Orientation = orientation;
         }
 
         /// <summary>
