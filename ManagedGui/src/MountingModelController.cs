@@ -87,10 +87,6 @@ namespace ManagedGui
                 {
                     mParentScenarioController.PropertyChanged -= refreshModuleModelUis;
                     SelectedLayoutPlane.PropertyChanged -= selectedLayoutPlane_PropertyChanged;
-                    foreach (PvModuleViewModel moduleViewModel in PvModuleModelUis.Keys)
-                    {
-                        moduleViewModel.PropertyChanged -= moduleViewModel_PropertyChanged;
-                    }
                     mParentScenarioController = null;
 
                     // Dispose of members
@@ -112,7 +108,7 @@ namespace ManagedGui
                         kvp.Key.Dispose();
                     }
                     PvLayoutPlaneModelContainerUis.Clear();
-                    PvModuleModelUis.Clear();
+                    ClearModuleModelUis();
                 }
                 // Reached only on the first call, whatever the value of disposing.
                 base.Dispose(disposing);
@@ -277,11 +273,7 @@ namespace ManagedGui
             // Full rebuild: the map and every container are emptied, then each module is added
             // again without telling the plane controllers, which instead refresh everything in the
             // loop below.
-            foreach (PvModuleViewModel moduleViewModel in PvModuleModelUis.Keys)
-            {
-                moduleViewModel.PropertyChanged -= moduleViewModel_PropertyChanged;
-            }
-            PvModuleModelUis.Clear();
+            ClearModuleModelUis();
             foreach (PvLayoutPlane layoutPlane in ParentScenarioController.Scenario.MountingModel.PvLayoutPlanes)
             {
                 // Throws if the scenario's mounting model has a plane that was not present when
@@ -373,6 +365,15 @@ namespace ManagedGui
 
             // The handler is removed in RemoveModuleModelUi, in a full sync and on dispose.
             moduleViewModel.PropertyChanged += moduleViewModel_PropertyChanged;
+        }
+
+        void ClearModuleModelUis()
+        {
+            foreach (PvModuleViewModel moduleViewModel in PvModuleModelUis.Keys)
+            {
+                moduleViewModel.PropertyChanged -= moduleViewModel_PropertyChanged;
+            }
+            PvModuleModelUis.Clear();
         }
 
         void RemoveModuleModelUi(PvModuleViewModel moduleViewModel, bool notifyControllers)
