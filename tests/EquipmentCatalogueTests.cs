@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -67,6 +68,7 @@ namespace Tests
 
 			Assert.Equal((int)V(ModuleColumns, 200, "NCell"), std.CellCount);
 			Assert.Equal(V(ModuleColumns, 200, "N"), std.SandiaDiodeFactor);
+			Assert.Equal(V(ModuleColumns, 200, "BVmpp"), std.BetaMppPercent);
 			Assert.Equal(V(ModuleColumns, 200, "A0"), std.SandiaCoefA0);
 			Assert.Equal(V(ModuleColumns, 200, "B5"), std.SandiaCoefB5);
 			Assert.Equal(V(ModuleColumns, 200, "DTC"), std.SandiaThermalVoltage);
@@ -91,6 +93,15 @@ namespace Tests
 			var small = inverters.Single(i => i.Model == "IV-3000");
 			Assert.Equal(V(InverterColumns, 3000, "MaxPowerAc"), small.MaxPowerAc);
 			Assert.Null(small.NominalPowerDc);
+
+			// The PVA merge takes the CEC values first and fills their gaps from PVXchange.
+			var cec = new InverterData { Model = "IV-5000", NominalPowerDc = 5100, NominalPowerAc = 5000 };
+			var pvx = new InverterData { Model = "IV-5000", NominalPowerDc = 5200, NominalPowerAc = 4900 };
+			Assert.Equal(5100, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(
+				new Dictionary<string, InverterData> { { DataProvider.CEC5Parameter, cec }, { DataProvider.PVXchange, pvx } }).NominalPowerDc);
+			cec.NominalPowerDc = null;
+			Assert.Equal(5200, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(
+				new Dictionary<string, InverterData> { { DataProvider.CEC5Parameter, cec }, { DataProvider.PVXchange, pvx } }).NominalPowerDc);
 		}
 
 		[Fact]

@@ -84,6 +84,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void InverterViewModelShowsTheStringOrientationOfItsInverter()
+		{
+			var inverter = new PvInverter(new InverterDefinition(), new Scenario());
+			inverter.PvStringOrientation = PvString.PvStringOrientation.Vertical;
+			// Its DC connections' view models need the scenario's controller, which needs WPF.
+			inverter.PvInverterDcConnections.Clear();
+
+			Assert.Equal(PvString.PvStringOrientation.Vertical, new ManagedGui.ViewModels.Inverters.PvInverterViewModel(inverter, null).PvStringOrientation);
+		}
+
+		[Fact]
 		public void CsvExportWritesADayOneCellAnHourFromTheFirstHourColumn()
 		{
 			// Risen at 6, the day's two intervals are the hours 7 and 8 of the columns 5 to 8.

@@ -269,6 +269,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DisposingAModuleLeavesTheScenarioAndStringItShares()
+		{
+			var scenario = new Scenario();
+			var module = new PvModule();
+			typeof(PvModule).GetField("_scenario", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(module, scenario);
+			typeof(PvModule).GetField("_pvString", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(module, new PvString(scenario));
+
+			module.Dispose();
+
+			Assert.Null(scenario.GetPvStrOfPvMod(new PvModule()));
+		}
+
+		static long WaitMilliseconds(ScenarioSimulator simulator)
+		{
+			var watch = System.Diagnostics.Stopwatch.StartNew();
+			simulator.WaitForAcCompleteOrSysIncomplete(300);
+			return watch.ElapsedMilliseconds;
+		}
+
+		[Fact]
+		public void SimulatorStatusesKeepTheWaitForTheAcResultInStep()
+		{
+			var simulator = new ScenarioSimulator(new Scenario());
+			simulator.AcStatus = Status.Complete;
+			Assert.True(WaitMilliseconds(simulator) < 250);
+			// An incomplete system drops the AC result back to Processing, and the wait holds
+			// once the system is OK again.
+			simulator.SystemStatus = SystemStatuses.PvSystemIncomplete;
+			simulator.SystemStatus = SystemStatuses.PvSystemOk;
+			Assert.True(WaitMilliseconds(simulator) >= 250);
+			// So it does when the worker sets the AC result back to Processing.
+			simulator.AcStatus = Status.Complete;
+			simulator.SetStatuses(SystemStatuses.PvSystemOk, Status.Processing, Status.Processing);
+			Assert.True(WaitMilliseconds(simulator) >= 250);
+		}
+
+		[Fact]
 		public void ElectricalChecksWithoutStringsReportOnlyMissingLimitsAndTheStringSizeRange()
 		{
 			var scenario = new Scenario { ModuleDefinition = Module() };

@@ -106,7 +106,7 @@ namespace Lanlevio.Equipment
             {
                 InverterData cecParamInverter = equipmentInverter[DataProvider.CEC5Parameter];
                 pva.MaxDcInputPower = cecParamInverter.MaxDcInputPower;
-                pva.NominalPowerDc = cecParamInverter.NominalPowerAc;
+                pva.NominalPowerDc = cecParamInverter.NominalPowerDc;
                 pva.MaxDcVoltage = cecParamInverter.MaxDcVoltage;
                 pva.MinOperatingVoltage = cecParamInverter.MinOperatingVoltage;
                 pva.MaxOperatingVoltage = cecParamInverter.MaxOperatingVoltage;
@@ -126,7 +126,7 @@ namespace Lanlevio.Equipment
             {
                 InverterData pvxchangeInverter = equipmentInverter[DataProvider.PVXchange];
                 pva.MaxDcInputPower = pva.MaxDcInputPower == null ? pvxchangeInverter.MaxDcInputPower : pva.MaxDcInputPower;
-                pva.NominalPowerDc = pva.NominalPowerDc == null ? pvxchangeInverter.NominalPowerAc : pva.NominalPowerDc;
+                pva.NominalPowerDc = pva.NominalPowerDc == null ? pvxchangeInverter.NominalPowerDc : pva.NominalPowerDc;
                 pva.MaxDcVoltage = pva.MaxDcVoltage == null ? pvxchangeInverter.MaxDcVoltage : pva.MaxDcVoltage;
                 pva.MinOperatingVoltage = pva.MinOperatingVoltage == null ? pvxchangeInverter.MinOperatingVoltage : pva.MinOperatingVoltage;
                 pva.MaxOperatingVoltage = pva.MaxOperatingVoltage == null ? pvxchangeInverter.MaxOperatingVoltage : pva.MaxOperatingVoltage;

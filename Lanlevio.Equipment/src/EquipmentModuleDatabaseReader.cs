@@ -258,7 +258,7 @@ namespace Lanlevio.Equipment
                         SandiaCoefC0 = dataReader.GetValueOrNull<double?>("C0"),
                         SandiaCoefC1 = dataReader.GetValueOrNull<double?>("C1"),
                         SandiaMbVoc = dataReader.GetValueOrNull<double?>("BVmpp"),
-                        BetaMppPercent = dataReader.GetValueOrNull<double?>("Bvoc"),
+                        BetaMppPercent = dataReader.GetValueOrNull<double?>("BVmpp"),
                         SandiaMbVmpp = dataReader.GetValueOrNull<double?>("BVmpp"),
                         SandiaDiodeFactor = dataReader.GetValueOrNull<double?>("N"),
                         SandiaCoefC2 = dataReader.GetValueOrNull<double?>("C2"),

@@ -52,7 +52,6 @@ namespace ManagedGui
 
                 this.TotalNumModules = 0;
                 this.pvModuleControllersAndPowerPositionControlsDictionary.Clear();
-                this.selectedPvModuleViewModels.Clear();
                 this.modulesWithOutdatedTexture.Clear();
                 this.RefreshModuleSelectionBoundingRect();
                 this.RefreshAllItemsBoundingRect();
@@ -622,23 +621,23 @@ namespace ManagedGui
                     {
                         if (involvedDown == null)
                         {
-                            z = involvedUp.Top - activePvmc.Top;
-                            SnapHorizontal = involvedUp.Top;
+                            z = involvedUp.Bottom - activePvmc.Top;
+                            SnapHorizontal = involvedUp.Bottom;
                         }
                         else if (involvedUp == null)
                         {
-                            z = involvedDown.Bottom - activePvmc.Top;
-                            SnapHorizontal = involvedDown.Bottom;
+                            z = involvedDown.Top - activePvmc.Top;
+                            SnapHorizontal = involvedDown.Top;
                         }
-                        else if (Math.Abs(involvedUp.Top - top) < Math.Abs(involvedDown.Bottom - top))
+                        else if (Math.Abs(involvedUp.Bottom - top) < Math.Abs(involvedDown.Top - top))
                         {
-                            z = involvedUp.Top - activePvmc.Top;
-                            SnapHorizontal = involvedUp.Top;
+                            z = involvedUp.Bottom - activePvmc.Top;
+                            SnapHorizontal = involvedUp.Bottom;
                         }
                         else
                         {
-                            z = involvedDown.Bottom - activePvmc.Top;
-                            SnapHorizontal = involvedDown.Bottom;
+                            z = involvedDown.Top - activePvmc.Top;
+                            SnapHorizontal = involvedDown.Top;
                         }
                     } 
                     else if (involvedDownTop != null || involvedUpBottom != null)
@@ -898,7 +897,7 @@ namespace ManagedGui
         {
             if (this.selectedSkylineShadingController == null)
             {
-                this.MoveSkyShade(new Point(0, 0));
+                this.mouseDownPosition = new Point(0, 0);
                 return;
             }
 

@@ -32,17 +32,16 @@ namespace ManagedGui
         /// <param name="drawingContext">The drawing context.</param>
         protected override void OnRender(DrawingContext drawingContext)
         {
-            // Numbers start at 1 and advance once per inverter, so every module of all strings of
-            // the same inverter shows the same number; an inverter with no strings still uses up a
-            // number.
+            // Numbers start at 1 and advance once per string, so every module of a string shows
+            // that string's number.
             int stringIndex = 1;
             foreach (PvInverter pvInverter in _Scenario.PvInverters)
             {
-                FormattedText formattedText =
-                    new FormattedText(stringIndex.ToString(), CultureInfo.InvariantCulture, FlowDirection.LeftToRight,
-                                      new Typeface("Arial"), 0.4, Brushes.White);
                 foreach (PvString pvString in pvInverter.GetPvStrings())
                 {
+                    FormattedText formattedText =
+                        new FormattedText(stringIndex.ToString(), CultureInfo.InvariantCulture, FlowDirection.LeftToRight,
+                                          new Typeface("Arial"), 0.4, Brushes.White);
                     foreach (PvModule pvModule in pvString.PvModules)
                     {
                         Rect rect = pvModule.GetBoundingRect();
@@ -52,8 +51,8 @@ namespace ManagedGui
                                                 new Point(rect.Left + rect.Width / 2.0 - formattedText.Width / 2.0,
                                                           rect.Top + rect.Height / 2.0 - formattedText.Height / 2.0));
                     }
+                    stringIndex++;
                 }
-                stringIndex++;
             }
             base.OnRender(drawingContext);
         }

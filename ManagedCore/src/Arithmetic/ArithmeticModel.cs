@@ -415,7 +415,7 @@ namespace Arithmetic
 					{
 						throw new InvalidOperandException();
 					}
-					result = ((LessThanComparer)a).Subtract(this);
+					result = this.AsNativeIntUnsigned().SubtractUnsignedChecked(a);
 				}
 				return result;
 			}

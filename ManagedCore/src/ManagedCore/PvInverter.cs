@@ -1043,12 +1043,11 @@ namespace ManagedCore
                 refModule = mod;
 
                 // A new module is built in the target string from the old module's definition,
-                // position and orientation. It is placed on the first layout plane, so the
-                // scenario must have at least one plane.
+                // position, orientation and layout plane.
                 PvModule pvm = new PvModule(Scenario,
                                             allStrings[stringIndex], mod.ModuleDefinition,
                                             mod.CenterPosition, mod.Orientation,
-                                            Scenario.MountingModel.PvLayoutPlanes[0]);
+                                            mod.PvLayoutPlane);
                 pvm.PvString.PvModules.Add(pvm);
                
                 moduleCountOnString++;

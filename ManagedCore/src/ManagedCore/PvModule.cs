@@ -28,19 +28,19 @@ namespace ManagedCore
 
         #region IDisposable Pattern Members
         /// <summary>
-        /// Disposes the scenario, string and layout plane as well, so disposing one module tears
-        /// down objects other modules share.
+        /// Lets go of the scenario, string and layout plane without disposing them, as other
+        /// modules share them.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            // Guards against a second Dispose call disposing the shared references again.
+            // Guards against a second Dispose call.
             if (_disposed) return;
             _disposed = true;
-            if (disposing) // if called manually, dispose all those references...
+            if (disposing) // if called manually, release all those references...
             {
-                _scenario.Dispose();           
-                _pvString.Dispose();
-                PvLayoutPlane.Dispose();               
+                _scenario = null;
+                _pvString = null;
+                _layoutPlane = null;
             }
 
             // Call this at the end, not at the beginning, so that nothing more can change

@@ -306,6 +306,7 @@ namespace ManagedCore
 				if (systemStatus != SystemStatuses.PvSystemOk)
 				{
 					acStatus = Status.Processing;
+					acComplete.Reset();
 				}
 				// Keeps sysIncomplete in step with the status so that
 				// WaitForAcCompleteOrSysIncomplete can wake on it.
@@ -409,14 +410,18 @@ namespace ManagedCore
 		}
 
 		/// <summary>
-		/// Assigns the fields directly rather than through the properties, so the wait handles are
-		/// not updated and exactly one state change is raised.
+		/// Assigns the fields directly rather than through the properties, so exactly one state
+		/// change is raised; the wait handles are kept in step as the properties keep them.
 		/// </summary>
 		public void SetStatuses(SystemStatuses sysStat, Status acStat, Status insStat)
 		{
 			systemStatus = sysStat;
 			acStatus = acStat;
 			insolationColorMapStatus = insStat;
+			if (acStatus == Status.Complete) acComplete.Set();
+			else acComplete.Reset();
+			if (systemStatus == SystemStatuses.PvSystemIncomplete) sysIncomplete.Set();
+			else sysIncomplete.Reset();
 			RaiseSimulatorStateChanged();
 		}
 
@@ -520,7 +525,8 @@ namespace ManagedCore
 
 		private void RaiseResultsStateChangeEvent(ResultsStateChangeEventArgs e)
 		{
-			resultsStateChangeEvent(e);
+			ResultsStateChangeEventHandler handler = resultsStateChangeEvent;
+			if (null != handler) handler(e);
 		}
 
 		private bool SimulationMustBeSuspended()
@@ -539,6 +545,9 @@ namespace ManagedCore
 			{
 				threadLocked.Set();
 				threadSignalChange.WaitOne();
+				// A signal left over from a pass that nobody suspended must not let a suspend
+				// return while this pass runs.
+				threadLocked.Reset();
 				// The exit check comes before the suspend check because StopSimulator sets the
 				// exit flag and then resumes.
 				if (threadExitRequest) return;

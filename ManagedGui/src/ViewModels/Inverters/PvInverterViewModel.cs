@@ -37,9 +37,9 @@ namespace ManagedGui.ViewModels.Inverters
             // model keeps this view model reachable.
             mPvInverter.PropertyChanged += PvInverterPropertyChanged;
             InitializeChildItems(parentScenarioController);
-            // This goes through the setter, so it starts the one-second timer whenever Horizontal
-            // differs from the field's current value.
-            PvStringOrientation = PvString.PvStringOrientation.Horizontal;
+            // This is read from the model through the field, so that construction does not queue
+            // an orientation command.
+            mPvStringOrientation = mPvInverter.PvStringOrientation;
             EnableAutoString = false;
             // This is set through the field so that construction does not queue a count-change
             // command.
