@@ -97,11 +97,10 @@ namespace Tests
 			// The PVA merge takes the CEC values first and fills their gaps from PVXchange.
 			var cec = new InverterData { Model = "IV-5000", NominalPowerDc = 5100, NominalPowerAc = 5000 };
 			var pvx = new InverterData { Model = "IV-5000", NominalPowerDc = 5200, NominalPowerAc = 4900 };
-			Assert.Equal(5100, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(
-				new Dictionary<string, InverterData> { { DataProvider.CEC5Parameter, cec }, { DataProvider.PVXchange, pvx } }).NominalPowerDc);
+			var sources = new Dictionary<string, InverterData> { { DataProvider.CEC5Parameter, cec }, { DataProvider.PVXchange, pvx } };
+			Assert.Equal(5100, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(sources).NominalPowerDc);
 			cec.NominalPowerDc = null;
-			Assert.Equal(5200, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(
-				new Dictionary<string, InverterData> { { DataProvider.CEC5Parameter, cec }, { DataProvider.PVXchange, pvx } }).NominalPowerDc);
+			Assert.Equal(5200, EquipmentInverterDatabaseReader.GetPVAFilteredInverter(sources).NominalPowerDc);
 		}
 
 		[Fact]
